@@ -1,0 +1,12 @@
+namespace Velnotro.Abstractions
+{
+    /// <summary>
+    /// Chart colour scheme for different lighting conditions.
+    /// </summary>
+    public enum PaletteMode
+    {
+        Day,
+        Dusk,
+        Night
+    }
+}

@@ -1,0 +1,41 @@
+namespace VelnoTro.Core.BasicControls {
+	
+	
+	public partial class ProgressList {
+		
+		/// <summary> 
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+		
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose(bool disposing) {
+			if (disposing && components != null) {
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		
+		#region Component Designer generated code
+		
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent() {
+			this.SuspendLayout();
+			// 
+			// ProgressList
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Name = "ProgressList";
+			this.Size = new System.Drawing.Size(522, 271);
+			this.SizeChanged += new System.EventHandler(this.ProgressListSizeChanged);
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
+}

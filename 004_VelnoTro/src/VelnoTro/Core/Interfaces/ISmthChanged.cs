@@ -1,0 +1,5 @@
+namespace VelnoTro.Core.Interfaces
+{
+	public delegate void SmthChanged();
+	public delegate void LevChanged(int newLevel);
+}

@@ -1,0 +1,7 @@
+namespace VelnoTro.Modules
+{
+    /// <summary>
+    /// Parameterless callback with no return value.
+    /// </summary>
+    public delegate void Gen();
+}

@@ -1,0 +1,761 @@
+#region --- Using Directives ---
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using VelnoTro.Library;
+using VelnoTro.Local;
+using VelnoTro.Interfaces;
+using VelnoTro.Controls;
+using VelnoTro.Core;
+#endregion
+
+namespace VelnoTro.Modules.Finhealth
+{
+	/// <summary>
+	/// Input tabs of the health financing module.
+	/// </summary>
+	public class InputTabs : BaseInputTabs, IInputTabs
+	{
+		System.ComponentModel.IContainer components;
+		private System.Windows.Forms.TabPage tabHealthFinancing;
+		private System.Windows.Forms.TabControl tabControl1;
+		private System.Windows.Forms.GroupBox gbSourceOfFinance;
+		private System.Windows.Forms.TableLayoutPanel layoutPanelSourceOfFinance;
+		private VelnoTro.Library.InputVarCombo var_TAX;
+		private VelnoTro.Library.InputVarCombo var_SOCCONT;
+		private VelnoTro.Library.InputVarCombo var_PRICONT;
+		private VelnoTro.Library.InputVarCombo var_OOP;
+		private System.Windows.Forms.GroupBox gbHealthFinancing;
+		private System.Windows.Forms.TableLayoutPanel layoutPanelHealthFinancing;
+		private VelnoTro.Library.InputVarCombo var_HHSZ;
+		private System.Windows.Forms.GroupBox gbNumberOfQuantities;
+		private VelnoTro.Controls.InputControls.UnboxedRadioInput rbgNumberOfQuantities;
+		private VelnoTro.Library.InputVarCombo var_TOTCONS;
+		private VelnoTro.Library.InputVarCombo var_NONFOOD;
+		private VelnoTro.Library.InputVarCombo var_PLINE;
+		private VelnoTro.Library.TextboxInput txt_WGTTAX;
+		private VelnoTro.Library.TextboxInput txt_WGTSOCCONT;
+		private VelnoTro.Library.TextboxInput txt_WGTPRICONT;
+		private VelnoTro.Library.TextboxInput txt_WGTOOP;
+		private VelnoTro.Controls.BinaryInput chk_USENHA;
+		private VelnoTro.Library.InputVarCombo Var_HHWEIGHT;
+		private TabPage tabPage1;
+		private GroupBox gbBasicVars;
+		private TableLayoutPanel layoutPanelBasicVars;
+		private TableLayoutPanel layoutPanelVars;
+		private InputVarCombo var_URBAN;
+		private InputVarCombo var_REGION;
+		private InputVarCombo var_INSCAT;
+		private InputVarCombo var_CUSTOMHH;
+		private GroupBox gbHeadVars;
+		private TableLayoutPanel layoutPanelHeadVars;
+		private InputVarCombo var_AGE;
+		private InputVarCombo var_GENDER;
+		private InputVarCombo var_EDUCAT;
+		private InputVarCombo var_STATUS;
+		private readonly ImageList _icons = new ImageList();
+		
+		public InputTabs()
+		{
+			// This must run before SetIcons, because the tab control and its pages are only
+			// created here.
+			InitializeComponent();
+			
+			SetIcons();
+			
+			// Indicate this is an attribute radiogroup
+			rbgNumberOfQuantities.TagVelnotro = "RG_NQUANT";
+		}
+		
+		/// <summary>
+		/// Sets the images for the InputTabs
+		/// </summary>
+		private void SetIcons()
+		{
+			// The order of these adds sets the image indices used below: IconHome is 0 and
+			// IconDollar is 1.
+			_icons.Images.Add(Properties.Resources.IconHome);
+			_icons.Images.Add(Properties.Resources.IconDollar);
+			tabControl1.ImageList = _icons;
+			
+			tabPage1.ImageIndex = 0;
+			tabHealthFinancing.ImageIndex = 1;
+		}
+		
+		#region --- IInputTabs implementation ---
+
+		/// <summary>
+		/// Specifies the user control that will hold the InputTab pages.
+		/// </summary>
+		public TabControl InputPages
+		{
+			get
+			{
+				return tabControl1;
+			}
+		}
+		#endregion
+
+		#region --- Localization ---
+
+		/// <summary>
+		/// Localize labels in tabs.
+		/// </summary>
+		public void Localize()
+		{
+			// The cast throws if ParentModule does not implement IModule. The module tag selects
+			// the text set used for every control below.
+			string moduleType = ((VelnoTro.Core.Interfaces.IModule)ParentModule).ThisModuleProto.ModuleTag;
+
+			// localize tabs, group boxes and fields
+			TEXT.LocalizeControls(moduleType, tabHealthFinancing, gbHealthFinancing, gbNumberOfQuantities);
+			TEXT.LocalizeControls(moduleType, gbSourceOfFinance);
+			TEXT.LocalizeControls(moduleType, gbBasicVars, gbHeadVars);
+		}
+
+		private void check_USENHA_CheckStateChanged(object sender, System.EventArgs e)
+		{
+			// Only the exact string "1" enables the weights. "0", an empty string or any other
+			// value disables them.
+			EnableWGTControls(chk_USENHA.StringValue == "1");
+		}
+		#endregion
+		
+		/// <summary>
+		/// The four weight boxes are switched as one group. A new finance source weight box must be
+		/// added here too, or it will not follow the checkbox.
+		/// </summary>
+		private void EnableWGTControls(bool isEnabled)
+		{
+			this.txt_WGTTAX.Enabled = isEnabled;
+			this.txt_WGTSOCCONT.Enabled = isEnabled;
+			this.txt_WGTPRICONT.Enabled = isEnabled;
+			this.txt_WGTOOP.Enabled = isEnabled;
+		}
+
+		protected override void ParentModule_AfterLoad(object sender, EventArgs e)
+		{
+			base.ParentModule_AfterLoad(sender, e);
+			// The loaded checkbox value may differ from the designer default of "0", so the weight
+			// boxes are brought back in line with it once loading has finished.
+			EnableWGTControls(chk_USENHA.StringValue == "1");
+		}
+		
+		#region Finhealth form generated by the designer
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				// Nothing in this file assigns components, so the null check keeps Dispose from
+				// throwing.
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		private void InitializeComponent()
+		{
+			this.tabHealthFinancing = new System.Windows.Forms.TabPage();
+			this.gbHealthFinancing = new System.Windows.Forms.GroupBox();
+			this.layoutPanelHealthFinancing = new System.Windows.Forms.TableLayoutPanel();
+			this.Var_HHWEIGHT = new VelnoTro.Library.InputVarCombo();
+			this.var_HHSZ = new VelnoTro.Library.InputVarCombo();
+			this.gbNumberOfQuantities = new System.Windows.Forms.GroupBox();
+			this.rbgNumberOfQuantities = new VelnoTro.Controls.InputControls.UnboxedRadioInput();
+			this.var_TOTCONS = new VelnoTro.Library.InputVarCombo();
+			this.var_NONFOOD = new VelnoTro.Library.InputVarCombo();
+			this.var_PLINE = new VelnoTro.Library.InputVarCombo();
+			this.gbSourceOfFinance = new System.Windows.Forms.GroupBox();
+			this.layoutPanelSourceOfFinance = new System.Windows.Forms.TableLayoutPanel();
+			this.var_TAX = new VelnoTro.Library.InputVarCombo();
+			this.var_SOCCONT = new VelnoTro.Library.InputVarCombo();
+			this.var_PRICONT = new VelnoTro.Library.InputVarCombo();
+			this.var_OOP = new VelnoTro.Library.InputVarCombo();
+			this.txt_WGTTAX = new VelnoTro.Library.TextboxInput();
+			this.txt_WGTSOCCONT = new VelnoTro.Library.TextboxInput();
+			this.txt_WGTPRICONT = new VelnoTro.Library.TextboxInput();
+			this.txt_WGTOOP = new VelnoTro.Library.TextboxInput();
+			this.chk_USENHA = new VelnoTro.Controls.BinaryInput();
+			this.tabControl1 = new System.Windows.Forms.TabControl();
+			this.tabPage1 = new System.Windows.Forms.TabPage();
+			this.gbBasicVars = new System.Windows.Forms.GroupBox();
+			this.layoutPanelBasicVars = new System.Windows.Forms.TableLayoutPanel();
+			this.layoutPanelVars = new System.Windows.Forms.TableLayoutPanel();
+			this.var_URBAN = new VelnoTro.Library.InputVarCombo();
+			this.var_REGION = new VelnoTro.Library.InputVarCombo();
+			this.var_INSCAT = new VelnoTro.Library.InputVarCombo();
+			this.var_CUSTOMHH = new VelnoTro.Library.InputVarCombo();
+			this.gbHeadVars = new System.Windows.Forms.GroupBox();
+			this.layoutPanelHeadVars = new System.Windows.Forms.TableLayoutPanel();
+			this.var_AGE = new VelnoTro.Library.InputVarCombo();
+			this.var_GENDER = new VelnoTro.Library.InputVarCombo();
+			this.var_EDUCAT = new VelnoTro.Library.InputVarCombo();
+			this.var_STATUS = new VelnoTro.Library.InputVarCombo();
+			this.tabHealthFinancing.SuspendLayout();
+			this.gbHealthFinancing.SuspendLayout();
+			this.layoutPanelHealthFinancing.SuspendLayout();
+			this.gbNumberOfQuantities.SuspendLayout();
+			this.gbSourceOfFinance.SuspendLayout();
+			this.layoutPanelSourceOfFinance.SuspendLayout();
+			this.tabControl1.SuspendLayout();
+			this.tabPage1.SuspendLayout();
+			this.gbBasicVars.SuspendLayout();
+			this.layoutPanelBasicVars.SuspendLayout();
+			this.layoutPanelVars.SuspendLayout();
+			this.gbHeadVars.SuspendLayout();
+			this.layoutPanelHeadVars.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// tabHealthFinancing
+			// 
+			this.tabHealthFinancing.Controls.Add(this.gbHealthFinancing);
+			this.tabHealthFinancing.Controls.Add(this.gbSourceOfFinance);
+			this.tabHealthFinancing.Location = new System.Drawing.Point(4, 22);
+			this.tabHealthFinancing.Name = "tabHealthFinancing";
+			this.tabHealthFinancing.Padding = new System.Windows.Forms.Padding(3);
+			this.tabHealthFinancing.Size = new System.Drawing.Size(592, 324);
+			this.tabHealthFinancing.TabIndex = 0;
+			this.tabHealthFinancing.Tag = "PAGE_FINHEALTH";
+			this.tabHealthFinancing.Text = "Health financing";
+			this.tabHealthFinancing.UseVisualStyleBackColor = true;
+			// 
+			// gbHealthFinancing
+			// 
+			this.gbHealthFinancing.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+			this.gbHealthFinancing.Controls.Add(this.layoutPanelHealthFinancing);
+			this.gbHealthFinancing.Location = new System.Drawing.Point(3, 3);
+			this.gbHealthFinancing.Name = "gbHealthFinancing";
+			this.gbHealthFinancing.Size = new System.Drawing.Size(585, 120);
+			this.gbHealthFinancing.TabIndex = 0;
+			this.gbHealthFinancing.TabStop = false;
+			// 
+			// layoutPanelHealthFinancing
+			// 
+			this.layoutPanelHealthFinancing.ColumnCount = 2;
+			this.layoutPanelHealthFinancing.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelHealthFinancing.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelHealthFinancing.Controls.Add(this.Var_HHWEIGHT, 1, 1);
+			this.layoutPanelHealthFinancing.Controls.Add(this.var_HHSZ, 1, 0);
+			this.layoutPanelHealthFinancing.Controls.Add(this.gbNumberOfQuantities, 0, 2);
+			this.layoutPanelHealthFinancing.Controls.Add(this.var_TOTCONS, 0, 0);
+			this.layoutPanelHealthFinancing.Controls.Add(this.var_NONFOOD, 0, 1);
+			this.layoutPanelHealthFinancing.Controls.Add(this.var_PLINE, 1, 2);
+			this.layoutPanelHealthFinancing.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelHealthFinancing.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelHealthFinancing.Name = "layoutPanelHealthFinancing";
+			this.layoutPanelHealthFinancing.RowCount = 3;
+			this.layoutPanelHealthFinancing.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHealthFinancing.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHealthFinancing.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHealthFinancing.Size = new System.Drawing.Size(579, 101);
+			this.layoutPanelHealthFinancing.TabIndex = 0;
+			// 
+			// Var_HHWEIGHT
+			// 
+			this.Var_HHWEIGHT.AllowMultiVarSelect = false;
+			this.Var_HHWEIGHT.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.Var_HHWEIGHT.EditEnabled = true;
+			this.Var_HHWEIGHT.InputWidth = 120;
+			this.Var_HHWEIGHT.LabelHidden = false;
+			this.Var_HHWEIGHT.Location = new System.Drawing.Point(292, 30);
+			this.Var_HHWEIGHT.Name = "Var_HHWEIGHT";
+			this.Var_HHWEIGHT.Size = new System.Drawing.Size(284, 21);
+			this.Var_HHWEIGHT.StringValue = "";
+			this.Var_HHWEIGHT.TabIndex = 6;
+			this.Var_HHWEIGHT.TagVelnotro = "HHWEIGHT";
+			// 
+			// var_HHSZ
+			// 
+			this.var_HHSZ.AllowMultiVarSelect = false;
+			this.var_HHSZ.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_HHSZ.EditEnabled = true;
+			this.var_HHSZ.InputWidth = 120;
+			this.var_HHSZ.LabelHidden = false;
+			this.var_HHSZ.Location = new System.Drawing.Point(292, 3);
+			this.var_HHSZ.Name = "var_HHSZ";
+			this.var_HHSZ.Size = new System.Drawing.Size(284, 21);
+			this.var_HHSZ.StringValue = "";
+			this.var_HHSZ.TabIndex = 3;
+			this.var_HHSZ.TagVelnotro = "HHSZ";
+			// 
+			// gbNumberOfQuantities
+			// 
+			this.gbNumberOfQuantities.Controls.Add(this.rbgNumberOfQuantities);
+			this.gbNumberOfQuantities.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gbNumberOfQuantities.Location = new System.Drawing.Point(3, 57);
+			this.gbNumberOfQuantities.Name = "gbNumberOfQuantities";
+			this.gbNumberOfQuantities.Size = new System.Drawing.Size(283, 41);
+			this.gbNumberOfQuantities.TabIndex = 2;
+			this.gbNumberOfQuantities.TabStop = false;
+			this.gbNumberOfQuantities.Tag = "GB_NUMQUANT";
+			// 
+			// rbgNumberOfQuantities
+			// 
+			this.rbgNumberOfQuantities.ButtonsFlow = System.Windows.Forms.FlowDirection.LeftToRight;
+			this.rbgNumberOfQuantities.ControlWidth = 120;
+			this.rbgNumberOfQuantities.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.rbgNumberOfQuantities.EditEnabled = true;
+			this.rbgNumberOfQuantities.Location = new System.Drawing.Point(3, 16);
+			this.rbgNumberOfQuantities.Name = "rbgNumberOfQuantities";
+			this.rbgNumberOfQuantities.Size = new System.Drawing.Size(277, 22);
+			this.rbgNumberOfQuantities.StringValue = "";
+			this.rbgNumberOfQuantities.TabIndex = 0;
+			// 
+			// var_TOTCONS
+			// 
+			this.var_TOTCONS.AllowMultiVarSelect = false;
+			this.var_TOTCONS.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_TOTCONS.EditEnabled = true;
+			this.var_TOTCONS.InputWidth = 120;
+			this.var_TOTCONS.LabelHidden = false;
+			this.var_TOTCONS.Location = new System.Drawing.Point(3, 3);
+			this.var_TOTCONS.Name = "var_TOTCONS";
+			this.var_TOTCONS.Size = new System.Drawing.Size(283, 21);
+			this.var_TOTCONS.StringValue = "";
+			this.var_TOTCONS.TabIndex = 0;
+			this.var_TOTCONS.TagVelnotro = "TOTCONS";
+			// 
+			// var_NONFOOD
+			// 
+			this.var_NONFOOD.AllowMultiVarSelect = false;
+			this.var_NONFOOD.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_NONFOOD.EditEnabled = true;
+			this.var_NONFOOD.InputWidth = 120;
+			this.var_NONFOOD.LabelHidden = false;
+			this.var_NONFOOD.Location = new System.Drawing.Point(3, 30);
+			this.var_NONFOOD.Name = "var_NONFOOD";
+			this.var_NONFOOD.Size = new System.Drawing.Size(283, 21);
+			this.var_NONFOOD.StringValue = "";
+			this.var_NONFOOD.TabIndex = 1;
+			this.var_NONFOOD.TagVelnotro = "NONFOOD";
+			// 
+			// var_PLINE
+			// 
+			this.var_PLINE.AllowMultiVarSelect = true;
+			this.var_PLINE.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_PLINE.EditEnabled = true;
+			this.var_PLINE.InputWidth = 120;
+			this.var_PLINE.LabelHidden = false;
+			this.var_PLINE.Location = new System.Drawing.Point(292, 57);
+			this.var_PLINE.Name = "var_PLINE";
+			this.var_PLINE.Size = new System.Drawing.Size(284, 41);
+			this.var_PLINE.StringValue = "";
+			this.var_PLINE.TabIndex = 4;
+			this.var_PLINE.TagVelnotro = "PLINE";
+			// 
+			// gbSourceOfFinance
+			// 
+			this.gbSourceOfFinance.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+			this.gbSourceOfFinance.Controls.Add(this.layoutPanelSourceOfFinance);
+			this.gbSourceOfFinance.Location = new System.Drawing.Point(3, 127);
+			this.gbSourceOfFinance.Name = "gbSourceOfFinance";
+			this.gbSourceOfFinance.Size = new System.Drawing.Size(585, 157);
+			this.gbSourceOfFinance.TabIndex = 1;
+			this.gbSourceOfFinance.TabStop = false;
+			this.gbSourceOfFinance.Tag = "GB_FIN_SOURCE";
+			this.gbSourceOfFinance.Text = "Sources of finance";
+			// 
+			// layoutPanelSourceOfFinance
+			// 
+			this.layoutPanelSourceOfFinance.ColumnCount = 2;
+			this.layoutPanelSourceOfFinance.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelSourceOfFinance.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelSourceOfFinance.Controls.Add(this.var_TAX, 0, 1);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.var_SOCCONT, 0, 2);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.var_PRICONT, 0, 3);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.var_OOP, 0, 4);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.txt_WGTTAX, 1, 1);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.txt_WGTSOCCONT, 1, 2);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.txt_WGTPRICONT, 1, 3);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.txt_WGTOOP, 1, 4);
+			this.layoutPanelSourceOfFinance.Controls.Add(this.chk_USENHA, 1, 0);
+			this.layoutPanelSourceOfFinance.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelSourceOfFinance.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelSourceOfFinance.Name = "layoutPanelSourceOfFinance";
+			this.layoutPanelSourceOfFinance.RowCount = 5;
+			this.layoutPanelSourceOfFinance.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelSourceOfFinance.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelSourceOfFinance.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelSourceOfFinance.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelSourceOfFinance.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelSourceOfFinance.Size = new System.Drawing.Size(579, 138);
+			this.layoutPanelSourceOfFinance.TabIndex = 0;
+			// 
+			// var_TAX
+			// 
+			this.var_TAX.AllowMultiVarSelect = true;
+			this.var_TAX.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_TAX.EditEnabled = true;
+			this.var_TAX.InputWidth = 180;
+			this.var_TAX.LabelHidden = false;
+			this.var_TAX.Location = new System.Drawing.Point(3, 30);
+			this.var_TAX.Name = "var_TAX";
+			this.var_TAX.Size = new System.Drawing.Size(283, 21);
+			this.var_TAX.StringValue = "";
+			this.var_TAX.TabIndex = 0;
+			this.var_TAX.TagVelnotro = "TAX";
+			// 
+			// var_SOCCONT
+			// 
+			this.var_SOCCONT.AllowMultiVarSelect = false;
+			this.var_SOCCONT.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_SOCCONT.EditEnabled = true;
+			this.var_SOCCONT.InputWidth = 120;
+			this.var_SOCCONT.LabelHidden = false;
+			this.var_SOCCONT.Location = new System.Drawing.Point(3, 57);
+			this.var_SOCCONT.Name = "var_SOCCONT";
+			this.var_SOCCONT.Size = new System.Drawing.Size(283, 21);
+			this.var_SOCCONT.StringValue = "";
+			this.var_SOCCONT.TabIndex = 1;
+			this.var_SOCCONT.TagVelnotro = "SOCCONT";
+			// 
+			// var_PRICONT
+			// 
+			this.var_PRICONT.AllowMultiVarSelect = false;
+			this.var_PRICONT.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_PRICONT.EditEnabled = true;
+			this.var_PRICONT.InputWidth = 120;
+			this.var_PRICONT.LabelHidden = false;
+			this.var_PRICONT.Location = new System.Drawing.Point(3, 84);
+			this.var_PRICONT.Name = "var_PRICONT";
+			this.var_PRICONT.Size = new System.Drawing.Size(283, 21);
+			this.var_PRICONT.StringValue = "";
+			this.var_PRICONT.TabIndex = 2;
+			this.var_PRICONT.TagVelnotro = "PRICONT";
+			// 
+			// var_OOP
+			// 
+			this.var_OOP.AllowMultiVarSelect = false;
+			this.var_OOP.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_OOP.EditEnabled = true;
+			this.var_OOP.InputWidth = 120;
+			this.var_OOP.LabelHidden = false;
+			this.var_OOP.Location = new System.Drawing.Point(3, 111);
+			this.var_OOP.Name = "var_OOP";
+			this.var_OOP.Size = new System.Drawing.Size(283, 24);
+			this.var_OOP.StringValue = "";
+			this.var_OOP.TabIndex = 3;
+			this.var_OOP.TagVelnotro = "OOP";
+			// 
+			// txt_WGTTAX
+			// 
+			this.txt_WGTTAX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.txt_WGTTAX.EditEnabled = true;
+			this.txt_WGTTAX.InputWidth = 120;
+			this.txt_WGTTAX.LabelHidden = true;
+			this.txt_WGTTAX.Location = new System.Drawing.Point(399, 30);
+			this.txt_WGTTAX.MaximumSize = new System.Drawing.Size(1000, 20);
+			this.txt_WGTTAX.MinimumSize = new System.Drawing.Size(100, 20);
+			this.txt_WGTTAX.Name = "txt_WGTTAX";
+			this.txt_WGTTAX.Size = new System.Drawing.Size(177, 20);
+			this.txt_WGTTAX.StringValue = "";
+			this.txt_WGTTAX.TabIndex = 5;
+			this.txt_WGTTAX.TagVelnotro = "WGTTAX";
+			// 
+			// txt_WGTSOCCONT
+			// 
+			this.txt_WGTSOCCONT.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.txt_WGTSOCCONT.EditEnabled = true;
+			this.txt_WGTSOCCONT.InputWidth = 120;
+			this.txt_WGTSOCCONT.LabelHidden = true;
+			this.txt_WGTSOCCONT.Location = new System.Drawing.Point(443, 57);
+			this.txt_WGTSOCCONT.MaximumSize = new System.Drawing.Size(1000, 20);
+			this.txt_WGTSOCCONT.MinimumSize = new System.Drawing.Size(100, 20);
+			this.txt_WGTSOCCONT.Name = "txt_WGTSOCCONT";
+			this.txt_WGTSOCCONT.Size = new System.Drawing.Size(133, 20);
+			this.txt_WGTSOCCONT.StringValue = "";
+			this.txt_WGTSOCCONT.TabIndex = 6;
+			this.txt_WGTSOCCONT.TagVelnotro = "WGTSOCCONT";
+			// 
+			// txt_WGTPRICONT
+			// 
+			this.txt_WGTPRICONT.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.txt_WGTPRICONT.EditEnabled = true;
+			this.txt_WGTPRICONT.InputWidth = 120;
+			this.txt_WGTPRICONT.LabelHidden = true;
+			this.txt_WGTPRICONT.Location = new System.Drawing.Point(443, 84);
+			this.txt_WGTPRICONT.MaximumSize = new System.Drawing.Size(1000, 20);
+			this.txt_WGTPRICONT.MinimumSize = new System.Drawing.Size(100, 20);
+			this.txt_WGTPRICONT.Name = "txt_WGTPRICONT";
+			this.txt_WGTPRICONT.Size = new System.Drawing.Size(133, 20);
+			this.txt_WGTPRICONT.StringValue = "";
+			this.txt_WGTPRICONT.TabIndex = 7;
+			this.txt_WGTPRICONT.TagVelnotro = "WGTPRICONT";
+			// 
+			// txt_WGTOOP
+			// 
+			this.txt_WGTOOP.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.txt_WGTOOP.EditEnabled = true;
+			this.txt_WGTOOP.InputWidth = 120;
+			this.txt_WGTOOP.LabelHidden = true;
+			this.txt_WGTOOP.Location = new System.Drawing.Point(443, 111);
+			this.txt_WGTOOP.MaximumSize = new System.Drawing.Size(1000, 20);
+			this.txt_WGTOOP.MinimumSize = new System.Drawing.Size(100, 20);
+			this.txt_WGTOOP.Name = "txt_WGTOOP";
+			this.txt_WGTOOP.Size = new System.Drawing.Size(133, 20);
+			this.txt_WGTOOP.StringValue = "";
+			this.txt_WGTOOP.TabIndex = 8;
+			this.txt_WGTOOP.TagVelnotro = "WGTOOP";
+			// 
+			// chk_USENHA
+			// 
+			this.chk_USENHA.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.chk_USENHA.EditEnabled = true;
+			this.chk_USENHA.InputWidth = 15;
+			this.chk_USENHA.LabelHidden = false;
+			this.chk_USENHA.Location = new System.Drawing.Point(399, 3);
+			this.chk_USENHA.MaximumSize = new System.Drawing.Size(1000, 20);
+			this.chk_USENHA.MinimumSize = new System.Drawing.Size(100, 20);
+			this.chk_USENHA.Name = "chk_USENHA";
+			this.chk_USENHA.Size = new System.Drawing.Size(177, 20);
+			this.chk_USENHA.StringValue = "0";
+			this.chk_USENHA.TabIndex = 9;
+			this.chk_USENHA.TagVelnotro = "USENHA";
+			this.chk_USENHA.InputTextChanged += new System.EventHandler(this.check_USENHA_CheckStateChanged);
+			// 
+			// tabControl1
+			// 
+			this.tabControl1.Controls.Add(this.tabHealthFinancing);
+			this.tabControl1.Controls.Add(this.tabPage1);
+			this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tabControl1.Location = new System.Drawing.Point(0, 0);
+			this.tabControl1.Name = "tabControl1";
+			this.tabControl1.SelectedIndex = 0;
+			this.tabControl1.Size = new System.Drawing.Size(600, 350);
+			this.tabControl1.TabIndex = 5;
+			this.tabControl1.Tag = "REQ_FILES";
+			// 
+			// tabPage1
+			// 
+			this.tabPage1.Controls.Add(this.gbBasicVars);
+			this.tabPage1.Location = new System.Drawing.Point(4, 22);
+			this.tabPage1.Name = "tabPage1";
+			this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPage1.Size = new System.Drawing.Size(592, 324);
+			this.tabPage1.TabIndex = 1;
+			this.tabPage1.Text = "Basic variables";
+			this.tabPage1.UseVisualStyleBackColor = true;
+			// 
+			// gbBasicVars
+			// 
+			this.gbBasicVars.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+			this.gbBasicVars.Controls.Add(this.layoutPanelBasicVars);
+			this.gbBasicVars.Location = new System.Drawing.Point(3, 3);
+			this.gbBasicVars.Name = "gbBasicVars";
+			this.gbBasicVars.Size = new System.Drawing.Size(585, 155);
+			this.gbBasicVars.TabIndex = 3;
+			this.gbBasicVars.TabStop = false;
+			this.gbBasicVars.Tag = "GB_HBASICVARS";
+			this.gbBasicVars.Text = "groupBox2";
+			// 
+			// layoutPanelBasicVars
+			// 
+			this.layoutPanelBasicVars.ColumnCount = 2;
+			this.layoutPanelBasicVars.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelBasicVars.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelBasicVars.Controls.Add(this.layoutPanelVars, 0, 0);
+			this.layoutPanelBasicVars.Controls.Add(this.gbHeadVars, 1, 0);
+			this.layoutPanelBasicVars.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelBasicVars.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelBasicVars.Name = "layoutPanelBasicVars";
+			this.layoutPanelBasicVars.RowCount = 1;
+			this.layoutPanelBasicVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.layoutPanelBasicVars.Size = new System.Drawing.Size(579, 136);
+			this.layoutPanelBasicVars.TabIndex = 0;
+			// 
+			// layoutPanelVars
+			// 
+			this.layoutPanelVars.ColumnCount = 1;
+			this.layoutPanelVars.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.layoutPanelVars.Controls.Add(this.var_URBAN, 0, 0);
+			this.layoutPanelVars.Controls.Add(this.var_REGION, 0, 1);
+			this.layoutPanelVars.Controls.Add(this.var_INSCAT, 0, 2);
+			this.layoutPanelVars.Controls.Add(this.var_CUSTOMHH, 0, 3);
+			this.layoutPanelVars.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelVars.Location = new System.Drawing.Point(3, 19);
+			this.layoutPanelVars.Margin = new System.Windows.Forms.Padding(3, 19, 3, 3);
+			this.layoutPanelVars.Name = "layoutPanelVars";
+			this.layoutPanelVars.RowCount = 4;
+			this.layoutPanelVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelVars.Size = new System.Drawing.Size(283, 114);
+			this.layoutPanelVars.TabIndex = 0;
+			// 
+			// var_URBAN
+			// 
+			this.var_URBAN.AllowMultiVarSelect = false;
+			this.var_URBAN.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_URBAN.EditEnabled = true;
+			this.var_URBAN.InputWidth = 120;
+			this.var_URBAN.LabelHidden = false;
+			this.var_URBAN.Location = new System.Drawing.Point(3, 3);
+			this.var_URBAN.Name = "var_URBAN";
+			this.var_URBAN.Size = new System.Drawing.Size(277, 21);
+			this.var_URBAN.StringValue = "";
+			this.var_URBAN.TabIndex = 0;
+			this.var_URBAN.TagVelnotro = "URBAN";
+			// 
+			// var_REGION
+			// 
+			this.var_REGION.AllowMultiVarSelect = false;
+			this.var_REGION.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_REGION.EditEnabled = true;
+			this.var_REGION.InputWidth = 120;
+			this.var_REGION.LabelHidden = false;
+			this.var_REGION.Location = new System.Drawing.Point(3, 30);
+			this.var_REGION.Name = "var_REGION";
+			this.var_REGION.Size = new System.Drawing.Size(277, 21);
+			this.var_REGION.StringValue = "";
+			this.var_REGION.TabIndex = 1;
+			this.var_REGION.TagVelnotro = "REGION";
+			// 
+			// var_INSCAT
+			// 
+			this.var_INSCAT.AllowMultiVarSelect = false;
+			this.var_INSCAT.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_INSCAT.EditEnabled = true;
+			this.var_INSCAT.InputWidth = 120;
+			this.var_INSCAT.LabelHidden = false;
+			this.var_INSCAT.Location = new System.Drawing.Point(3, 57);
+			this.var_INSCAT.Name = "var_INSCAT";
+			this.var_INSCAT.Size = new System.Drawing.Size(277, 21);
+			this.var_INSCAT.StringValue = "";
+			this.var_INSCAT.TabIndex = 2;
+			this.var_INSCAT.TagVelnotro = "INSCAT";
+			// 
+			// var_CUSTOMHH
+			// 
+			this.var_CUSTOMHH.AllowMultiVarSelect = false;
+			this.var_CUSTOMHH.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_CUSTOMHH.EditEnabled = true;
+			this.var_CUSTOMHH.InputWidth = 120;
+			this.var_CUSTOMHH.LabelHidden = false;
+			this.var_CUSTOMHH.Location = new System.Drawing.Point(3, 84);
+			this.var_CUSTOMHH.Name = "var_CUSTOMHH";
+			this.var_CUSTOMHH.Size = new System.Drawing.Size(277, 27);
+			this.var_CUSTOMHH.StringValue = "";
+			this.var_CUSTOMHH.TabIndex = 3;
+			this.var_CUSTOMHH.TagVelnotro = "CUSTOMHH";
+			// 
+			// gbHeadVars
+			// 
+			this.gbHeadVars.Controls.Add(this.layoutPanelHeadVars);
+			this.gbHeadVars.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.gbHeadVars.Location = new System.Drawing.Point(292, 3);
+			this.gbHeadVars.Name = "gbHeadVars";
+			this.gbHeadVars.Size = new System.Drawing.Size(284, 130);
+			this.gbHeadVars.TabIndex = 1;
+			this.gbHeadVars.TabStop = false;
+			this.gbHeadVars.Tag = "GB_HEADVARS";
+			this.gbHeadVars.Text = "groupBox3";
+			// 
+			// layoutPanelHeadVars
+			// 
+			this.layoutPanelHeadVars.ColumnCount = 1;
+			this.layoutPanelHeadVars.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.layoutPanelHeadVars.Controls.Add(this.var_AGE, 0, 0);
+			this.layoutPanelHeadVars.Controls.Add(this.var_GENDER, 0, 1);
+			this.layoutPanelHeadVars.Controls.Add(this.var_EDUCAT, 0, 2);
+			this.layoutPanelHeadVars.Controls.Add(this.var_STATUS, 0, 3);
+			this.layoutPanelHeadVars.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelHeadVars.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelHeadVars.Name = "layoutPanelHeadVars";
+			this.layoutPanelHeadVars.RowCount = 4;
+			this.layoutPanelHeadVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHeadVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHeadVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHeadVars.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 27F));
+			this.layoutPanelHeadVars.Size = new System.Drawing.Size(278, 111);
+			this.layoutPanelHeadVars.TabIndex = 0;
+			// 
+			// var_AGE
+			// 
+			this.var_AGE.AllowMultiVarSelect = false;
+			this.var_AGE.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_AGE.EditEnabled = true;
+			this.var_AGE.InputWidth = 120;
+			this.var_AGE.LabelHidden = false;
+			this.var_AGE.Location = new System.Drawing.Point(3, 3);
+			this.var_AGE.Name = "var_AGE";
+			this.var_AGE.Size = new System.Drawing.Size(272, 21);
+			this.var_AGE.StringValue = "";
+			this.var_AGE.TabIndex = 0;
+			this.var_AGE.TagVelnotro = "AGE";
+			// 
+			// var_GENDER
+			// 
+			this.var_GENDER.AllowMultiVarSelect = false;
+			this.var_GENDER.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_GENDER.EditEnabled = true;
+			this.var_GENDER.InputWidth = 120;
+			this.var_GENDER.LabelHidden = false;
+			this.var_GENDER.Location = new System.Drawing.Point(3, 30);
+			this.var_GENDER.Name = "var_GENDER";
+			this.var_GENDER.Size = new System.Drawing.Size(272, 21);
+			this.var_GENDER.StringValue = "";
+			this.var_GENDER.TabIndex = 1;
+			this.var_GENDER.TagVelnotro = "GENDER";
+			// 
+			// var_EDUCAT
+			// 
+			this.var_EDUCAT.AllowMultiVarSelect = false;
+			this.var_EDUCAT.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_EDUCAT.EditEnabled = true;
+			this.var_EDUCAT.InputWidth = 120;
+			this.var_EDUCAT.LabelHidden = false;
+			this.var_EDUCAT.Location = new System.Drawing.Point(3, 57);
+			this.var_EDUCAT.Name = "var_EDUCAT";
+			this.var_EDUCAT.Size = new System.Drawing.Size(272, 21);
+			this.var_EDUCAT.StringValue = "";
+			this.var_EDUCAT.TabIndex = 2;
+			this.var_EDUCAT.TagVelnotro = "EDUCAT";
+			// 
+			// var_STATUS
+			// 
+			this.var_STATUS.AllowMultiVarSelect = false;
+			this.var_STATUS.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.var_STATUS.EditEnabled = true;
+			this.var_STATUS.InputWidth = 120;
+			this.var_STATUS.LabelHidden = false;
+			this.var_STATUS.Location = new System.Drawing.Point(3, 84);
+			this.var_STATUS.Name = "var_STATUS";
+			this.var_STATUS.Size = new System.Drawing.Size(272, 24);
+			this.var_STATUS.StringValue = "";
+			this.var_STATUS.TabIndex = 3;
+			this.var_STATUS.TagVelnotro = "STATUS";
+			// 
+			// InputTabs
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.tabControl1);
+			this.Name = "InputTabs";
+			this.Size = new System.Drawing.Size(600, 350);
+			this.tabHealthFinancing.ResumeLayout(false);
+			this.gbHealthFinancing.ResumeLayout(false);
+			this.layoutPanelHealthFinancing.ResumeLayout(false);
+			this.gbNumberOfQuantities.ResumeLayout(false);
+			this.gbSourceOfFinance.ResumeLayout(false);
+			this.layoutPanelSourceOfFinance.ResumeLayout(false);
+			this.tabControl1.ResumeLayout(false);
+			this.tabPage1.ResumeLayout(false);
+			this.gbBasicVars.ResumeLayout(false);
+			this.layoutPanelBasicVars.ResumeLayout(false);
+			this.layoutPanelVars.ResumeLayout(false);
+			this.gbHeadVars.ResumeLayout(false);
+			this.layoutPanelHeadVars.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+		#endregion
+	}
+}
