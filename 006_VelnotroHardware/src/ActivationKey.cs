@@ -37,7 +37,7 @@ namespace Velnotro.Hardware
             var key = new Key(identity, keytext);
             if (key.Schema != 3)
             {
-                throw new ArgumentException("Key was not of schema 2");
+                throw new FormatException("Key was not of schema 3");
             }
 
             KeyDataReader reader = key.Data.CreateDataReader();

@@ -1,68 +1,29 @@
 using System;
-using System.Management;
 
 namespace Velnotro.Hardware
 {
-    internal class KeyDataReader
+    internal partial class KeyDataReader
     {
-        readonly byte[] _rawData;
-        int _index;
-        public KeyDataReader(byte[] rawData)
-        {
-            _rawData = rawData;
-        }
-
-        public DateTime ReadDateTime()
-        {
-            // BitConverter reads in machine byte order. The index moves only after a read
-            // succeeds, so a short record throws and keeps the position.
-            uint dt = BitConverter.ToUInt32(_rawData, _index);
-            _index += 4;
-            return UnpackDateTime(dt);
-        }
-
         public ulong ReadUlong()
         {
-            ulong result = BitConverter.ToUInt64(_rawData, _index);
+            ulong result = BitConverter.ToUInt64(_bitStream, _readPosition);
             
-            _index += 8;
+            _readPosition += 8;
             return result;
         }
 
         public ushort ReadUshort()
         {
-            ushort result = BitConverter.ToUInt16(_rawData, _index);
+            ushort result = BitConverter.ToUInt16(_bitStream, _readPosition);
 
-            _index += 2;
-            return result;
-        }
-
-        public bool ReadBool()
-        {
-            // Any nonzero byte reads as true.
-            bool result = BitConverter.ToBoolean(_rawData, _index);
-            _index += 1;
-            return result;
-        }
-
-        public byte ReadByte()
-        {
-            byte result = _rawData[_index];
-            _index += 1;
+            _readPosition += 2;
             return result;
         }
 
         public char ReadChar()
         {
-            char result =  BitConverter.ToChar(_rawData, _index);
-            _index += 2;
-            return result;
-        }
-
-        public uint ReadUint()
-        {
-            uint result = BitConverter.ToUInt32(_rawData, _index);
-            _index += 4;
+            char result =  BitConverter.ToChar(_bitStream, _readPosition);
+            _readPosition += 2;
             return result;
         }
 

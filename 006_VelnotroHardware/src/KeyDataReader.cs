@@ -2,7 +2,7 @@ using System;
 
 namespace Velnotro.Hardware
 {
-    internal class KeyDataReader
+    internal partial class KeyDataReader
     {
         private byte[] _bitStream;
         private int _readPosition;

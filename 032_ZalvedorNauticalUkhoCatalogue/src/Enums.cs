@@ -1,7 +1,7 @@
 namespace Zalvedor.Nautical.Ukho.Catalogue
 {
     public enum DigitalProductType { ENC, ElectronicPublications, ListOfLights, RadioSignals, TotalTide }
-    public enum ForSaleStatus { ForSale, NotForSale }
+    public enum ForSaleStatus { ForSale, NotForSale, Yes = ForSale }
     public enum Currency { GBP, USD }
     public enum ChartStatus { Published, Base, Updated, Cancelled, Reissued }
     /// <summary>

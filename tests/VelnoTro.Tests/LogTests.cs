@@ -1,0 +1,35 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using VelnoTro.Core.Utils;
+using Xunit;
+
+namespace VelnoTro.Tests
+{
+    public class LogTests
+    {
+        [Fact]
+        public void WritesFormattedLinesAndExceptionsToTheLogFile()
+        {
+            string logName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".log");
+            int listeners = Trace.Listeners.Count;
+            try
+            {
+                Log.SetLogName(logName);
+                Log.WriteLine("loaded {0} of {1}", 3, "datasets");
+                Log.WriteException(new InvalidOperationException("stata failed"));
+                Trace.Listeners[listeners].Close();
+
+                string[] lines = File.ReadAllLines(logName);
+                Assert.Matches(@"^\[.+\]\tloaded 3 of datasets$", lines[0]);
+                Assert.EndsWith("\tstata failed", lines[1]);
+            }
+            finally
+            {
+                while (Trace.Listeners.Count > listeners)
+                    Trace.Listeners.RemoveAt(listeners);
+                File.Delete(logName);
+            }
+        }
+    }
+}
