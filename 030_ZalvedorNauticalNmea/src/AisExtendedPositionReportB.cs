@@ -8,7 +8,7 @@ namespace Zalvedor.Nautical.Nmea;
 /// Position Report for Class B “SO” shipborne mobile equipment
 /// (not applicable to Class E SOTDMA)
 /// </summary>
-public record AisExtendedPositionReportB : AisPositionReport, IAisVesselReport
+public record AisExtendedPositionReportB : AisPositionReport, IAisVesselReport, IAisVesselInfo
 {
     /// <param name="isOwnShip">
     /// True if the message is from this AIS receiver, false if it's from another ship

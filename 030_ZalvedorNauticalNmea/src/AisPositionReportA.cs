@@ -35,17 +35,17 @@ public sealed record AisPositionReportA(
 	IAisVesselReport
 {
 	/// <summary>
-	/// Each positional parameter is stored in a private readonly field. posAcc and raim are cast to
-	/// their enums here, so the raw byte survives only in that enum form.
+	/// Each positional parameter is stored in a private readonly field. posAcc and raim keep the raw
+	/// byte; their properties cast it to the enums.
 	/// </summary>
 	private readonly byte navStatus = navStatus;
 	private readonly int rot = rot;
-	private readonly AisPositionAccuracy posAcc = (AisPositionAccuracy)posAcc;
+	private readonly byte posAcc = posAcc;
 
 	private readonly byte sec = sec;
 	private readonly byte maneuver = maneuver;
 	private readonly byte spare = spare;
-	private readonly AisRaimStatus raim = (AisRaimStatus)raim;
+	private readonly byte raim = raim;
 
 	private readonly uint radioStatus = radioStatus;
 
@@ -101,7 +101,7 @@ public sealed record AisPositionReportA(
 		return Angle.Degree * (round * round) * sign;
 	}
 
-	public AisPositionAccuracy PositionAccuracy => posAcc;
+	public AisPositionAccuracy PositionAccuracy => (AisPositionAccuracy)posAcc;
 
 	/// <summary>
 	/// UTC seconds, when the position was captured; or none of these values.
@@ -121,7 +121,7 @@ public sealed record AisPositionReportA(
 	/// <summary>
 	/// 0 = RAIM not in use (default); 1 = RAIM in use.
 	/// </summary>
-	public AisRaimStatus Raim => raim;
+	public AisRaimStatus Raim => (AisRaimStatus)raim;
 
 	/// <summary>
 	/// for <seealso cref="AisRaimStatus.NotInUse"/>, see https://www.itu.int/rec/R-REC-M.1371-5-201402-I/en; Annex 8 (3.3.7)
@@ -251,11 +251,11 @@ public sealed record AisPositionReportA(
 		// under the default unchecked context.
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(navStatus);
 		hashCode = hashCode * -1521134295 + EqualityComparer<int>.Default.GetHashCode(rot);
-		hashCode = hashCode * -1521134295 + EqualityComparer<AisPositionAccuracy>.Default.GetHashCode(posAcc);
+		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(posAcc);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(sec);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(maneuver);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(spare);
-		hashCode = hashCode * -1521134295 + EqualityComparer<AisRaimStatus>.Default.GetHashCode(raim);
+		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(raim);
 		hashCode = hashCode * -1521134295 + EqualityComparer<uint>.Default.GetHashCode(radioStatus);
 		return hashCode;
 	}
@@ -264,5 +264,5 @@ public sealed record AisPositionReportA(
 	/// Relies on base.Equals returning false for null before other is dereferenced. Spare bits take
 	/// part, so reports that differ only there are unequal.
 	/// </summary>
-	public bool Equals(AisPositionReportA? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<byte>.Default.Equals(navStatus, other!.navStatus) && EqualityComparer<int>.Default.Equals(rot, other.rot) && EqualityComparer<AisPositionAccuracy>.Default.Equals(posAcc, other.posAcc) && EqualityComparer<byte>.Default.Equals(sec, other.sec) && EqualityComparer<byte>.Default.Equals(maneuver, other.maneuver) && EqualityComparer<byte>.Default.Equals(spare, other.spare) && EqualityComparer<AisRaimStatus>.Default.Equals(raim, other.raim) && EqualityComparer<uint>.Default.Equals(radioStatus, other.radioStatus));
+	public bool Equals(AisPositionReportA? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<byte>.Default.Equals(navStatus, other!.navStatus) && EqualityComparer<int>.Default.Equals(rot, other.rot) && EqualityComparer<byte>.Default.Equals(posAcc, other.posAcc) && EqualityComparer<byte>.Default.Equals(sec, other.sec) && EqualityComparer<byte>.Default.Equals(maneuver, other.maneuver) && EqualityComparer<byte>.Default.Equals(spare, other.spare) && EqualityComparer<byte>.Default.Equals(raim, other.raim) && EqualityComparer<uint>.Default.Equals(radioStatus, other.radioStatus));
 }

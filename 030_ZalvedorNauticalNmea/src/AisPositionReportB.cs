@@ -40,11 +40,11 @@ public record AisPositionReportB(
 	IAisVesselReport
 {
 	/// <summary>
-	/// posAcc and raim are cast to their enums at construction. Every other field keeps the raw
-	/// bits as read.
+	/// Every field keeps the raw bits as read; posAcc and raim are cast to their enums by their
+	/// properties.
 	/// </summary>
 	private readonly byte regionalReserved = regionalReserved;
-	private readonly AisPositionAccuracy posAcc = (AisPositionAccuracy)posAcc;
+	private readonly byte posAcc = posAcc;
 
 	private readonly byte sec = sec;
 	private readonly byte regionalReserved2 = regionalReserved2;
@@ -54,7 +54,7 @@ public record AisPositionReportB(
 	private readonly byte bandFlag = bandFlag;
 	private readonly byte msg22Flag = msg22Flag;
 	private readonly byte assignedFlag = assignedFlag;
-	private readonly AisRaimStatus raim = (AisRaimStatus)raim;
+	private readonly byte raim = raim;
 
 	private readonly byte sotdma = sotdma;
 	private readonly uint radioStatus = radioStatus;
@@ -71,7 +71,7 @@ public record AisPositionReportB(
 
 	public byte RegionalReserved => regionalReserved;
 
-	public AisPositionAccuracy PositionAccuracy => posAcc;
+	public AisPositionAccuracy PositionAccuracy => (AisPositionAccuracy)posAcc;
 
 	/// <summary>
 	/// UTC seconds, when the position was captured; or none of these values.
@@ -113,7 +113,7 @@ public record AisPositionReportB(
 	/// <summary>
 	/// 0 = RAIM not in use (default); 1 = RAIM in use.
 	/// </summary>
-	public AisRaimStatus Raim => raim;
+	public AisRaimStatus Raim => (AisRaimStatus)raim;
 
 	public byte Sotdma => sotdma;
 
@@ -257,7 +257,7 @@ public record AisPositionReportB(
 	{
 		var hashCode = base.GetHashCode();
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(regionalReserved);
-		hashCode = hashCode * -1521134295 + EqualityComparer<AisPositionAccuracy>.Default.GetHashCode(posAcc);
+		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(posAcc);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(sec);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(regionalReserved2);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(csUnit);
@@ -266,7 +266,7 @@ public record AisPositionReportB(
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(bandFlag);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(msg22Flag);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(assignedFlag);
-		hashCode = hashCode * -1521134295 + EqualityComparer<AisRaimStatus>.Default.GetHashCode(raim);
+		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(raim);
 		hashCode = hashCode * -1521134295 + EqualityComparer<byte>.Default.GetHashCode(sotdma);
 		hashCode = hashCode * -1521134295 + EqualityComparer<uint>.Default.GetHashCode(radioStatus);
 		return hashCode;
@@ -276,5 +276,5 @@ public record AisPositionReportB(
 	/// Declared virtual because the record is not sealed, so a derived record can extend equality.
 	/// Relies on base.Equals returning false for null before other is dereferenced.
 	/// </summary>
-	public virtual bool Equals(AisPositionReportB? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<byte>.Default.Equals(regionalReserved, other!.regionalReserved) && EqualityComparer<AisPositionAccuracy>.Default.Equals(posAcc, other.posAcc) && EqualityComparer<byte>.Default.Equals(sec, other.sec) && EqualityComparer<byte>.Default.Equals(regionalReserved2, other.regionalReserved2) && EqualityComparer<byte>.Default.Equals(csUnit, other.csUnit) && EqualityComparer<byte>.Default.Equals(displayFlag, other.displayFlag) && EqualityComparer<byte>.Default.Equals(dscFlag, other.dscFlag) && EqualityComparer<byte>.Default.Equals(bandFlag, other.bandFlag) && EqualityComparer<byte>.Default.Equals(msg22Flag, other.msg22Flag) && EqualityComparer<byte>.Default.Equals(assignedFlag, other.assignedFlag) && EqualityComparer<AisRaimStatus>.Default.Equals(raim, other.raim) && EqualityComparer<byte>.Default.Equals(sotdma, other.sotdma) && EqualityComparer<uint>.Default.Equals(radioStatus, other.radioStatus));
+	public virtual bool Equals(AisPositionReportB? other) => ReferenceEquals(this, other) || (base.Equals(other) && EqualityComparer<byte>.Default.Equals(regionalReserved, other!.regionalReserved) && EqualityComparer<byte>.Default.Equals(posAcc, other.posAcc) && EqualityComparer<byte>.Default.Equals(sec, other.sec) && EqualityComparer<byte>.Default.Equals(regionalReserved2, other.regionalReserved2) && EqualityComparer<byte>.Default.Equals(csUnit, other.csUnit) && EqualityComparer<byte>.Default.Equals(displayFlag, other.displayFlag) && EqualityComparer<byte>.Default.Equals(dscFlag, other.dscFlag) && EqualityComparer<byte>.Default.Equals(bandFlag, other.bandFlag) && EqualityComparer<byte>.Default.Equals(msg22Flag, other.msg22Flag) && EqualityComparer<byte>.Default.Equals(assignedFlag, other.assignedFlag) && EqualityComparer<byte>.Default.Equals(raim, other.raim) && EqualityComparer<byte>.Default.Equals(sotdma, other.sotdma) && EqualityComparer<uint>.Default.Equals(radioStatus, other.radioStatus));
 }

@@ -1,6 +1,7 @@
 namespace Zalvedor.Nautical.Nmea
 {
     using System;
+    using System.Globalization;
 
     public abstract class SentenceParser<TMessage> : ISentenceParser
         where TMessage : NmeaMessage
