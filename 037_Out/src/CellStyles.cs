@@ -386,9 +386,10 @@ namespace Out
 
         /// <summary>
         /// Applies settings pairs to this style. A null ini changes nothing. Keys are matched
-        /// case-sensitively, and unknown keys are only recorded.
+        /// case-sensitively, and unknown keys are only recorded. Without isOrigin the pairs are not
+        /// kept for OverloadWith.
         /// </summary>
-        public void ParseStyles(Dictionary<string, string> ini, bool isOrigin)
+        public void ParseStyles(Dictionary<string, string> ini, bool isOrigin = false)
         {
             if (ini == null)
             {

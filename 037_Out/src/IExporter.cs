@@ -21,7 +21,9 @@ namespace Out
     {
         Data = 0,
         Image = 1,
-        Chart = 2
+        Chart = 2,
+        // The pivot library's name for an image given by its file path.
+        Path = Image
     }
     public enum MatrixCellType
     {
@@ -31,6 +33,11 @@ namespace Out
         Title = 3,
         Note = 4,
         AddedRow = 5,
+        // The pivot library's names for the same cell types.
+        Data = DataCell,
+        ColumnHeader = ColHeader,
+        Header = Title,
+        Text = AddedRow,
     }
     /// <summary>
     /// Only Double maps to a double line in the exporter; other values draw as continuous.

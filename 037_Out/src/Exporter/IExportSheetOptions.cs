@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SpreadsheetGear;
 
-namespace Out.Exporter {
+namespace Out {
     public interface IExportSheetOptions {
         Color TabColor { get; set; }
         String SheetName { get; set; }

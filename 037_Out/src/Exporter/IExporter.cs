@@ -3,8 +3,11 @@ using System;
 namespace Out.Exporter {
     /// <summary>
     /// What kind of content a matrix holds, so the exporter picks how to write it.
+    /// The later names used by the pivot library (038) stand for the same kinds: Pivot for a data
+    /// table, Notify for messages, ExportSheet for the table of contents.
     /// </summary>
-    public enum MatrixType { DataTable, Image, Message, TableOfContents, Hidden, EditableChart }
+    public enum MatrixType { DataTable, Image, Message, TableOfContents, Hidden, EditableChart, ExtraInfo,
+        Pivot = DataTable, Notify = Message, ExportSheet = TableOfContents }
     public interface IExporter {
         /// <summary>
         /// Writes one matrix to a sheet using the given sheet options.

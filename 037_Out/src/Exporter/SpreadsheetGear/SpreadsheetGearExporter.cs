@@ -765,7 +765,7 @@ namespace Out.Exporter.SpreadsheetGear
                     int colspan = cell.ColumnSpan;
                     if (colspan <= 1)
                     {
-                        int lines;
+                        int lines = 1;
                         float maxSheetNewWidth = Math.Max(MaxColWidths[j], ColWidths[j]);
                         if (!cell.IsWordWrap)
                         {
