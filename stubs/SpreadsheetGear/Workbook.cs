@@ -101,12 +101,8 @@ namespace SpreadsheetGear
             get { return _sheets[Book.View.ActiveTab]; }
             set
             {
-                foreach (Worksheet sheet in _sheets)
-                {
-                    sheet.Sheet.View.TabSelected = sheet == value;
-                }
-
                 Book.View.ActiveTab = _sheets.IndexOf((Worksheet)value);
+                ((Worksheet)value).Select();
             }
         }
 

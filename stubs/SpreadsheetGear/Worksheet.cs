@@ -74,6 +74,14 @@ namespace SpreadsheetGear
             Sheet.Cells[row + 1, column + 1].Value = text;
         }
 
+        /// <summary>
+        /// Marks the sheet's tab as selected; EPPlus 4.5.3.3 drops the flag when set through its view.
+        /// </summary>
+        internal void Select()
+        {
+            ((XmlElement)Sheet.WorksheetXml.GetElementsByTagName("sheetView", MainNamespace)[0]).SetAttribute("tabSelected", "1");
+        }
+
         internal void AddShape(ISavedShape shape)
         {
             _shapes.Add(shape);
