@@ -163,7 +163,7 @@ namespace DSContainer.Core
             }
             if (StataVariablesBlacklist.IsBlacklisted(name))
             {
-                throw CreateException<ArgumentOutOfRangeException>("BlacklistedVarName", name);
+                throw Container.CreateException<ArgumentOutOfRangeException>("BlacklistedVarName", name);
             }
         }
 

@@ -176,7 +176,7 @@ namespace DSContainer.Core.Serialization
 
             // Records the code page actually used, so that a later LoadData or Save decodes and
             // encodes text the same way.
-            container.LabelCodePage = _fileEncoding.WindowsCodePage;
+            container.LabelCodePage = _fileEncoding.CodePage;
             container.AreDataLoaded = true;
             container.HeaderCount = _info.RowCount;
 
@@ -204,7 +204,7 @@ namespace DSContainer.Core.Serialization
 
             container.AreDataLoaded = false;
             container.HeaderCount = _info.RowCount;
-            container.LabelCodePage = _fileEncoding.WindowsCodePage;
+            container.LabelCodePage = _fileEncoding.CodePage;
 
             return container;
         }
@@ -265,7 +265,7 @@ namespace DSContainer.Core.Serialization
             // last row.
             SkipData();
 
-            container.LabelCodePage = _fileEncoding.WindowsCodePage;
+            container.LabelCodePage = _fileEncoding.CodePage;
             ReadValueLabels(container);
 
         }

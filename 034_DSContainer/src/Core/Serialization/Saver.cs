@@ -60,7 +60,7 @@ namespace DSContainer.Core.Serialization
 
     private void WriteEnumerationLabels()
     {
-      foreach (var entry in Container.ValueLabels)
+      foreach (KeyValuePair<string, Dictionary<int, string>> entry in Container.ValueLabels)
         WriterVarValueLabel(entry.Key, entry.Value);
     }
 

@@ -93,7 +93,7 @@ public static class DSRowReader
                             // Local 0 is the struct local declared above; its address is loaded
                             // because the struct is a value type, so Stfld must write into the
                             // local itself and not into a copy.
-                            il.Emit(OpCodes.Ldloca_S, 0);
+                            il.Emit(OpCodes.Ldloca_S, (byte)0);
                             il.Emit(OpCodes.Ldarg_1);
                             il.Emit(OpCodes.Ldc_I4, var.Offset);
                             il.Emit(OpCodes.Ldelem_U1);
@@ -103,14 +103,14 @@ public static class DSRowReader
                             il.Emit(OpCodes.Stfld, dsStructType.GetField(varName)); // =
                             break;
                         default : //everything else
-                            il.Emit(OpCodes.Ldloca_S, 0);
+                            il.Emit(OpCodes.Ldloca_S, (byte)0);
                             il.Emit(OpCodes.Ldarg_1);
                             il.Emit(OpCodes.Ldc_I4, var.Offset);
                             string converterMethod = string.Format("To{0}", var.VarType.Name);
                             // The converter is picked by type name, so a VarType named Int32 calls
                             // BitConverter.ToInt32(buffer, Offset); a type with no matching
                             // BitConverter method makes GetMethod return null.
-                            il.Emit(OpCodes.Call, typeof(BitConverter).GetMethod(converterMethod));
+                            il.Emit(OpCodes.Call, typeof(BitConverter).GetMethod(converterMethod, new Type[] { typeof(byte[]), typeof(int) }));
                             il.Emit(OpCodes.Stfld, dsStructType.GetField(varName)); // =
                             break;
                     }
@@ -140,7 +140,7 @@ public static class DSRowReader
 			{
                 string structBytesNameElement = string.Concat("b", i.ToString());
 								
-				il.Emit(OpCodes.Ldloca_S, 0);
+				il.Emit(OpCodes.Ldloca_S, (byte)0);
 				// Ldflda yields the address of the nested bytes field, so each b{i} is stored in
 				// place inside the local struct.
 				il.Emit(OpCodes.Ldflda, structBytesField);
@@ -154,12 +154,12 @@ public static class DSRowReader
 
 			// The string field is left null and its _is{0}Set flag false, so only the raw bytes
 			// hold the value after reading.
-			il.Emit(OpCodes.Ldloca_S, 0);
+			il.Emit(OpCodes.Ldloca_S, (byte)0);
 			il.Emit(OpCodes.Ldnull);
 			il.Emit(OpCodes.Stfld, newStructType.GetField(structVarName)); // v{0} - string
 
 			string boolVarName = string.Format("_is{0}Set", var.VarName);
-            il.Emit(OpCodes.Ldloca_S, 0); 
+            il.Emit(OpCodes.Ldloca_S, (byte)0); 
             il.Emit(OpCodes.Ldc_I4_0); 
 			il.Emit(OpCodes.Stfld, newStructType.GetField(boolVarName)); // _is{0}Set - bool
 		}

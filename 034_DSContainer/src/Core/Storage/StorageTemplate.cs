@@ -875,13 +875,13 @@ public struct v{0}_bytes_struct
 			// value = value.Substring(0, Constants.MAX_STRING_VALUE_LENGTH)
 			generator.Emit(OpCodes.Ldloc_1); //value
 			generator.Emit(OpCodes.Callvirt, typeof(string).GetMethod("get_Length"));
-			generator.Emit(OpCodes.Ldc_I4, Constants.MAX_STRING_VALUE_LENGTH);
+			generator.Emit(OpCodes.Ldc_I4, (int)Constants.MAX_STRING_VALUE_LENGTH);
 			// Strings of at most MAX_STRING_VALUE_LENGTH characters skip the truncation. Longer
 			// ones keep only their first MAX_STRING_VALUE_LENGTH characters.
 			generator.Emit(OpCodes.Ble, end);
 			generator.Emit(OpCodes.Ldloc_1);
 			generator.Emit(OpCodes.Ldc_I4_0);
-			generator.Emit(OpCodes.Ldc_I4, Constants.MAX_STRING_VALUE_LENGTH);
+			generator.Emit(OpCodes.Ldc_I4, (int)Constants.MAX_STRING_VALUE_LENGTH);
 			generator.Emit(OpCodes.Callvirt, typeof(string).GetMethod("Substring",
 				new Type[] { typeof(int), typeof(int) }));
 			generator.Emit(OpCodes.Stloc_1);
