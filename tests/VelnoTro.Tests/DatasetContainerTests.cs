@@ -278,5 +278,41 @@ namespace VelnoTro.Tests
             Assert.Equal("bob", c.GetValueAsString("name", 1));
             Assert.Equal(-1, c.GetVarIndex("cnt"));
         }
+        [Fact]
+        public void GenerateAndReplaceVariables()
+        {
+            Container c = ContainerFacade.Load(Write(BuildDta(114)), CodePage);
+
+            GenerateResult added = VarGenerator.Generate(c, null, "inc2 = inc * 2 if grp == 1");
+            Assert.Equal(GenerateResultType.Adding, added.ResultType);
+            Assert.Equal(new[] { 21.0, Missing, Missing }, Enumerable.Range(0, 3).Select(i => c.GetValueAsNumeric("inc2", i)));
+
+            Assert.Equal(GenerateResultType.Adding, VarGenerator.Generate(c, null, "greeting = \"hi \" + name").ResultType);
+            Assert.Equal("hi carol", c.GetValueAsString("greeting", 2));
+
+            GenerateResult replaced = VarGenerator.Generate(c, name => true, "inc = inc + 1");
+            Assert.Equal(GenerateResultType.Replacement, replaced.ResultType);
+            Assert.Equal(new[] { 11.5, Missing, 4.25 }, Enumerable.Range(0, 3).Select(i => c.GetValueAsNumeric("inc", i)));
+            Assert.Equal(1, c.GetVarIndex("inc"));
+            Assert.Equal("Income", c.GetVarLabel("inc"));
+            Assert.Equal(new[] { "grp", "inc", "name", "cnt", "inc2", "greeting" }, c.VarNames);
+        }
+
+        [Fact]
+        public void GenerateRefusesBadExpressionsAndUnconfirmedReplacement()
+        {
+            Container c = ContainerFacade.Load(Write(BuildDta(114)), CodePage);
+
+            Assert.Equal(GenerateResultType.VariableExistsAndGenerationNotAllowed, VarGenerator.Generate(c, null, "inc = 1").ResultType);
+            Assert.Equal(GenerateResultType.ReplaceCanceled, VarGenerator.Generate(c, name => false, "inc = 1").ResultType);
+            Assert.Equal(10.5, c.GetValueAsNumeric("inc", 0));
+            Assert.Equal(GenerateResultType.BadSynax, VarGenerator.Generate(c, null, "x = inc +").ResultType);
+            Assert.Equal(GenerateResultType.BadSynax, VarGenerator.Generate(c, null, "x = age * 2").ResultType);
+            Assert.Equal(new[] { "grp", "inc", "name", "cnt" }, c.VarNames);
+
+            Assert.True(VarGenerator.IsExpressionApplicable("x = inc * 2", c));
+            Assert.False(VarGenerator.IsExpressionApplicable("inc = 2", c));
+            Assert.False(VarGenerator.IsExpressionApplicable("x = age * 2", c));
+        }
     }
 }
