@@ -1,0 +1,10 @@
+namespace Zalvedor.Core.Geo;
+
+/// <summary>
+/// How a leg between two points runs.
+/// </summary>
+public enum LineKind
+{
+    Rhumb,
+    GreatCircle
+}
