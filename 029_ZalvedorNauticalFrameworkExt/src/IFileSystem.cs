@@ -25,7 +25,7 @@ namespace Zalvedor.Nautical.FrameworkExt
 		/// Sets whether the path's access rules are protected from inheritance and whether the
 		/// inherited rules are kept.
 		/// </summary>
-		void SetAccessRuleProtection(string path, bool isProtected, bool preserveInheritence);
+		void SetAccessRuleProtection(string path, bool isProtected, bool preserveInheritance);
 		void WriteXml(XElement xElement, string path);
 	}
 }

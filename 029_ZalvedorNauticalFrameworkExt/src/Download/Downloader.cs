@@ -337,7 +337,7 @@ namespace Zalvedor.Nautical.FrameworkExt.Download
     {
       streamToWrite.Write(buf, 0, bytesRead);
       pos += bytesRead;
-      progresser?.Report(new DownloadProgress(startPos + bytesRead, pos, respSize));
+      progresser?.Report(new DownloadProgress(startPos + pos, pos, respSize));
       ct.ThrowIfCancellationRequested();
     }
     // Rewinds the stream after writing, which needs a seekable stream.
