@@ -36,6 +36,9 @@ namespace Velnotro.OverlayModel
         PointWayPoint,
 
         [Description("Wind turbine")]
-        PointWindTurbine
+        PointWindTurbine,
+
+        [Description("Dot")]
+        Dot
     }
 }

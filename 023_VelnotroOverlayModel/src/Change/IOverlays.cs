@@ -1,8 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Velnotro.OverlayModel.Json;
-using Velnotro.OverlayModel.Overlays;
-using Zalvedor.Core.Primitives.Extensions;
-using Zalvedor.Geo.Json.Model;
 
 namespace Velnotro.OverlayModel.Change;
 
