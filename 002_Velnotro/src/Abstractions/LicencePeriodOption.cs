@@ -16,5 +16,12 @@ public enum LicencePeriodOption
 	[Description("9 Months")]
 	NineMonths = 9,
 	[Description("12 Months")]
-	TwelveMonths = 12
+	TwelveMonths = 12,
+	/// <summary>
+	/// Other names for the twelve-month period, as the settings use them.
+	/// </summary>
+	[Description("12 Months")]
+	Twelve = TwelveMonths,
+	[Description("12 Months")]
+	OneYear = TwelveMonths
 }

@@ -7,6 +7,10 @@ namespace Velnotro.Abstractions
     {
         Day,
         Dusk,
-        Night
+        Night,
+        /// <summary>
+        /// The settings' default name for the daylight palette.
+        /// </summary>
+        Light = Day
     }
 }

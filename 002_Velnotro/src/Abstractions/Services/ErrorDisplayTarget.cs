@@ -18,5 +18,13 @@ public enum ErrorDisplayTarget
 	EmailUpdates,
 	ADP,
 	PaperCharts,
-	FleetTracking
+	FleetTracking,
+	/// <summary>
+	/// Shown to the user wherever they are, not tied to one pane.
+	/// </summary>
+	User,
+	/// <summary>
+	/// Written to the log only.
+	/// </summary>
+	Log
 }

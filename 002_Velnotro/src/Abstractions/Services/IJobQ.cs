@@ -36,5 +36,11 @@ public enum JobPriority
 	/// Listed first, so its underlying value is the lower one.
 	/// </summary>
 	UserRequest,
-	Background
+	Background,
+	/// <summary>
+	/// The names the job queue and its extensions use: High for user requests, Low for background
+	/// work.
+	/// </summary>
+	High = UserRequest,
+	Low = Background
 }
