@@ -133,7 +133,7 @@ namespace Zalvedor.Nautical.Ucsx
                 // example after a block has faulted.
                 if (await originBlock.SendAsync(download, ct).ConfigureAwait(false) == false)
                 {
-                    if (await _client.CheckStatus() == BackendStatus.Available)
+                    if (await _client.CheckStatus() == ClientStatus.OK)
                     {
                         //we're here because we finished downloading stuff but then we couldn't fit it into our transformation buffer
                         //but the BASEnc has no more stuff available, so it's complete.
@@ -177,7 +177,7 @@ namespace Zalvedor.Nautical.Ucsx
             {
                 // Failures are tagged with their item only when the backend reports itself
                 // available; otherwise the original exception propagates.
-                if ((await _client.CheckStatus()) == BackendStatus.Available)
+                if ((await _client.CheckStatus()) == ClientStatus.OK)
                 {
                     throw new DownloadException(download, "Error while downloading", e);
                 }

@@ -146,7 +146,7 @@ namespace Zalvedor.Nautical.Ucsx
         /// example 1,2,3,5,6 with "b == a + 1" gives [1,2,3] and [5,6]. Empty input gives no
         /// groups.
         /// </summary>
-        public static IEnumerable<IList<T>> ConsecutiveGroups<T>(IEnumerable<T> things, Func<T, T, bool> areSequential)
+        public static IEnumerable<IList<T>> ConsecutiveGroups<T>(this IEnumerable<T> things, Func<T, T, bool> areSequential)
 		{
 			var currentGroup = new List<T>();
 			foreach (var thing in things)

@@ -5,7 +5,6 @@ namespace Zalvedor.Nautical.Ucsx.Model
     using System.Xml;
     using System.Xml.Linq;
 
-    using Extensions;
 
     /// <summary>
     /// A chart cell from the catalogue. Two cells are equal when Name and Provider match, whatever

@@ -1,7 +1,6 @@
 using Zalvedor.Core.S63;
 using Zalvedor.Nautical.FrameworkExt;
 using Zalvedor.Nautical.Ucsx.Permit;
-using Zalvedor.Nautical.Ucsx.Protocol;
 using System;
 using System.Collections.Generic;
 using System.Linq;
