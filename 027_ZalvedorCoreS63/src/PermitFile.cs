@@ -74,7 +74,7 @@ namespace Zalvedor.Core.S63
         {
             // Splits on each newline character on its own and drops empty entries, so CRLF pairs
             // and blank lines produce no empty lines.
-            return ReadLines(permitTxtString.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
+            return ReadLines(permitTxtString.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         public PermitFile CreateSubset(Func<PermitRecord, bool> includeRecord)
