@@ -393,14 +393,14 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Importing
 				// under the medium's week.
 				var importSet = _importMedia.ExchangeSets.OrderBy(es => es.WeekNumber.Year)
 					.ThenBy(es => es.WeekNumber.Week).Last();
-				var pathToReadMe = Path.Combine(importSet.EncRootPath, "Readme.txt");
+				var pathToReadMe = Path.Combine(importSet.EncRootPath, "README.TXT");
 				using (var reader = File.OpenRead(pathToReadMe))
 				{
 					_supplementsStore.StoreSupplement("Readme.txt", _importMedia.WeekNumber, reader);
 				}
 			}
 
-			var pathToProductsTxt = Path.Combine(_importMedia.InfoPath, "Products.txt");
+			var pathToProductsTxt = Path.Combine(_importMedia.InfoPath, "PRODUCTS.TXT");
 			using (var productsTxtReader = File.OpenRead(pathToProductsTxt))
 			{
 				_supplementsStore.StoreSupplement("Products.txt", _importMedia.WeekNumber, productsTxtReader);
