@@ -244,8 +244,13 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
 
                 ReportProgress(ExchangeSetBuilderProgress.BuildState.CopyingFiles, 0, toDo);
                 int done = 0;
+                // CATALOG.031 lists only the versions copied, which for an incomplete cell in a
+                // New set are fewer than those added.
+                var copiedCells = new List<CellXmlManifests>();
                 foreach (var cellFiles in AllCellManxes)
                 {
+                    var copied = new CellXmlManifests(cellFiles.CellName, TheCatalogue);
+                    copiedCells.Add(copied);
                     IEnumerable<XmlManifest> manxesToIncludeInExchangeSet;
                     if (Type == TypeOfExchangeSet.New)
                     {
@@ -261,6 +266,7 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
                     {
                         _cancellationToken.ThrowIfCancellationRequested();
                         await CopyCellToExchangeSetAsync(manx).ConfigureAwait(false);
+                        copied.AddManx(manx);
                         _record.LogManx(manx);
                         ReportProgress(ExchangeSetBuilderProgress.BuildState.CopyingFiles, ++done, toDo);
                     }
@@ -284,7 +290,7 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
 
                 ReportProgress(ExchangeSetBuilderProgress.BuildState.BuildingCatalogs, 1, 3);
                 _cancellationToken.ThrowIfCancellationRequested();
-                CreateCat031File();
+                CreateCat031File(copiedCells);
 
                 ReportProgress(ExchangeSetBuilderProgress.BuildState.BuildingCatalogs, 2, 3);
                 _cancellationToken.ThrowIfCancellationRequested();
@@ -505,13 +511,13 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
                 await ifs.CopyToAsync(ofs);
         }
 
-        private void CreateCat031File()
+        private void CreateCat031File(List<CellXmlManifests> copiedCells)
         {
             try
             {
                 var path = Path.Combine(_targetLocation, @"ENC_ROOT", @"CATALOG.031");
                 var cat = new Catalog031();
-                cat.Make(path, AllCellManxes, TheCatalogue, this.FormatOptions);
+                cat.Make(path, copiedCells, TheCatalogue, this.FormatOptions);
                 _record.LogMetaFile(path);
             }
             catch (Exception e)
