@@ -1,6 +1,6 @@
 namespace Zalvedor.Nautical.Ukho.Catalogue
 {
-    public enum DigitalProductType { ENC, ElectronicPublications, ListOfLights, RadioSignals, TotalTide }
+    public enum DigitalProductType { ENC, ElectronicPublications, ListOfLights, RadioSignals, TotalTide, AENP, UCS }
     public enum ForSaleStatus { ForSale, NotForSale, Yes = ForSale }
     public enum Currency { GBP, USD }
     public enum ChartStatus { Published, Base, Updated, Cancelled, Reissued }

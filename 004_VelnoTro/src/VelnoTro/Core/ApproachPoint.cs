@@ -1,11 +1,10 @@
 using Zalvedor.Core.Geo;
-using RhumbLine = Zalvedor.Core.Geo.RhumbLine;
 
 namespace Velnotro.Core;
 
 public readonly record struct ApproachPoint(GeoPoint PointA, GeoPoint PointB, TimeSpan Time)
 {
-    public Distance ApproachDistance => RhumbLine.Measure.Length(PointA, PointB);
+    public Distance ApproachDistance => Measure.Rhumb.Length(PointA, PointB);
     
     /// <summary>
     /// Signed north offset of pt from the ship in metres, along the ship's meridian; negative when
@@ -14,7 +13,7 @@ public readonly record struct ApproachPoint(GeoPoint PointA, GeoPoint PointB, Ti
     private static double LatInMetresFromShip(GeoPoint _positionOfShip, GeoPoint pt)
     {
         var positionInMetres = GeoPoint.FromGeodetic(pt.LatGeodetic, _positionOfShip.Lon);
-        var m = RhumbLine.Measure.Measure(_positionOfShip, positionInMetres);
+        var m = Measure.Rhumb.Measure(_positionOfShip, positionInMetres);
         double metres = m.Distance.ToMetres();
         if (m.StartBearing.ToDegrees() == 180.0)
         {
@@ -29,7 +28,7 @@ public readonly record struct ApproachPoint(GeoPoint PointA, GeoPoint PointB, Ti
     {
         // Signed east offset along the ship's latitude; negative when pt lies due west.
         var positionInMetres = GeoPoint.FromGeodetic(_positionOfShip.LatGeodetic, pt.Lon);
-        var m = RhumbLine.Measure.Measure(_positionOfShip, positionInMetres);
+        var m = Measure.Rhumb.Measure(_positionOfShip, positionInMetres);
         double metres = m.Distance.ToMetres();
         if (m.StartBearing.ToDegrees() == 270.0)
         {
@@ -46,7 +45,7 @@ public readonly record struct ApproachPoint(GeoPoint PointA, GeoPoint PointB, Ti
     public static ApproachPoint? Calculate(DeadReckoner pointA, DeadReckoner pointB)
     {
         // don't bother performing calculations when the points are too far apart
-        if (RhumbLine.Measure.Length(pointA.Position, pointB.Position) > Distance.NauticalMile * 100)
+        if (Measure.Rhumb.Length(pointA.Position, pointB.Position) > Distance.NauticalMile * 100)
         {
             return null;
         }

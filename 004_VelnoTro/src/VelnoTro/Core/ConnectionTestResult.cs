@@ -4,7 +4,7 @@ namespace Velnotro.Core
     public class ConnectionTestResult
     {
 
-        public ConnectionTestResult(ResultType result, string redirect)
+        public ConnectionTestResult(ResultType result, string redirect = null)
         {
 
             Result = result;

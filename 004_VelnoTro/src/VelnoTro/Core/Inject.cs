@@ -3,6 +3,7 @@ using Velnotro.Abstractions.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Serilog;
 using System.Windows.Markup;
+using Velnotro.Core.WpfFramework;
 
 namespace Velnotro.Core;
 

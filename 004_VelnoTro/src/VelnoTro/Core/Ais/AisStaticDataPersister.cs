@@ -1,5 +1,4 @@
 using System.Text.Json;
-using Velnotro.Abstractions.Ais;
 using Velnotro.Abstractions.Services;
 using Zalvedor.Core.Geo;
 using Microsoft.Extensions.DependencyInjection;

@@ -69,7 +69,7 @@ public partial class AisTarget : ObservableObject, INavigable
     {
         if (ownShipDRPosition is { } ownShip && DRPosition is { } drPosition)
         {
-            var r = new RhumbLine(ownShip, drPosition).Measure();
+            var r = Measure.Rhumb.Measure(ownShip, drPosition);
             BearingFromOwnShip = r.StartBearing;
             RangeFromOwnShip = r.Distance;
 

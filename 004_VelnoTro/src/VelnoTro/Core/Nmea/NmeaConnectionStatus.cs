@@ -12,7 +12,7 @@ namespace Velnotro.Core.Nmea;
 /// Health is recomputed from a time window of received messages; AddMessage feeds it and
 /// CalculateHealth turns the counts into a rating.
 /// </summary>
-public class NmeaConnectionStatus : ObservableObject, INmeaHealth
+public partial class NmeaConnectionStatus : ObservableObject, INmeaHealth
 {
     [ObservableProperty]
     private NmeaSignalStrength _signalStrength;
@@ -95,9 +95,9 @@ public class NmeaConnectionStatus : ObservableObject, INmeaHealth
                 return !string.IsNullOrEmpty(m.sentence);
             }).TakeLast(recentMessageCount);
             var sb = new StringBuilder();
-            foreach (var message in recentMessages)
+            foreach (var recent in recentMessages)
             {
-                sb.AppendLine(message.sentence.TrimEnd());
+                sb.AppendLine(recent.sentence.TrimEnd());
             }
             RecentMessages = sb.ToString();
         }

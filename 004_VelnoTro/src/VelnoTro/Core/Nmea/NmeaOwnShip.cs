@@ -81,7 +81,7 @@ public class NmeaOwnShip : OwnShip, IRecipient<SettingsChangedEvent<NmeaOptions>
             {
                 // A missing speed is treated as zero, so a stationary report without speed still
                 // gets the three-minute timeout.
-                if (message.SpeedOverGround.GetValueOrDefault().Absolute() < Speed.FromKnots(2))
+                if (message.SpeedOverGround.GetValueOrDefault().Absolute() < Zalvedor.Core.Geo.Speed.FromKnots(2))
                 {
                     // transponder documentation says the max report repeat rate is 3 mins
                     timeout = TimeSpan.FromSeconds(180);
@@ -94,7 +94,7 @@ public class NmeaOwnShip : OwnShip, IRecipient<SettingsChangedEvent<NmeaOptions>
         {
             // Class B always overrides the base timeout, so the extension setting never applies to
             // class B reports.
-            if (message.SpeedOverGround.GetValueOrDefault().Absolute() < Speed.FromKnots(2))
+            if (message.SpeedOverGround.GetValueOrDefault().Absolute() < Zalvedor.Core.Geo.Speed.FromKnots(2))
             {
                 // transponder documentation says the max report repeat rate is 3 mins
                 timeout = TimeSpan.FromSeconds(180);

@@ -1,5 +1,4 @@
 using Velnotro.Abstractions;
-using Velnotro.Abstractions.Extensions;
 using Velnotro.Abstractions.Services;
 using Velnotro.Core.Windows;
 using Velnotro.Settings;
@@ -179,7 +178,7 @@ public class RegistrySettingsService : ISettingsService, ISettingsStore
         Registry.DeleteKey($@"{ApplicationKey}\{key}", entry);
     }
 
-    T? ISettingsStore.Read<T>(string key) where T : default
+    T? ISettingsStore.Read<T>(string key) where T : class
     {
         var value = Registry.GetValue($@"{ApplicationKey}\Configuration", key, string.Empty);
 
