@@ -9,7 +9,7 @@ public class AisTests
     /// <summary>
     /// Packs fields most significant bit first and armours them into 6-bit payload characters.
     /// </summary>
-    private sealed class Bits
+    internal sealed class Bits
     {
         private readonly StringBuilder _bits = new();
 
@@ -42,7 +42,7 @@ public class AisTests
     /// <summary>
     /// Splits the payload into sentences of at most partLength chars, as a transponder does.
     /// </summary>
-    private static string[] Sentences(Bits bits, int partLength = 60, string kind = "AIVDM", int seq = 3)
+    internal static string[] Sentences(Bits bits, int partLength = 60, string kind = "AIVDM", int seq = 3)
     {
         var (payload, fill) = bits.Armour();
         var parts = payload.Chunk(partLength).Select(c => new string(c)).ToArray();
@@ -65,7 +65,7 @@ public class AisTests
         return result;
     }
 
-    private static Bits Header(int type, uint mmsi) => new Bits().U(type, 6).U(0, 2).U(mmsi, 30);
+    internal static Bits Header(int type, uint mmsi) => new Bits().U(type, 6).U(0, 2).U(mmsi, 30);
 
     // 51.5 N, 0.125 W in 1/10000 minute.
     private const int Lat = 30900000, Lon = -75000;
