@@ -1,9 +1,12 @@
 using System.Collections.Concurrent;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
 using Velnotro.Abstractions;
 using Velnotro.Abstractions.Services;
+using Velnotro.Hardware.IdentityReading;
 using Velnotro.Settings;
 
 namespace Velnotro.Tests;
@@ -20,6 +23,20 @@ internal sealed class AppServicesTestBed : IDisposable
     public readonly TestSettings Settings;
     public readonly IBrandingService Branding;
     public readonly IHttpClientFactory HttpClientFactory;
+
+    /// <summary>
+    /// WMI is Windows-only: the machine's hardware readings, which the activation key request and
+    /// the licence check read, are handed to the reader here as WMI would give them.
+    /// </summary>
+    static AppServicesTestBed()
+    {
+        var reader = (WmiReader)RuntimeHelpers.GetUninitializedObject(typeof(WmiReader));
+        reader.MacAddresses = new List<string> { "00:15:5D:01:02:03" };
+        reader.DiskDriveSerialNumbers = new List<string> { "WD-TEST0001" };
+        reader.SystemBoardSerialNumber = "BOARD-TEST-1";
+        typeof(WmiReader).GetField("_wmi", BindingFlags.NonPublic | BindingFlags.Static)
+            .SetValue(null, new Lazy<WmiReader>(() => reader));
+    }
 
     public AppServicesTestBed()
     {
@@ -116,4 +133,51 @@ internal sealed class AppServicesTestBed : IDisposable
                 ActivationKey = string.Empty;
         }
     }
+}
+
+/// <summary>
+/// A small HTTP responder on 127.0.0.1 for answers no stand-in gives: it answers every request
+/// with what the handler returns for its path and records the paths asked.
+/// </summary>
+internal sealed class TestResponder : IDisposable
+{
+    private readonly System.Net.HttpListener _listener = new();
+    private readonly ConcurrentQueue<string> _paths = new();
+
+    public TestResponder(Func<string, (int Status, byte[] Body)> handler)
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        BaseUrl = $"http://127.0.0.1:{((System.Net.IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        _listener.Prefixes.Add(BaseUrl);
+        _listener.Start();
+        Task.Run(async () =>
+        {
+            while (_listener.IsListening)
+            {
+                System.Net.HttpListenerContext ctx;
+                try
+                {
+                    ctx = await _listener.GetContextAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                _paths.Enqueue(ctx.Request.Url.PathAndQuery);
+                var (status, body) = handler(ctx.Request.Url.AbsolutePath);
+                ctx.Response.StatusCode = status;
+                if (body != null)
+                    ctx.Response.OutputStream.Write(body);
+                ctx.Response.Close();
+            }
+        });
+    }
+
+    public string BaseUrl { get; }
+
+    public IReadOnlyList<string> Paths => _paths.ToList();
+
+    public void Dispose() => _listener.Close();
 }
