@@ -45,19 +45,19 @@ namespace Velnotro.RoutePlanTemplatesUI
                 TemplateTabControl.SelectedIndex = 0;
                 FrontTemplate.OnDataChanged += (s, x) => DataChanged(FrontTab);
                 await Task.Delay(millisecondsToWait);
-                FrontTemplate.InitializeLayout(FieldArea.Body, FieldArea.Header);
+                FrontTemplate.InitializeLayout(FieldArea.Route, FieldArea.General);
 
                 LoadingProgressBar.Value = 33;
                 TemplateTabControl.SelectedIndex = 1;
                 WaypointTemplate.OnDataChanged += (s, am) => DataChanged(WaypointTab);
                 await Task.Delay(millisecondsToWait);
-                WaypointTemplate.InitializeLayout(FieldArea.WaypointBody);
+                WaypointTemplate.InitializeLayout(FieldArea.Waypoint);
 
                 LoadingProgressBar.Value = 66;
                 TemplateTabControl.SelectedIndex = 2;
                 BackTemplate.OnDataChanged += (s, an) => DataChanged(BackTab);
                 await Task.Delay(millisecondsToWait);
-                BackTemplate.InitializeLayout(FieldArea.Body, FieldArea.Header);
+                BackTemplate.InitializeLayout(FieldArea.Route, FieldArea.General);
 
                 TemplateTabControl.SelectedIndex = 0;
                 LoadingGrid.Visibility = Visibility.Collapsed;

@@ -29,7 +29,7 @@ namespace Velnotro.RoutePlanTemplatesUI
             InitializeComponent();
         }
 
-        internal void InitializeLayout(FieldArea[] fieldAreas)
+        internal void InitializeLayout(params FieldArea[] fieldAreas)
         {
             PopulateStandardFieldMenu(fieldAreas);
             m_rtRibbonTableLayoutTab.ContextualTabGroupHeader = Properties.Resources.ContextualTabGroup_TableTools;
