@@ -6,6 +6,11 @@ using Xunit;
 
 namespace VelnoTro.Tests
 {
+    // Runs alone: the program's other code writes to Trace too, and those lines would land in the log.
+    [CollectionDefinition("Log", DisableParallelization = true)]
+    public class LogCollection { }
+
+    [Collection("Log")]
     public class LogTests
     {
         [Fact]

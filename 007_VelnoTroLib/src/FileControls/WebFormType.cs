@@ -6,6 +6,7 @@ namespace VelnoTro.Lib.FileControls
         /// Values start at 1, so a default-initialised WebFormType matches no named member.
         /// </summary>
         Project=1,
-        Data=2
+        Data=2,
+        Wdt_Project=Project
     }
 }

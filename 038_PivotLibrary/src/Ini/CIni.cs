@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text;
 using PivotLibrary;
 
@@ -53,23 +52,27 @@ namespace PivotLibrary.Ini
         public bool Unicode;
 
         //---------------------------------------------------------------
-        // API declarations
+        // The Win32 profile API, done by the program's managed cIni (kernel32 is not there
+        // under Mono). The file holds UTF-8 text; values cross as the bytes the API would move.
 
-        [DllImport("kernel32", SetLastError = true)]
-        static extern int WritePrivateProfileString(
-            string pSection,   // Ini entry section.
-            string pKey,  // Ini entry item.
-            string pValue,    // What the value is keyed to.
-            string pFile);   // Name of source Ini file.
+        static int WritePrivateProfileString(string pSection, string pKey, string pValue, string pFile)
+        {
+            var ini = new VelnoTro.Utils.cIni(pFile);
+            ini.WriteValue(pSection, pKey, pValue == null ? null : Encoding.UTF8.GetString(Encoding.GetEncoding(1252).GetBytes(pValue)));
+            ini.Commit();
+            return 1;
+        }
 
-        [DllImport("kernel32", SetLastError = true)]
-        static extern int GetPrivateProfileString(
-            string pSection,	// Ini entry section.
-            string pKey,  // Ini entry item.
-            string pDefault, // Default incase of missing items.
-            byte[] prReturn, // value returned for Section Key, and Default if missing.
-            int pBufferLen, // size in Byte of the BufferLen.
-            string pFile);  // Source Ini file.
+        static int GetPrivateProfileString(string pSection, string pKey, string pDefault, byte[] prReturn, int pBufferLen, string pFile)
+        {
+            var ini = new VelnoTro.Utils.cIni(pFile);
+            string[] names = pSection == null ? ini.ReadSections() : pKey == null ? ini.ReadKeys(pSection) : null;
+            string res = pKey != null ? ini.ReadValue(pSection, pKey, pDefault) : names == null ? pDefault : string.Join("\0", names) + "\0";
+            byte[] bytes = Encoding.UTF8.GetBytes(res);
+            int length = Math.Min(bytes.Length, pBufferLen - 1);
+            Array.Copy(bytes, prReturn, length);
+            return length;
+        }
 
         /// <summary>
         /// 64 KB by default. The BufferLen setter only allows up to 32767, so after any assignment

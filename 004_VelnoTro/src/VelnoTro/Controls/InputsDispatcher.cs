@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using VelnoTro.Config;
 using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Core.Modules;
 using VelnoTro.Utils;
 
 namespace VelnoTro.Controls

@@ -24,13 +24,13 @@ namespace VelnoTro.Core
         /// <summary>
         /// Constructor for base class IH.
         /// </summary>
-        public ModuleAbout(string tag, string desc, Person[] authors) 
+        public ModuleAbout(string tag, string title, params Person[] people) 
         {
             ModuleTag = tag;
-            ModuleDescription = desc;
+            ModuleDescription = title;
             // The caller's array is kept and returned by Authors as is, so later changes to it
             // show through.
-            _persons = authors;
+            _persons = people;
         }
         #endregion
     }
@@ -88,6 +88,15 @@ namespace VelnoTro.Core
                 return p;
             }
         }
+
+        // The names the module suppliers use for the same three authors.
+        public static Person MichaelLokshin { get { return MichaelSeldano; } }
+
+        public static Person DorvaliaRadyakin { get { return DorvaliaSolrotra; } }
+
+        public static Person ZurabSajaia { get { return PriromexJallaro; } }
+
+        public static Person ZurabJallaro { get { return PriromexJallaro; } }
 
     }
 }

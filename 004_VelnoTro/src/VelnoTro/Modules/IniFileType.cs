@@ -1,7 +1,7 @@
 namespace VelnoTro.Modules
 {
 	/// <summary>
-	/// Two kinds of settings file: a project file and a job file.
+	/// Kinds of settings file: a project file, a job file (Main) and a portable project file.
 	/// </summary>
-	public enum IniFileType { ProjectFile, JobFile }
+	public enum IniFileType { ProjectFile, JobFile, Main = JobFile, Portable }
 }

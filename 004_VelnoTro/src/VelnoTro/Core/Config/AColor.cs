@@ -1,4 +1,3 @@
-using IniManager;
 using System;
 using VelnoTro.Config;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using VelnoTro.Core.Control;
 
 namespace VelnoTro.Core.Interfaces
 {

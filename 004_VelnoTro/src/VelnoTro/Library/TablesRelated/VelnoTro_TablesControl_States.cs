@@ -8,6 +8,9 @@ namespace VelnoTro.Library.TablesRelated
 	{
 		Generating = 1,
 		Interacting = 2,
-		Stopping = 3
+		Stopping = 3,
+		AT_Generating = Generating,
+		AT_ReadyForGenerate = 4,
+		AT_NotInitilized = 5
 	}
 }
