@@ -14,7 +14,7 @@ namespace tabulate
         
         public FreqTable GetFrequenciesTable(string filename, string varname)
         {
-            Container dta = ContainerManager.GetContainer(filename, Config.Configuration.LabelCodePage, null);
+            Container dta = ContainerManager.GetContainer(filename, VelnoTro.Config.Configuration.LabelCodePage, null);
             FreqTable t = GetFrequenciesTable(dta, varname);
             return t;
         }
@@ -36,7 +36,7 @@ namespace tabulate
             FormatInfo finfo = FormatTranslator.ParseStataFormat(format);
             
             // Value labels only count for non-string variables that name a label set.
-            FreqTable t = new FreqTable(varType != VariableType.StringType && container.GetValueLabelsName(varname) != "");
+            FreqTable t = new FreqTable(varType != VariableType.String && container.GetValueLabelsName(varname) != "");
             t.VariableName = varname;
             // ei is filled anew each time a value is seen for the first time and is only added in
             // that case.
@@ -46,7 +46,7 @@ namespace tabulate
             {                
                 FreqEntry freq;
                 
-                if (varType == VariableType.StringType)
+                if (varType == VariableType.String)
                 {
                     string val = (string)container[varname, o];
                     freq = t.HT[val] as FreqEntry;

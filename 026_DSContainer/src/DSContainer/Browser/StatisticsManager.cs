@@ -400,7 +400,7 @@ namespace DSContainer.Browser {
 
                 // String variables run 4 steps (missings, uniques, min, max). Other types add mean
                 // and standard deviation, giving 6.
-                int numberOfCalculations = VelnoTro.Core.Constants.StringValueType == info.VarType ? 4 : 6;
+                int numberOfCalculations = VariableType.String == info.VarType ? 4 : 6;
                 progressCounter.InitCount(numberOfCalculations);
             } else {
                 progressCounter = new ProgressCounter();
@@ -435,7 +435,7 @@ namespace DSContainer.Browser {
             info.NumberOfNonMissings = calculator.Count - info.NumberOfMissings;
 
             //the var type is not string, only then is it appropriate to calculate the mean and stdev
-            if(VelnoTro.Core.Constants.StringValueType != info.VarType) {
+            if(VariableType.String != info.VarType) {
                 info.Mean = calculator.Mean(info.VarName);
                 if(!progressCounter.ReportIncrement(5) || _quitFlag) {
                     return false;

@@ -40,7 +40,7 @@ namespace DSContainer.Browser
                     AddVarWithHotKey(VariableType.Long, "Alt+L");
                     AddVarWithHotKey(VariableType.Float, "Alt+F");
                     AddVarWithHotKey(VariableType.Double, "Alt+D");
-                    AddVarWithHotKey(VariableType.StringType, "Alt+S");
+                    AddVarWithHotKey(VariableType.String, "Alt+S");
                 }
                 return _varTypeNameWithHotKeysMap;
             }

@@ -220,11 +220,11 @@ namespace DSContainer.Browser
             // String variables show their shortest and longest lengths instead of the smallest and
             // largest values.
             lblMinLabel.Text = GetLabel(
-                VariableType.VelnoTro_String == StatInfo.VarType 
+                VariableType.String == StatInfo.VarType 
                 ? "MinLength" 
                 : "Min");
             lblMaxLabel.Text = GetLabel(
-                VariableType.VelnoTro_String == StatInfo.VarType 
+                VariableType.String == StatInfo.VarType 
                 ? "MaxLength" 
                 : "Max");
             lblMeanLabel.Text = GetLabel("Mean");
@@ -334,7 +334,7 @@ namespace DSContainer.Browser
             FormatInfo minFmt = FormatTranslator.ParseStataFormat("%9.0g");
             lblMinValue.Text = minFmt.Format(StatInfo.Min);
             lblMaxValue.Text = minFmt.Format(StatInfo.Max);
-            if (VariableType.VelnoTro_String == StatInfo.VarType)
+            if (VariableType.String == StatInfo.VarType)
             {
                 lblMeanValue.Text = "";
                 lblMeanLabel.Enabled = false;
