@@ -64,7 +64,9 @@ namespace DSContainer.Browser
             _rowsGrid.CellValueNeeded += RowsGridCellValueNeeded;
             _rowsGrid.RowPostPaint += (sender, e) => { _rowsGrid.Rows[e.RowIndex].HeaderCell.Value = (_rows[e.RowIndex] + 1).ToString(); };
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 250 };
+            // The variables keep their width when the window is resized; the rows take the rest.
+            var split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
+            Load += (sender, e) => split.SplitterDistance = Math.Min(300, ClientSize.Width / 3);
             split.Panel1.Controls.Add(_varsGrid);
             split.Panel2.Controls.Add(_rowsGrid);
 
