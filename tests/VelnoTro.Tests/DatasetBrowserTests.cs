@@ -178,10 +178,13 @@ namespace VelnoTro.Tests
             first.SetVarLabel("age", "Caf\u00e9");
             ContainerFacade.Save(first, file);
             ContainerManager.ReloadLabels(1251);
+            // The kept container was read again with the new code page; the file is not needed.
+            File.Move(file, file + ".bak");
             Container reloaded = ContainerManager.GetContainer(file, 1251, null);
             Assert.NotSame(first, reloaded);
             Assert.Equal("Caf\u0439", reloaded.GetVarLabel("age"));
 
+            File.Move(file + ".bak", file);
             ContainerManager.RemoveContainer(file);
             Assert.NotSame(reloaded, ContainerManager.GetContainer(file, 1251, null));
             ContainerManager.RemoveContainer("another.dta");
