@@ -1821,12 +1821,12 @@ namespace GridInput
         }
 
         /// <summary>
-        /// Assigns Bounds through a method. Position and size can be read through Location, Size
-        /// and the edge properties.
+        /// Bounds of the grid (position and size).
         /// </summary>
-        void IDataGridViewEx.set_Bounds(Rectangle value)
+        Rectangle IDataGridViewEx.Bounds
         {
-            Bounds = value;
+            get { return Bounds; }
+            set { Bounds = value; }
         }
 
         bool IDataGridViewEx.CanFocus

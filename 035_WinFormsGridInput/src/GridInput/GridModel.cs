@@ -302,7 +302,8 @@ namespace GridInput
 
 		/// <summary>
 		/// Each line of pasted text becomes a new row. Fields past the last column are dropped,
-		/// empty fields become DBNull, and the others pass through the column's filter first.
+		/// empty fields become DBNull (a required column keeps its empty default), and the others
+		/// pass through the column's filter first.
 		/// </summary>
 		public void AddContent(IParser parser, string content)
 		{
@@ -333,7 +334,7 @@ namespace GridInput
 					{
 						newRow[j] = FilterValue(rowParts[j], dataColumn.ColumnName);
 					}
-					else
+					else if (dataColumn.AllowDBNull)
 						newRow[j] = DBNull.Value;
 				}
 				_dataTable.Rows.Add(newRow);

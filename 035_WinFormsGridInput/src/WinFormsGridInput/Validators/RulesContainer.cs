@@ -15,6 +15,7 @@ namespace WinFormsGridInput.Validators
 		/// </summary>
 		private static int _counter;
 		private static readonly Dictionary<string, Type> RulesMap = new Dictionary<string, Type>(); 
+		static RulesContainer() { InitAllAvalibleRules(); }
 		
   //Creates a rule instance by their name
 		public static IValidationRule InstantiateRuleByName(string ruleName)
