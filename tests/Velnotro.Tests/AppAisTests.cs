@@ -75,8 +75,12 @@ public class AppAisTests
         Assert.True(target.Pca.Value.ApproachDistance < Distance.NauticalMile * 0.01);
         Assert.Equal(WarningState.Critical, target.WarningLevel);
 
-        // The service persists inside the target's lock, right after the update that set the name.
-        lock (target) { }
+        // The service persists on its own thread after the update that set the name: wait until the file is written and closed.
+        AppServicesTestBed.WaitFor(() =>
+        {
+            try { using var written = File.Open(persister.PathFor(Mmsi), FileMode.Open, FileAccess.Read, FileShare.None); return written.Length > 0; }
+            catch (IOException) { return false; }
+        });
         // Another run: a position report alone brings back what the static report said.
         var again = new AisService(new StrongReferenceMessenger(), bed.Setting<AisOptions>(), new AisStaticDataPersister(bed.Branding));
         again.HandleMessage(Decode(Position(Mmsi, 50.1, -1, 10, 180)));
