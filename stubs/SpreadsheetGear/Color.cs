@@ -67,5 +67,7 @@ namespace SpreadsheetGear
     {
         public static readonly Color Black = Color.FromArgb(255, 0, 0, 0);
         public static readonly Color Transparent = Color.FromArgb(0, 255, 255, 255);
+        public static readonly Color Red = Color.FromArgb(255, 255, 0, 0);
+        public static readonly Color Yellow = Color.FromArgb(255, 255, 255, 0);
     }
 }

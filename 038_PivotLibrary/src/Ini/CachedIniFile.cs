@@ -40,11 +40,11 @@ namespace PivotLibrary.Ini
 
         public string[] ReadKeys(string sectionName)
         {
-            return _iniFile.ReadKeys(sectionName);
+            return _iniFile == null ? null : _iniFile.ReadKeys(sectionName);
         }
         public string[] ReadSections()
         {
-            return _iniFile.ReadSections();
+            return _iniFile == null ? new string[0] : _iniFile.ReadSections();
         }
         /// <summary>
         /// Groups "group.name" keys by group; a non-empty filter must prefix the key and is removed

@@ -38,12 +38,19 @@ namespace PivotLibrary.Ini
 
         public bool AddVarOrder(string name, System.Collections.Generic.List<PairRow> order)
         {
-            return planDa.AddVarOrder(name, order);
+            if (planDa != null)
+                return planDa.AddVarOrder(name, order);
+            if (varOrders.ContainsKey(name))
+                return false;
+            varOrders.Add(name, order);
+            return true;
         }
 
         public List<PairRow> GetVarOrders(string variable)
         {
-            return planDa.GetVarOrders(variable);
+            if (planDa != null)
+                return planDa.GetVarOrders(variable);
+            return varOrders.ContainsKey(variable) ? varOrders[variable] : null;
         }
 
         public List<string> GetVariableNames()
@@ -56,7 +63,7 @@ namespace PivotLibrary.Ini
 
         /// <summary>
         /// When distinctFormat is set, the file is first converted by IniPlainDataAccess and its
-        /// dump is parsed. Var-order calls assume this mode, because planDa is null otherwise.
+        /// dump is parsed, and var orders are kept there; otherwise they are kept here.
         /// </summary>
         public IniDataAccess(string fileName, IEnumerable<string> allVars, bool distinctFormat)
         {

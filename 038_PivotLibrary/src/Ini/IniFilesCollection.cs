@@ -81,17 +81,19 @@ namespace PivotLibrary.Ini
         }
 
         /// <summary>
-        /// Throws at the first required file that does not exist, after logging it and marking it
-        /// absent. Optional files are never checked.
+        /// Marks every file that does not exist absent, and throws at the first required one after
+        /// logging it.
         /// </summary>
         private void IsAllFilesExist()
         {
             foreach(var file in this)
             {
-                if (file.IsRequired && !File.Exists(file.FileName))
+                if (!File.Exists(file.FileName))
                 {
-                    Logger.Instance.LogLine(string.Format("file {0} cannot be found", file.FileName));
                     file.IsAbsent = true;
+                    if (!file.IsRequired)
+                        continue;
+                    Logger.Instance.LogLine(string.Format("file {0} cannot be found", file.FileName));
                     throw new Exception(string.Format("{0} File: {1}", "file {0} cannot be found", file.FileName));
                 }
             }
