@@ -154,5 +154,53 @@ namespace VelnoTro.Tests
                 Assert.Equal(1.5, contents.Cells["D4"].Value);
             }
         }
+
+        [Fact]
+        public void TableWithNonZeroResultCodeIsLeftOut()
+        {
+            TableList("[POV_t1]\r\nResultCode=0\r\nfile1=POV_t1.txt\r\n[POV_t2]\r\nResultCode=2\r\nfile1=POV_t2.txt\r\n");
+
+            using (var package = RunPivot())
+            {
+                Assert.Equal(new[] { "Contents", "T1" }, package.Workbook.Worksheets.Select(s => s.Name).ToArray());
+                var contents = package.Workbook.Worksheets["Contents"];
+                Assert.Equal("T1", contents.Cells["A4"].Text);
+                Assert.Null(contents.Cells["A5"].Value);
+            }
+        }
+
+        [Fact]
+        public void HeaderWithoutTotalMarkerDropsTheTotalRowsOfTheData()
+        {
+            Write(Path.Combine(_work, "VelnoTro_Tables.ini"),
+                "[OUTPUT_SHEETS]\r\nSHEET1={0}\r\nSHEET1_SWITCH=1\r\n[POV_t1]\r\ncontent={(region); (sex); (mean)}\r\n");
+            TableList("[POV_t1]\r\nResultCode=0\r\nfile1=POV_t1.txt\r\n");
+
+            using (var package = RunPivot())
+            {
+                var sheet = package.Workbook.Worksheets["T1"];
+                Assert.Equal(new[] { "female", "male" }, new[] { sheet.Cells["B2"].Text, sheet.Cells["C2"].Text });
+                Assert.Null(sheet.Cells["D2"].Value);
+                Assert.Null(sheet.Cells["D4"].Value);
+            }
+        }
+
+        [Fact]
+        public void NotificationsFileBecomesTheMessagesSheetWithARedTabOnError()
+        {
+            Write(Path.Combine(_work, "notifications.ini"),
+                "[MSG1]\r\ntype=WARNING\r\ncol1=Few observations\r\ncol2=region 2\r\n[MSG2]\r\ntype=ERROR\r\ncol1=Weights missing\r\n");
+            TableList("[NOTIFICATIONS]\r\nfile1=notifications.ini\r\ntype=0\r\n[POV_t1]\r\nResultCode=0\r\nfile1=POV_t1.txt\r\n");
+
+            using (var package = RunPivot())
+            {
+                Assert.Equal(new[] { "Contents", "Messages", "T1" }, package.Workbook.Worksheets.Select(s => s.Name).ToArray());
+                var sheet = package.Workbook.Worksheets["Messages"];
+                Assert.Equal("Messages of the run", sheet.Cells["A1"].Text);
+                Assert.Equal(new[] { "Few observations", "region 2" }, new[] { sheet.Cells["A2"].Text, sheet.Cells["B2"].Text });
+                Assert.Equal("Weights missing", sheet.Cells["A3"].Text);
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), sheet.TabColor.ToArgb());
+            }
+        }
     }
 }
