@@ -202,5 +202,24 @@ namespace VelnoTro.Tests
                 Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), sheet.TabColor.ToArgb());
             }
         }
+
+        [Fact]
+        public void GraphTableLandsAsPicturesOnItsSheet()
+        {
+            Write(Path.Combine(_adam, "INI", "VelnoTro_Tree.ini"), "[POV_TREE]\r\nROOT=t1 g1\r\n");
+            Write(Path.Combine(_work, "VelnoTro_ENG.ini"), "[POV_g1]\r\nsheet=Charts\r\ntitle=Poverty charts\r\n");
+            foreach (string name in new[] { "g1a.png", "g1b.png" })
+                using (var bitmap = new System.Drawing.Bitmap(40, 30))
+                    bitmap.Save(Path.Combine(_work, name), System.Drawing.Imaging.ImageFormat.Png);
+            TableList("[POV_t1]\r\nResultCode=0\r\nfile1=POV_t1.txt\r\n[POV_g1]\r\nResultCode=0\r\ntype=2\r\nfiles_n=2\r\nfile1=g1a.png\r\nfile2=g1b.png\r\n");
+
+            using (var package = RunPivot())
+            {
+                Assert.Empty(_messages.Errors);
+                var sheet = package.Workbook.Worksheets["Charts"];
+                Assert.Equal("Poverty charts", sheet.Cells["A1"].Text);
+                Assert.Equal(2, sheet.Drawings.Count(d => d is OfficeOpenXml.Drawing.ExcelPicture));
+            }
+        }
     }
 }
