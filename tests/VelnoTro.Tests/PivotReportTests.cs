@@ -72,7 +72,7 @@ namespace VelnoTro.Tests
             Write(Path.Combine(_work, "JobFile.ini"), "[HEADER]\r\nmodule=pov\r\nOptionsFileLong=" + Path.Combine(_root, "velnotro.ini") + "\r\npipe_name=VELNOTRO1\r\n[INPUTS]\r\nSE=0\r\n");
             Write(Path.Combine(_work, "VelnoTro_ENG.ini"), "[POV_t1]\r\nnote1=Source: test survey\r\n");
             Write(Path.Combine(_work, "VelnoTro_Tables.ini"),
-                "[OUTPUT_SHEETS]\r\nSHEET1={0}\r\nSHEET1_SWITCH=1\r\n[POV_t1]\r\ncontent={(region); (sex|); (mean)}\r\n[POV_t2]\r\ncontent={(sex); (ONE); (mean)}\r\n");
+                "[OUTPUT_SHEETS]\r\nSHEET1={0}\r\nSHEET1_SWITCH=1\r\n[POV_t1]\r\ncontent={(region); (sex|); (mean)}\r\n!CELL.BGCOLOR=#FFFF00\r\n[POV_t2]\r\ncontent={(sex); (ONE); (mean)}\r\n");
             Write(Path.Combine(_work, "PivotSubst.ini"), "[SUBST_VARS]\r\nregion=region\r\n[VVVTOC_TITLE]\r\nmessage=ZZZTOC_SHEET\r\n");
             Write(Path.Combine(_work, "PivotLabels.txt"), "region\t1\tNorth\r\nregion\t2\tSouth\r\n");
             Write(Path.Combine(_work, "PivotVarLabels.ini"), "[VAR_LABELS]\r\nregion=Region\r\n");
@@ -145,6 +145,10 @@ namespace VelnoTro.Tests
                 Assert.Equal("South", sheet.Cells["A5"].Text);
                 Assert.Null(sheet.Cells["C5"].Value); // "#" in the data file: no data
                 Assert.Equal("Source: test survey", sheet.Cells["A7"].Text);
+                // Styles: the style INI's title and cell rules, the template's own cell fill.
+                Assert.True(sheet.Cells["A1"].Style.Font.Bold);
+                Assert.Equal("11.3", sheet.Cells["B4"].Text);
+                Assert.Equal("FFFFFF00", sheet.Cells["B4"].Style.Fill.BackgroundColor.Rgb);
 
                 var contents = package.Workbook.Worksheets["Contents"];
                 Assert.Equal("Contents", contents.Cells["A1"].Text);
