@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using VelnoTro.Core;
-using VelnoTro.Core.GeneralObjectHandler;
 using VelnoTro.Core.Interfaces;
 
 namespace VelnoTro.Controls.InputControls

@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Moq;
+using VelnoTro.Config;
+using VelnoTro.Controls;
+using VelnoTro.Controls.Variables;
+using VelnoTro.Core;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Library;
+using VelnoTro.Local;
+using VelnoTro.Utils;
+using Xunit;
+
+namespace VelnoTro.Tests
+{
+    /// <summary>
+    /// A module's input tab as the module builds it: the module is active while its inputs are
+    /// created, so they register with InputsDispatcher under it, and the project INI keeps their
+    /// values in [INPUTS].
+    /// </summary>
+    public class InputControlsTests
+    {
+        internal class Var : IVariable
+        {
+            public Var(string name) { VarName = name; }
+            public string VarName { get; private set; }
+            public byte VarType { get { return 255; } }
+            public string VarLabel { get { return VarName + " label"; } }
+            public VarLogicalType LogicalType { get { return default(VarLogicalType); } }
+        }
+
+        /// <summary>
+        /// Points the session at a folder of the test's own (unless a session is already open) and
+        /// writes the module's fields ini there; makes a module of that tag the active one.
+        /// </summary>
+        internal static IModule ActivateModule(string moduleTag, string fieldsIni)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "inp_" + Guid.NewGuid().ToString("N"));
+            if (Environment.GetEnvironmentVariable("XDG_CONFIG_HOME") == null)
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+            Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "VELNOTRO"));
+            Directory.CreateDirectory(Path.Combine(root, "session", "INI"));
+            Directory.CreateDirectory(Path.Combine(root, "session", "ADO"));
+            foreach (string lang in LanguageManager.GetReleaseLanguages().Split())
+                foreach (string file in new[] { "interface_", "fields_", "strings_" })
+                    File.WriteAllText(Path.Combine(root, "session", "INI", file + lang + ".ini"), "");
+            Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(root, "session"));
+            Configuration.CommitIniSettings();
+            string iniFolder = Path.Combine(VelnoTro_Session.SessionFolder, "ADAM", moduleTag, "INI");
+            Directory.CreateDirectory(iniFolder);
+            File.WriteAllText(Path.Combine(iniFolder, "velnotro_fields.ini"), fieldsIni);
+            cIni.Reset();
+
+            var module = new Mock<IModule>();
+            module.Setup(m => m.ModuleInfo.ModuleName).Returns(moduleTag);
+            VariablesDispatcher.SetActiveModuleTag(moduleTag);
+            InputsDispatcher.SetActiveModule(module.Object);
+            return module.Object;
+        }
+
+        internal static Form Tab(params Control[] inputs)
+        {
+            var form = new Form();
+            foreach (var c in inputs) form.Controls.Add(c);
+            form.CreateControl();
+            return form;
+        }
+
+        static string ErrorOf(InputVarCombo combo)
+        {
+            var vc = (VarComponentBasic)combo.ActiveInput;
+            var ep = (ErrorProvider)typeof(VarComponentBasic).GetField("_ep", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vc);
+            var box = (Control)typeof(VarComponentBasic).GetField("_extCombo1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vc);
+            return ep.GetError(box);
+        }
+
+        [Fact]
+        public void VariableInputTakesDatasetVariablesFlagsUnknownNamesAndKeepsItsValueInTheProjectIni()
+        {
+            ActivateModule("ivc", "[HHSIZE]\r\nwords=0\r\n");
+            var vars = new MetaVariablesCollection();
+            foreach (var n in new[] { "hhid", "age", "sex" }) vars.Items.Add(new Var(n));
+            VariablesDispatcher.SetCollection("ivc", "", vars);
+
+            var single = new InputVarCombo { TagVelnotro = "HHID" };
+            var multi = new InputVarCombo { TagVelnotro = "HHSIZE" };
+            using (Tab(single, multi))
+            {
+                Assert.False(single.AllowMultiVarSelect);
+                Assert.True(multi.AllowMultiVarSelect);
+
+                single.SetStringValue("hhid");
+                Assert.Equal("", ErrorOf(single));
+                single.SetStringValue("hhidd");
+                Assert.NotEqual("", ErrorOf(single));
+                single.SetStringValue("age sex");
+                Assert.NotEqual("", ErrorOf(single));
+                single.SetStringValue("hhid");
+
+                multi.SetStringValue("age sex");
+                Assert.Equal("", ErrorOf(multi));
+                Assert.Equal("HHID HHSIZE", InputsDispatcher.AvailableTags("ivc"));
+
+                string fn = Path.Combine(Path.GetTempPath(), "ivc_" + Guid.NewGuid().ToString("N") + ".velnotro");
+                try
+                {
+                    var ini = new cIni(fn);
+                    InputsDispatcher.SaveModuleInputsToFile("ivc", ini);
+                    InputsDispatcher.CreateLists(ini, "ivc");
+                    ini.Commit();
+                    Assert.Equal("age sex", ini.ReadValue("INPUTS", "HHSIZE", ""));
+                    Assert.Equal("sex", ini.ReadValue("INPUTS", "HHSIZEi2", ""));
+                    Assert.Equal("", ini.ReadValue("INPUTS", "HHIDi1", ""));
+
+                    single.SetStringValue("");
+                    multi.SetStringValue("");
+                    InputsDispatcher.LoadModuleInputsFromFile("ivc", new cIni(fn));
+                    Assert.Equal("hhid", single.StringValue);
+                    Assert.Equal("age sex", multi.StringValue);
+                }
+                finally
+                {
+                    File.Delete(fn);
+                }
+            }
+        }
+
+        [Fact]
+        public void ComboBinaryAndNumericInputsSaveAndLoadByTagAndOfferTheirTags()
+        {
+            ActivateModule("cbn", "[PERIOD]\r\nItems=WEEK MONTH YEAR\r\n[LINES]\r\nMax=20\r\nMin=1\r\n");
+            var combo = new ComboboxInput { TagVelnotro = "PERIOD" };
+            var binary = new BinaryInput { TagVelnotro = "WEIGHTED" };
+            var numeric = new NumericInput { TagVelnotro = "LINES" };
+            using (Tab(combo, binary, numeric))
+            {
+                Assert.Equal("WEEK", combo.StringValue);
+                Assert.Equal("0", binary.StringValue);
+                Assert.Equal("PERIOD LINES", InputsDispatcher.AvailableTags("cbn"));
+
+                combo.SetStringValue("YEAR");
+                binary.SetStringValue("1");
+                numeric.SetStringValue("12");
+                Assert.Equal("PERIOD WEIGHTED LINES", InputsDispatcher.AvailableTags("cbn"));
+
+                string fn = Path.Combine(Path.GetTempPath(), "cbn_" + Guid.NewGuid().ToString("N") + ".velnotro");
+                try
+                {
+                    var ini = new cIni(fn);
+                    InputsDispatcher.SaveModuleInputsToFile("cbn", ini);
+                    ini.Commit();
+                    combo.SetStringValue("MONTH");
+                    binary.SetStringValue("0");
+                    numeric.SetStringValue("3");
+                    InputsDispatcher.LoadModuleInputsFromFile("cbn", new cIni(fn));
+                    Assert.Equal("YEAR", combo.StringValue);
+                    Assert.Equal("1", binary.StringValue);
+                    Assert.Equal("12", numeric.StringValue);
+                    Assert.Equal("YEAR", InputsDispatcher.GetControlValueByTag("cbn", "PERIOD"));
+                }
+                finally
+                {
+                    File.Delete(fn);
+                }
+            }
+        }
+    }
+}
