@@ -20,8 +20,22 @@ namespace VelnoTro.Tests
     /// created, so they register with InputsDispatcher under it, and the project INI keeps their
     /// values in [INPUTS].
     /// </summary>
-    public class InputControlsTests
+    public class InputControlsTests : IDisposable
     {
+        /// <summary>
+        /// The session is opened once per process; each test here opens its own and closes it
+        /// again, so tests that run later open theirs where they point it.
+        /// </summary>
+        internal static void CloseSession()
+        {
+            typeof(VelnoTro_Session).GetField("_SingleSession", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public void Dispose()
+        {
+            CloseSession();
+        }
+
         internal class Var : IVariable
         {
             public Var(string name) { VarName = name; }
@@ -32,8 +46,8 @@ namespace VelnoTro.Tests
         }
 
         /// <summary>
-        /// Points the session at a folder of the test's own (unless a session is already open) and
-        /// writes the module's fields ini there; makes a module of that tag the active one.
+        /// Opens a session in a folder of the test's own and writes the module's fields ini there;
+        /// makes a module of that tag the active one.
         /// </summary>
         internal static IModule ActivateModule(string moduleTag, string fieldsIni)
         {
@@ -48,6 +62,7 @@ namespace VelnoTro.Tests
                     File.WriteAllText(Path.Combine(root, "session", "INI", file + lang + ".ini"), "");
             Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(root, "session"));
             Configuration.CommitIniSettings();
+            CloseSession();
             string iniFolder = Path.Combine(VelnoTro_Session.SessionFolder, "ADAM", moduleTag, "INI");
             Directory.CreateDirectory(iniFolder);
             File.WriteAllText(Path.Combine(iniFolder, "velnotro_fields.ini"), fieldsIni);

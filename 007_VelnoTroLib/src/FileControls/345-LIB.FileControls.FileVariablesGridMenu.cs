@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using DSContainer.Core.Data;
-using DSContainer.Core.Utils;
 using DSContainer.Browser;
 using DSContainer.Core.Variables;
 

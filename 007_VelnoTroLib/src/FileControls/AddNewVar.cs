@@ -117,7 +117,7 @@ namespace VelnoTro.Lib.FileControls
               if (generate.Enabled) Generate();
             }
           },
-          {Keys.A | Keys.Control, (object sender) => ((sender as TextBox).SelectAll())},
+          {Keys.A | Keys.Control, (object sender) => (sender as TextBox).SelectAll()},
         };
     }
 
