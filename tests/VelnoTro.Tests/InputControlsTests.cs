@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Moq;
 using VelnoTro.Config;
 using VelnoTro.Controls;
+using VelnoTro.Controls.InputControls;
 using VelnoTro.Controls.Variables;
 using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
@@ -23,17 +24,20 @@ namespace VelnoTro.Tests
     public class InputControlsTests : IDisposable
     {
         /// <summary>
-        /// The session is opened once per process; each test here opens its own and closes it
-        /// again, so tests that run later open theirs where they point it.
+        /// The session and the texts read from it are opened once per process; each test here
+        /// opens its own and closes it again, so tests that run later open theirs where they
+        /// point it.
         /// </summary>
         internal static void CloseSession()
         {
             typeof(VelnoTro_Session).GetField("_SingleSession", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(TEXT).GetField("_singletonInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()
         {
             CloseSession();
+            AbstractInputContainer.RegisterModulesDispatcher(null);
         }
 
         internal class Var : IVariable
@@ -143,13 +147,18 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
-        public void ComboBinaryAndNumericInputsSaveAndLoadByTagAndOfferTheirTags()
+        public void ComboBinaryNumericAndGridInputsSaveAndLoadByTagAndOfferTheirTags()
         {
-            ActivateModule("cbn", "[PERIOD]\r\nItems=WEEK MONTH YEAR\r\n[LINES]\r\nMax=20\r\nMin=1\r\n");
+            ActivateModule("cbn", "[PERIOD]\r\nItems=WEEK MONTH YEAR\r\n[LINES]\r\nMax=20\r\nMin=1\r\n"
+                                  + "[STRATA]\r\ntag0=REGION\r\ntag1=SHARE\r\n");
+            var dispatcher = new Mock<IModulesDispatcher>();
+            dispatcher.Setup(d => d.CreatingModuleProto.ModuleTag).Returns("cbn");
+            AbstractInputContainer.RegisterModulesDispatcher(dispatcher.Object);
             var combo = new ComboboxInput { TagVelnotro = "PERIOD" };
             var binary = new BinaryInput { TagVelnotro = "WEIGHTED" };
             var numeric = new NumericInput { TagVelnotro = "LINES" };
-            using (Tab(combo, binary, numeric))
+            var grid = new NewGridInput { TagVelnotro = "STRATA", Size = new System.Drawing.Size(400, 200) };
+            using (Tab(combo, binary, numeric, grid))
             {
                 Assert.Equal("WEEK", combo.StringValue);
                 Assert.Equal("0", binary.StringValue);
@@ -158,7 +167,11 @@ namespace VelnoTro.Tests
                 combo.SetStringValue("YEAR");
                 binary.SetStringValue("1");
                 numeric.SetStringValue("12");
-                Assert.Equal("PERIOD WEIGHTED LINES", InputsDispatcher.AvailableTags("cbn"));
+                Func<string, string> cell = v => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(v));
+                grid.SetStringValue(cell("north") + "," + cell("0.4") + "\\" + cell("south") + "," + cell("0.6"));
+                Assert.Equal(2, grid.RowCount);
+                Assert.Equal("PERIOD WEIGHTED LINES STRATA", InputsDispatcher.AvailableTags("cbn"));
+                string rows = grid.StringValue;
 
                 string fn = Path.Combine(Path.GetTempPath(), "cbn_" + Guid.NewGuid().ToString("N") + ".velnotro");
                 try
@@ -169,10 +182,13 @@ namespace VelnoTro.Tests
                     combo.SetStringValue("MONTH");
                     binary.SetStringValue("0");
                     numeric.SetStringValue("3");
+                    grid.SetStringValue("");
                     InputsDispatcher.LoadModuleInputsFromFile("cbn", new cIni(fn));
                     Assert.Equal("YEAR", combo.StringValue);
                     Assert.Equal("1", binary.StringValue);
                     Assert.Equal("12", numeric.StringValue);
+                    Assert.Equal(rows, grid.StringValue);
+                    Assert.Equal("south", grid.GetValueAt(1, "REGION"));
                     Assert.Equal("YEAR", InputsDispatcher.GetControlValueByTag("cbn", "PERIOD"));
                 }
                 finally

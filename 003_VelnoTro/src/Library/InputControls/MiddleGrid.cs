@@ -1,6 +1,5 @@
 using GridInput;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Core.Utils.Default;
 using VelnoTro.Local;
 using VelnoTro.Core.Utils;
 using WinFormsGridInput.Localizers;
