@@ -1,0 +1,378 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.IO.Pipes;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ValidationBuilder;
+using VelnoTro.Config;
+using VelnoTro.Core;
+using VelnoTro.Core.Config;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Core.Tables;
+using VelnoTro.Utils;
+
+namespace VelnoTro.Modules.Common {
+    /// <summary>
+    /// Module screen between the core (page, tags, debug mode) and the data pane: lays out the
+    /// inputs tab control beside the tables view (RHS), forwards Generate/Stop of the tables
+    /// controller, writes and checks the job file, and serves the computation channel (a named
+    /// pipe) while the engine runs.
+    /// </summary>
+    public abstract class CommonM : CommonCoreM {
+        /// <summary>
+        /// Messages written during a run; DoPivot hands it on to the report as [NOTIFICATIONS].
+        /// </summary>
+        public static string NotificationsFile = string.Empty;
+
+        protected TableLayoutPanel CommonLayoutPanel;
+        protected TabControl ModuleInputTabs;
+        protected IRHSControl Irhs;
+        protected TablesController TC;
+        protected IUserTablePreview UserTablePreview;
+
+        private RHS_Alternative _rhs;
+        private ITablesValidator _validator;
+        private bool _stopRequested;
+
+        public event EventHandler Generate;
+        public event EventHandler AfterLoad;
+        public event EventHandler AtCleanUp;
+        public event EventHandler BeforeExecuteJob;
+
+        public bool SwitchingPermitted { get; set; }
+
+        protected CommonM() {
+            SwitchingPermitted = true;
+            CommonLayoutPanel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2 };
+            CommonLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 400));
+            CommonLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            CommonLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 30));
+            CommonLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 70));
+            ModuleInputTabs = new TabControl { Dock = DockStyle.Fill, Enabled = false };
+            CommonLayoutPanel.Controls.Add(ModuleInputTabs, 0, 1);
+
+            _rhs = new RHS_Alternative();
+            TC = new TablesController();
+            TC.SetTablesController(_rhs.GetView(), ThisModuleProto);
+            Irhs = (IRHSControl) _rhs.GetView();
+            Control rhsPane = _rhs.TakeContent();
+            rhsPane.Dock = DockStyle.Fill;
+            CommonLayoutPanel.Controls.Add(rhsPane, 1, 0);
+            CommonLayoutPanel.SetRowSpan(rhsPane, 2);
+
+            TC.GenerateTables += OnGenerateTables;
+            TC.Stop += OnStop;
+            TC.SetStatus += SetStatusText;
+
+            Dock = DockStyle.Fill;
+            Controls.Add(CommonLayoutPanel);
+        }
+
+        #region Generate and Stop
+
+        protected virtual void BeforeGenerate() { }
+
+        /// <summary>
+        /// The Generate button of the tables view: the module raises Generate, which the
+        /// dispatcher hands to the worker.
+        /// </summary>
+        private void OnGenerateTables() {
+            BeforeGenerate();
+            _stopRequested = false;
+            var g = Generate;
+            if (g != null) g(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The same button while generating: leaves the stop signal that the engine polls
+        /// between tables.
+        /// </summary>
+        private void OnStop() {
+            _stopRequested = true;
+            File.WriteAllText(ModuleInfo.FN_StopSignal, "STOP");
+        }
+
+        #endregion
+
+        #region Inputs
+
+        public void IntegrateTabIntoModule(TabControl inputPages) {
+            while (inputPages.TabPages.Count > 0) {
+                TabPage p = inputPages.TabPages[0];
+                inputPages.TabPages.Remove(p);
+                ModuleInputTabs.TabPages.Add(p);
+            }
+        }
+
+        public void EnableInputsTab(Control.ControlCollection controls) {
+            ModuleInputTabs.Enabled = true;
+        }
+
+        public virtual void FieldEventGeneric(string reasonTag) {
+            if (ModuleInfo.ModuleIsLoading) return;
+            UpdateFeasibility(reasonTag);
+        }
+
+        public void CancelErrorForInput(string inputTag) {
+            TC.CancelErrorForInput(inputTag);
+        }
+
+        public virtual void DisableControls() {
+            ModuleInputTabs.Enabled = false;
+            TC.SetModuleBusyStatus(true);
+        }
+
+        public virtual void EnableControls() {
+            ModuleInputTabs.Enabled = true;
+            TC.SetModuleBusyStatus(false);
+        }
+
+        public bool IsBusy {
+            get { return TC.State == VelnoTro_TablesControl_States.AT_Generating; }
+        }
+
+        #endregion
+
+        #region Tables
+
+        public IEnumerable<IVelnotroTable> Tables {
+            get { return TC.Model.Tables; }
+        }
+
+        public ITablesProcessor TablesProcessor {
+            get { return TC; }
+        }
+
+        public void SetTablesValidator(ITablesValidator validator) {
+            _validator = validator;
+        }
+
+        protected override void ValidationNeeded(string tags) {
+            TC.ValidateTables(_validator, tags);
+        }
+
+        public virtual void DoModuleCustomization() { }
+
+        protected virtual void ResetResponseExt() { }
+
+        public void ResetModule() {
+            ResetResponseExt();
+            TC.ResetControl(ThisModuleProto);
+            ClearMessagesGrid();
+            UpdateFeasibility("RESET");
+        }
+
+        public void UserResetModule() {
+            if (ConfirmClear()) ResetModule();
+        }
+
+        public bool ConfirmClear() {
+            return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR"), ModuleInfo.ModuleName,
+                MessageBoxButtons.YesNo) == DialogResult.Yes;
+        }
+
+        #endregion
+
+        #region Project files
+
+        public virtual bool LoadStage1(string iniFileName) {
+            TC.LoadCustomTablesList(iniFileName);
+            return true;
+        }
+
+        public void LoadFromIniFile(string iniFileName) {
+            ModuleInfo.ModuleIsLoading = true;
+            bool ok = LoadStage1(iniFileName);
+            ModuleInfo.ModuleIsLoading = false;
+            if (!ok) return;
+            UpdateFeasibility("LOAD");
+            var a = AfterLoad;
+            if (a != null) a(this, EventArgs.Empty);
+        }
+
+        public void UserLoadFromIniFile(string iniFileName) {
+            LoadFromIniFile(iniFileName);
+        }
+
+        public void SaveToProjectIniFile(string fileName) {
+            SaveToIniFile(fileName, IniFileType.ProjectFile);
+        }
+
+        /// <summary>
+        /// The job file: header (module info), inputs, files, selected tables and custom tabs.
+        /// </summary>
+        public void SaveToJobIniFile() {
+            SaveToIniFile(ModuleInfo.FN_Job, IniFileType.JobFile);
+            TC.Save2IniFile(ModuleInfo.FN_Job);
+            TC.SaveCustomTablesList(ModuleInfo.FN_Job);
+        }
+
+        /// <summary>
+        /// A job with no selected table is refused with a message.
+        /// </summary>
+        public bool InspectJobFile() {
+            cIni job = new cIni(ModuleInfo.FN_Job);
+            string n = job.ReadValue("SELECTED_TABLES", "n_items", "0");
+            if (n == "0" || n == "") {
+                AddMessage(TEXT.GetString("ZZZNO_TABLES_SELECTED"), VelnotroColorItem.velnotroRed);
+                return false;
+            }
+            var b = BeforeExecuteJob;
+            if (b != null) b(this, EventArgs.Empty);
+            return true;
+        }
+
+        #endregion
+
+        #region Messages
+
+        public void AddMessage(string messageText) {
+            AddMessage(messageText, Color.Black);
+        }
+
+        public void AddMessage(string messageText, VelnotroColorItem colorItem) {
+            AddMessage(messageText, Configuration.GetColor(colorItem));
+        }
+
+        public void AddMessage(string messageText, Color messageColor) {
+            TC.PublishMessage(new BasicMessageDescriptor(messageText, messageColor));
+            if (NotificationsFile != string.Empty)
+                File.AppendAllText(NotificationsFile, messageText + Environment.NewLine);
+        }
+
+        public void ClearMessagesGrid() {
+            TC.ClearMessagesGrid();
+            NotificationsFile = Path.Combine(ModuleInfo.WorkFolder, "notifications.txt");
+            if (File.Exists(NotificationsFile)) File.Delete(NotificationsFile);
+        }
+
+        /// <summary>
+        /// Keeps the messages of the run beside the output, named after it.
+        /// </summary>
+        public void CopyMessagesFile() {
+            if (!File.Exists(NotificationsFile)) return;
+            UFile.TryCopyOverwrite(NotificationsFile, ModuleInfo.FN_Output + "_messages.txt");
+        }
+
+        public void SetStatusText(string statusText) {
+            Configuration.MainFormReference.SetStatusText(statusText);
+        }
+
+        #endregion
+
+        #region Computation channel
+
+        private string PipeName() {
+            string full = new cIni(ModuleInfo.FN_Job).ReadValue("HEADER", "pipe_name", "");
+            return full.Substring(full.LastIndexOf('\\') + 1);
+        }
+
+        /// <summary>
+        /// Serves the pipe named in the job file while the engine thread runs. Byte mode, one
+        /// UTF-8 line per message:
+        ///   TABLE tag       the engine starts a table (status Current);
+        ///   DONE tag        the table is finished: ResultCode of [MODULE_tag] in
+        ///                   Work/TablesList.velnotro gives Success (0) or Failed;
+        ///   dd/MM/yyyy#HH:mm:ss WRITE|ERROR|PIVOT "text"   a message for the grid (ERROR in red);
+        ///   STATA_FINISHED  the engine has finished: listening ends.
+        /// Several clients may connect one after another.
+        /// </summary>
+        public void ListenForClients(Thread engineThread) {
+            Thread.Sleep(Configuration.Const_ListenInitialDelay);
+            string name = PipeName();
+            bool finished = false;
+            while (!finished && engineThread.IsAlive) {
+                using (var server = new NamedPipeServerStream(name, PipeDirection.In, 1,
+                    PipeTransmissionMode.Byte, PipeOptions.Asynchronous)) {
+                    IAsyncResult ar = server.BeginWaitForConnection(null, null);
+                    while (!ar.IsCompleted && engineThread.IsAlive) {
+                        Application.DoEvents();
+                        ar.AsyncWaitHandle.WaitOne(100);
+                    }
+                    if (!ar.IsCompleted) break;
+                    server.EndWaitForConnection(ar);
+                    using (var reader = new StreamReader(server, Encoding.UTF8)) {
+                        string line;
+                        while ((line = reader.ReadLine()) != null) {
+                            if (HandlePipeLine(line)) { finished = true; break; }
+                            Application.DoEvents();
+                        }
+                    }
+                }
+            }
+            while (engineThread.IsAlive) { Application.DoEvents(); Thread.Sleep(50); }
+            Thread.Sleep(Configuration.Const_ListenFinalDelay);
+        }
+
+        /// <summary>
+        /// One line of the channel; true on the terminal message.
+        /// </summary>
+        protected bool HandlePipeLine(string line) {
+            line = line.Trim();
+            if (line == Configuration.Const_StataFinishedMessage) return true;
+            if (line.StartsWith("TABLE ")) {
+                IVelnotroTable t = TC.TableByTag(Tables, line.Substring(6).Trim());
+                if (t != null) t.Status = TableStatus.TabStatusCurrent;
+                return false;
+            }
+            if (line.StartsWith("DONE ")) {
+                string tag = line.Substring(5).Trim();
+                IVelnotroTable t = TC.TableByTag(Tables, tag);
+                if (t == null) return false;
+                cIni list = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TablesList.velnotro"));
+                string code = list.ReadValue(ModuleInfo.ModuleName.ToUpper() + "_" + tag.ToUpper(), "ResultCode", "");
+                t.Status = code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed;
+                TC.RefreshStatus2();
+                return false;
+            }
+            int sp = line.IndexOf(' ');
+            int q = line.IndexOf('"');
+            if (sp > 0 && q > sp) {
+                string kind = line.Substring(sp + 1, q - sp - 1).Trim();
+                string text = line.Substring(q).Trim('"');
+                AddMessage(text, kind == "ERROR" ? VelnotroColorItem.velnotroRed : VelnotroColorItem.velnotroBlue);
+            }
+            else if (line.Length > 0) AddMessage(line);
+            return false;
+        }
+
+        /// <summary>
+        /// Called by the engine thread when it ends, so that the listener stops even if the
+        /// engine never sent the terminal message.
+        /// </summary>
+        public void SendTerminalMessageToPipe() {
+            try {
+                using (var client = new NamedPipeClientStream(".", PipeName(), PipeDirection.Out)) {
+                    client.Connect(1000);
+                    byte[] b = Encoding.UTF8.GetBytes(Configuration.Const_StataFinishedMessage + "\n");
+                    client.Write(b, 0, b.Length);
+                    client.Flush();
+                }
+            }
+            catch (TimeoutException) { }
+            catch (IOException) { }
+        }
+
+        public void DoCleanUp() {
+            if (File.Exists(ModuleInfo.FN_StopSignal)) File.Delete(ModuleInfo.FN_StopSignal);
+            var a = AtCleanUp;
+            if (a != null) a(this, EventArgs.Empty);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Batch run: loads the batch's project, selects its tables and generates without
+        /// asking (OpenOutput is skipped in batch mode).
+        /// </summary>
+        public void WorkInBatchMode(VelnotroBatchJob batch) {
+            LoadFromIniFile(batch.ProjectFile);
+            TC.SelectSomeTables(Tables, batch.Tables);
+            OnGenerateTables();
+        }
+    }
+}
