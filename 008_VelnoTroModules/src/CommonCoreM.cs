@@ -7,7 +7,6 @@ using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Core.Utils;
 using VelnoTro.Utils;
-using VelnoTro.Controls.Condition;
 using MessagesGrid;
 using WeifenLuo.WinFormsUI.Docking;
 

@@ -12,7 +12,6 @@ using VelnoTro.Config;
 using VelnoTro.Utils;
 using VelnoTro.Local;
 using VelnoTro.Core.Tables;
-using VelnoTro.Core.Graphics;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Library.TablesRelated;
 using VelnoTro.Core.BasicControls;

@@ -13,9 +13,19 @@ using VelnoTro.Core;
 using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Core.Tables;
+using VelnoTro.Library.TablesRelated;
+using VelnoTro.Local;
+using MessagesGrid;
 using VelnoTro.Utils;
 
 namespace VelnoTro.Modules.Common {
+    /// <summary>
+    /// Shows the preview of a custom table from its settings (ROWTOT, CUSTROW, ...).
+    /// </summary>
+    public interface IUserTablePreview {
+        void ShowPreview(Dictionary<string, string> previewData);
+    }
+
     /// <summary>
     /// Module screen between the core (page, tags, debug mode) and the data pane: lays out the
     /// inputs tab control beside the tables view (RHS), forwards Generate/Stop of the tables
@@ -59,10 +69,14 @@ namespace VelnoTro.Modules.Common {
             TC = new TablesController();
             TC.SetTablesController(_rhs.GetView(), ThisModuleProto);
             Irhs = (IRHSControl) _rhs.GetView();
-            Control rhsPane = _rhs.TakeContent();
-            rhsPane.Dock = DockStyle.Fill;
-            CommonLayoutPanel.Controls.Add(rhsPane, 1, 0);
-            CommonLayoutPanel.SetRowSpan(rhsPane, 2);
+            // The tables window is a form (its dock panel needs one); it is shown inside the
+            // layout as a child control.
+            _rhs.TopLevel = false;
+            _rhs.FormBorderStyle = FormBorderStyle.None;
+            _rhs.Dock = DockStyle.Fill;
+            CommonLayoutPanel.Controls.Add(_rhs, 1, 0);
+            CommonLayoutPanel.SetRowSpan(_rhs, 2);
+            _rhs.Show();
 
             TC.GenerateTables += OnGenerateTables;
             TC.Stop += OnStop;
@@ -157,6 +171,14 @@ namespace VelnoTro.Modules.Common {
 
         public virtual void DoModuleCustomization() { }
 
+        /// <summary>
+        /// A user-defined table joins the tree's custom group and is validated at once.
+        /// </summary>
+        public void AddCustomTable(string title, string settings) {
+            TC.AddCustomNode(title, settings);
+            UpdateFeasibility("CUSTOM_T_ADDED");
+        }
+
         protected virtual void ResetResponseExt() { }
 
         public void ResetModule() {
@@ -171,7 +193,7 @@ namespace VelnoTro.Modules.Common {
         }
 
         public bool ConfirmClear() {
-            return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR"), ModuleInfo.ModuleName,
+            return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR", ThisModuleProto.ModuleTag), ModuleInfo.ModuleName,
                 MessageBoxButtons.YesNo) == DialogResult.Yes;
         }
 
@@ -218,7 +240,7 @@ namespace VelnoTro.Modules.Common {
             cIni job = new cIni(ModuleInfo.FN_Job);
             string n = job.ReadValue("SELECTED_TABLES", "n_items", "0");
             if (n == "0" || n == "") {
-                AddMessage(TEXT.GetString("ZZZNO_TABLES_SELECTED"), VelnotroColorItem.velnotroRed);
+                AddMessage(TEXT.GetString("ZZZNO_TABLES_SELECTED", ThisModuleProto.ModuleTag), VelnotroColorItem.velnotroRed);
                 return false;
             }
             var b = BeforeExecuteJob;
@@ -235,11 +257,13 @@ namespace VelnoTro.Modules.Common {
         }
 
         public void AddMessage(string messageText, VelnotroColorItem colorItem) {
-            AddMessage(messageText, Configuration.GetColor(colorItem));
+            AddMessage(messageText, AColor.GetColorItem(colorItem));
         }
 
         public void AddMessage(string messageText, Color messageColor) {
-            TC.PublishMessage(new BasicMessageDescriptor(messageText, messageColor));
+            // The grid tells messages by kind, not colour: the error colour makes an error.
+            MessageType kind = messageColor == AColor.GetColorItem(VelnotroColorItem.velnotroRed) ? MessageType.Error : MessageType.Note;
+            TC.PublishMessage(new MessageDescriptor(kind, messageText));
             if (NotificationsFile != string.Empty)
                 File.AppendAllText(NotificationsFile, messageText + Environment.NewLine);
         }
@@ -371,7 +395,7 @@ namespace VelnoTro.Modules.Common {
         /// </summary>
         public void WorkInBatchMode(VelnotroBatchJob batch) {
             LoadFromIniFile(batch.ProjectFile);
-            TC.SelectSomeTables(Tables, batch.Tables);
+            TC.SelectSomeTables(Tables, batch.TablesList);
             OnGenerateTables();
         }
     }

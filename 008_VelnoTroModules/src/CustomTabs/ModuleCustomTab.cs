@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using VelnoTro.Config;
 using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Core.References; 
 
 namespace VelnoTro.Modules.CustomTabs
 {

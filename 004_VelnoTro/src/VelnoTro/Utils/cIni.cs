@@ -11,7 +11,7 @@ namespace VelnoTro.Utils
     /// Section and key names compare without case, as in Windows profile files. A file that does
     /// not exist reads as empty and is created by the first Commit.
     /// </summary>
-    public class cIni
+    public class cIni : VelnoTro.Core.Interfaces.IValueWriter
     {
         private class IniData
         {

@@ -1,0 +1,12 @@
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Library;
+
+namespace VelnoTro.Modules
+{
+    /// <summary>
+    /// The square progress of 004 (form icon animation) as the tables view's progress indicator.
+    /// </summary>
+    public class VelnotroSquareProgress : SquareProgress, IProgressIndicator
+    {
+    }
+}
