@@ -11,9 +11,7 @@ using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Lib.FileControls;
 using VelnoTro.Local;
-using VelnoTro.Local.ProtoCoreG;
 using VelnoTro.Modules.Common;
-using VelnoTro.Threads.ADamThread;
 using VelnoTro.Utils;
 
 #endregion

@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using VelnoTro.Core.Enums;
-using VelnoTro.Core.Exceptions;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Modules.Db;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
 using System;
 using System.Diagnostics;
 using VelnoTro.Config;
-using VelnoTro.ValidationBuilder;
-using VelnoTro.Core.Localization;
+using ValidationBuilder;
 using VelnoTro.Local;
 using VelnoTro.Utils;
 
