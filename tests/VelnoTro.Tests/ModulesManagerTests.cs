@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -13,8 +14,22 @@ namespace VelnoTro.Tests
         [Fact]
         public void ModuleArchivesAreFoundAndNamedFromTheirTablesFile_NonZipIsSkipped()
         {
+            // The settings, the session (every release language, or the language check shows a
+            // message box) and the program folder the ADAM archives are found in are the test's own.
+            string root = Path.Combine(Path.GetTempPath(), "mods_" + Guid.NewGuid().ToString("N"));
+            string ini = Path.Combine(root, "session", "INI");
+            Directory.CreateDirectory(ini);
+            Directory.CreateDirectory(Path.Combine(root, "session", "ADO"));
+            Directory.CreateDirectory(Path.Combine(root, "config", "VELNOTRO"));
+            foreach (string lang in VelnoTro.Local.LanguageManager.GetReleaseLanguages().Split())
+                foreach (string file in new[] { "interface_", "fields_", "strings_" })
+                    File.WriteAllText(Path.Combine(ini, file + lang + ".ini"), "");
+            PivotReportTests.ForgetSettingsAndSession();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+            Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(root, "session"));
+            Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(root, "program"));
+            Configuration.CommitIniSettings();
             string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
-            bool made = !Directory.Exists(adam);
             Directory.CreateDirectory(adam);
             string demo = Path.Combine(adam, "TestDemo.adam");
             string broken = Path.Combine(adam, "testbroken.adam");
@@ -37,9 +52,8 @@ namespace VelnoTro.Tests
             }
             finally
             {
-                File.Delete(demo);
-                File.Delete(broken);
-                if (made) Directory.Delete(adam, true);
+                PivotReportTests.ForgetSettingsAndSession();
+                Directory.Delete(root, true);
             }
         }
     }

@@ -92,7 +92,7 @@ namespace VelnoTro.Tests
         /// The settings file and the session folder are fixed for the process on first use; this
         /// test sets its own and lets later tests set theirs.
         /// </summary>
-        private static void ForgetSettingsAndSession()
+        internal static void ForgetSettingsAndSession()
         {
             const BindingFlags flags = BindingFlags.Static | BindingFlags.NonPublic;
             typeof(Configuration).GetField("configIni", flags).SetValue(null, null);
