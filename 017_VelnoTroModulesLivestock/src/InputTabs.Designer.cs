@@ -2,11 +2,9 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VelnoTro.BaseDerivedClasses;
 using VelnoTro.Library;
 using VelnoTro.Local;
 using VelnoTro.Controls;
-using VelnoTro.DragnDrop;
 
 namespace VelnoTro.Modules.Livestock
 {

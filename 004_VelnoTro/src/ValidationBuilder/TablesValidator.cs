@@ -17,7 +17,13 @@ namespace ValidationBuilder
 			_tags = new HashSet<string>((availableTags ?? string.Empty).Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
 		}
 
-		public abstract bool IsTableFeasible(string tableName);
+		/// <summary>
+		/// A table that the module's validator does not name is not feasible.
+		/// </summary>
+		public virtual bool IsTableFeasible(string tableName)
+		{
+			return false;
+		}
 
 		protected bool Val(string tag)
 		{
