@@ -61,7 +61,8 @@ public class AppAisTests
 
         // Six miles dead ahead, coming straight at own ship at 10 knots.
         Feed(bed.Messenger, Position(Mmsi, 50.1, -1, 10, 180), Static(Mmsi));
-        AppServicesTestBed.WaitFor(() => ais.Targets.OfType<AisVessel>().Any(v => v.Name != null && v.Position != null));
+        // FixTime is the last value a position report sets.
+        AppServicesTestBed.WaitFor(() => ais.Targets.OfType<AisVessel>().Any(v => v.Name != null && v.FixTime != null));
         var target = (AisVessel)Assert.Single(ais.Targets);
         Assert.Equal(("NORTHERN STAR", AisClass.A), (target.Name, target.Class));
         Assert.Equal(120, target.Length.Value.ToMetres(), 6);
