@@ -19,6 +19,11 @@ namespace SpreadsheetGear
             return new Color(System.Drawing.Color.FromArgb(alpha, red, green, blue).ToArgb());
         }
 
+        public static Color FromArgb(int red, int green, int blue)
+        {
+            return FromArgb(255, red, green, blue);
+        }
+
         public int ToArgb()
         {
             return _argb;
@@ -69,5 +74,7 @@ namespace SpreadsheetGear
         public static readonly Color Transparent = Color.FromArgb(0, 255, 255, 255);
         public static readonly Color Red = Color.FromArgb(255, 255, 0, 0);
         public static readonly Color Yellow = Color.FromArgb(255, 255, 255, 0);
+        public static readonly Color Gray = Color.FromArgb(255, 128, 128, 128);
+        public static readonly Color DimGray = Color.FromArgb(255, 105, 105, 105);
     }
 }

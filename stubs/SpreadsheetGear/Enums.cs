@@ -28,5 +28,5 @@ namespace SpreadsheetGear
 
 namespace SpreadsheetGear.Charts
 {
-    public enum LegendPosition { Right, Bottom }
+    public enum LegendPosition { Right, Bottom, Top, NotDocked }
 }

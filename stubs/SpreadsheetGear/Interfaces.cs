@@ -40,6 +40,7 @@ namespace SpreadsheetGear
 
     public interface ISheet
     {
+        IWorkbook Workbook { get; }
         string Name { get; set; }
         ITab Tab { get; }
         SheetVisibility Visible { get; set; }
@@ -166,7 +167,7 @@ namespace SpreadsheetGear.Shapes
 {
     using SpreadsheetGear.Charts;
 
-    public interface IShapes
+    public partial interface IShapes
     {
         /// <summary>
         /// Places the picture in the file at the given position and size, in points.
@@ -177,7 +178,7 @@ namespace SpreadsheetGear.Shapes
     /// <summary>
     /// A picture, a chart or a comment box. Chart is null for shapes that hold no chart.
     /// </summary>
-    public interface IShape
+    public partial interface IShape
     {
         double Width { get; set; }
         double Height { get; set; }
@@ -185,12 +186,12 @@ namespace SpreadsheetGear.Shapes
         ITextFrame TextFrame { get; }
     }
 
-    public interface ITextFrame
+    public partial interface ITextFrame
     {
         ICharacters Characters { get; }
     }
 
-    public interface ICharacters
+    public partial interface ICharacters
     {
         IFont Font { get; }
     }
@@ -198,20 +199,20 @@ namespace SpreadsheetGear.Shapes
     /// <summary>
     /// The line of a chart series. Its members come with the charts of the module Graphers.
     /// </summary>
-    public interface ILineFormat
+    public partial interface ILineFormat
     {
     }
 }
 
 namespace SpreadsheetGear.Charts
 {
-    public interface IChart
+    public partial interface IChart
     {
         ILegend Legend { get; }
         IPlotArea PlotArea { get; }
     }
 
-    public interface ILegend
+    public partial interface ILegend
     {
         LegendPosition Position { get; set; }
         double Left { get; set; }
@@ -220,7 +221,7 @@ namespace SpreadsheetGear.Charts
         double Height { get; set; }
     }
 
-    public interface IPlotArea
+    public partial interface IPlotArea
     {
         double Left { get; set; }
         double Top { get; set; }

@@ -23,6 +23,16 @@ namespace SpreadsheetGear
             _column2 = column2;
         }
 
+        internal int Rows
+        {
+            get { return _row2 - _row1 + 1; }
+        }
+
+        internal int Columns
+        {
+            get { return _column2 - _column1 + 1; }
+        }
+
         internal ExcelRange Excel
         {
             get { return _sheet.Sheet.Cells[_row1 + 1, _column1 + 1, _row2 + 1, _column2 + 1]; }

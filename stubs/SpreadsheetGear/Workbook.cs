@@ -91,7 +91,7 @@ namespace SpreadsheetGear
                 n++;
             }
 
-            var sheet = new Worksheet(Book.Worksheets.Add(string.Format("Sheet{0}", n)));
+            var sheet = new Worksheet(this, Book.Worksheets.Add(string.Format("Sheet{0}", n)));
             _sheets.Add(sheet);
             return sheet;
         }

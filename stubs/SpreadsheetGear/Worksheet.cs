@@ -18,14 +18,17 @@ namespace SpreadsheetGear
         private int _splitColumns;
         private int _firstPageNumber = 1;
 
-        public Worksheet(ExcelWorksheet sheet)
+        public Worksheet(IWorkbook workbook, ExcelWorksheet sheet)
         {
+            Workbook = workbook;
             Sheet = sheet;
             Cells = new Range(this, 0, 0, ExcelPackage.MaxRows - 1, ExcelPackage.MaxColumns - 1);
             Shapes = new WorksheetShapes(this);
         }
 
         internal ExcelWorksheet Sheet { get; private set; }
+
+        public IWorkbook Workbook { get; private set; }
 
         public IRange Cells { get; private set; }
 
@@ -85,6 +88,35 @@ namespace SpreadsheetGear
         internal void AddShape(ISavedShape shape)
         {
             _shapes.Add(shape);
+        }
+
+        internal int ShapeCount
+        {
+            get { return _shapes.Count; }
+        }
+
+        internal IShape ShapeAt(int index)
+        {
+            return (IShape)_shapes[index];
+        }
+
+        internal void RemoveShape(ISavedShape shape)
+        {
+            _shapes.Remove(shape);
+        }
+
+        /// <summary>
+        /// A drawing name not yet taken on this sheet, such as "Chart 2".
+        /// </summary>
+        internal string NewDrawingName(string kind)
+        {
+            int n = Sheet.Drawings.Count + 1;
+            while (Sheet.Drawings[string.Format("{0} {1}", kind, n)] != null)
+            {
+                n++;
+            }
+
+            return string.Format("{0} {1}", kind, n);
         }
 
         /// <summary>

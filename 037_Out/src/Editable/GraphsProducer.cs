@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using Out.Exporter;
+using Out.SeriesColorizers;
 using SpreadsheetGear;
 
 namespace Out.Editable
@@ -22,7 +23,8 @@ namespace Out.Editable
                 sheet = sheet,
                 tableCode = options.TableCode,
                 formatting = FormatOptions.GetFormatting(paperSettings),
-                Localizer = localizer
+                Localizer = localizer,
+                SeriesColorizer = new VelnotroSeriesColorizer()
             };
 
             var dataSheet = (IWorksheet)method.Invoke(null, new object[] { task });
