@@ -6,15 +6,11 @@ using SpreadsheetGear.Shapes;
 using Out.Editable;
 using DSContainer.Core;
 using DSContainer.Core.Interfaces;
-using Stata.Var;
 using System.Globalization;
 using VelnoTro.Local;
-using VelnoTro.Paths;
-using VelnoTro.Stata;
 
 using VelnoTro;
 using VelnoTro.Lib;
-using Graph = VelnoTro.Lib.GraphUtils.Charting;
 
 namespace VelnoTro.Modules.Finhealth
 {

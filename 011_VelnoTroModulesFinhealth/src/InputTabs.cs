@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using VelnoTro.Library;
 using VelnoTro.Local;
-using VelnoTro.Interfaces;
 using VelnoTro.Controls;
 using VelnoTro.Core;
 #endregion

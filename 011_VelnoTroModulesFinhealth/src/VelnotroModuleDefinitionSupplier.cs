@@ -2,17 +2,13 @@ using SpreadsheetGear;
 using SpreadsheetGear.Charts;
 
 using VelnoTro.Core;
-using VelnoTro.Core.Services;
 using VelnoTro.Core.Interfaces;
 
 using VelnoTro.Lib;
-using VelnoTro.Paths;
 using VelnoTro.Local;
-using VelnoTro.Stata;
 
 using Out.Editable;
 
-using Graph = VelnoTro .Lib.GraphUtils.Charting;
 
 namespace VelnoTro.Modules.Finhealth
 {

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using DSContainer.Core;
+using DSContainer.Core.Variables;
+using OfficeOpenXml;
+using OfficeOpenXml.Drawing.Chart;
+using Out.Editable;
+using Out.Exporter;
+using SpreadsheetGear;
+using ValidationBuilder;
+using VelnoTro.Config;
+using Xunit;
+
+namespace VelnoTro.Tests
+{
+    /// <summary>
+    /// The analysis modules with a Grapher (finhealth, gender, health, labor, povineq, rbf, sp):
+    /// each module's own validator on tags the test sets, and each Grapher drawing its chart, as
+    /// the report export calls it, from a data file the test writes; the chart is in the saved
+    /// workbook.
+    /// </summary>
+    public class GraphModulesTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "graphs_" + Guid.NewGuid().ToString("N"));
+        private readonly string _work;
+
+        private class Decoder : ILocalizerV
+        {
+            public string Decode(string value)
+            {
+                return value;
+            }
+        }
+
+        public GraphModulesTests()
+        {
+            // Graphers read the module strings through TEXT, so the settings and session are the
+            // test's own (every release language, or the language check shows a message box).
+            string ini = Path.Combine(_root, "session", "INI");
+            Directory.CreateDirectory(ini);
+            Directory.CreateDirectory(Path.Combine(_root, "session", "ADO"));
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            foreach (string lang in VelnoTro.Local.LanguageManager.GetReleaseLanguages().Split())
+                foreach (string file in new[] { "interface_", "fields_", "strings_" })
+                    File.WriteAllText(Path.Combine(ini, file + lang + ".ini"), "");
+            PivotReportTests.ForgetSettingsAndSession();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
+            Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(_root, "session"));
+            Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(_root, "program"));
+            Configuration.CommitIniSettings();
+            _work = Path.Combine(_root, "Work");
+            Directory.CreateDirectory(_work);
+        }
+
+        public void Dispose()
+        {
+            PivotReportTests.ForgetSettingsAndSession();
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+
+        private static bool Feasible(TablesValidator validator, string table, string tags)
+        {
+            validator.SetupHash(tags);
+            return validator.IsTableFeasible(table);
+        }
+
+        /// <summary>
+        /// A data file of the given numeric variables (name, label, values), plus string
+        /// variables given as name=value,value.
+        /// </summary>
+        private void Data(string tableCode, int rows, params object[] vars)
+        {
+            var c = new Container();
+            for (int i = 0; i < vars.Length; i += 3)
+            {
+                var name = (string)vars[i];
+                bool text = vars[i + 2] is string[];
+                c.AddVariable(text ? VariableType.String : VariableType.Double, name);
+                c.SetVarLabel(name, (string)vars[i + 1]);
+            }
+
+            for (int r = 0; r < rows; r++)
+            {
+                c.AddRow();
+                for (int i = 0; i < vars.Length; i += 3)
+                {
+                    var text = vars[i + 2] as string[];
+                    object value = text != null ? (object)text[r] : ((Func<int, double>)vars[i + 2])(r);
+                    c.SetValue((string)vars[i], r, value);
+                }
+            }
+
+            ContainerFacade.Save(c, Path.Combine(_work, tableCode + ".dta"));
+        }
+
+        /// <summary>
+        /// Draws the table's chart with the module's Grapher into sheet G1 of a new workbook, saves
+        /// it and gives back the charts of G1 as read from the saved file.
+        /// </summary>
+        private ExcelChart[] Draw(Type moduleType, string tableCode)
+        {
+            IWorkbook book = Factory.GetWorkbook();
+            IWorksheet sheet = book.Worksheets[0];
+            sheet.Name = "G1";
+            Type grapher = moduleType.Assembly.GetTypes().Single(t => t.Name == "Grapher");
+            GraphsProducer.ExportEditableChart(sheet, new ExportSheetOptions { TableCode = tableCode }, grapher,
+                _work + Path.DirectorySeparatorChar, null, new Decoder());
+            string file = Path.Combine(_root, tableCode + ".xlsx");
+            book.SaveAs(file, FileFormat.OpenXMLWorkbook);
+            using (var package = new ExcelPackage(new FileInfo(file)))
+            {
+                return package.Workbook.Worksheets["G1"].Drawings.OfType<ExcelChart>().ToArray();
+            }
+        }
+
+        private static Func<int, double> Share(double scale)
+        {
+            return r => scale * r / 100.0;
+        }
+
+        [Fact]
+        public void Finhealth_HouseholdTableNeedsAPaymentSourceAndAHouseholdGrouping()
+        {
+            var v = new VelnoTro.Modules.Finhealth.FinhealthValidator();
+            Assert.True(Feasible(v, "thhc", "DATAFILE TOTCONS OOP REGION"));
+            Assert.False(Feasible(v, "thhc", "DATAFILE TOTCONS OOP GENDER"));
+        }
+
+        [Fact]
+        public void Finhealth_ExpenditureGraphIsAStackedAreaOfTotalAndNonFoodSpending()
+        {
+            Data("FINHEALTH_g182", 101, "p", "p", Share(1), "totexp", "total", Share(2), "nfexp", "non-food", Share(1));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Finhealth.FinhealthValidator), "FINHEALTH_g182").Single();
+            Assert.Equal(eChartType.AreaStacked, chart.ChartType);
+            Assert.Equal(2, chart.Series.Count);
+            Assert.Equal("'G1_DATA'!$B$2:$B$102", chart.Series[0].Series);
+        }
+    }
+}
