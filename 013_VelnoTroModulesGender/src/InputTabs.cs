@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using VelnoTro.Common;
 using VelnoTro.Local;
 using VelnoTro.Library;
 using VelnoTro.Controls.InputControls;

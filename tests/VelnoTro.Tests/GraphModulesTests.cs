@@ -136,5 +136,23 @@ namespace VelnoTro.Tests
             Assert.Equal(2, chart.Series.Count);
             Assert.Equal("'G1_DATA'!$B$2:$B$102", chart.Series[0].Series);
         }
+
+        [Fact]
+        public void Gender_HouseholdPovertyGraphCountsPovertyAsAGroupingOnlyWithItsLine()
+        {
+            var v = new VelnoTro.Modules.Gender.GenderValidator();
+            Assert.True(Feasible(v, "ghh_pov", "DATAFILE GENDER HEAD HHID WA PLINE"));
+            Assert.False(Feasible(v, "ghh_pov", "DATAFILE GENDER HEAD HHID WA"));
+        }
+
+        [Fact]
+        public void Gender_PopulationGraphStacksTheTwoSharesOverTheGroups()
+        {
+            Data("GENDER_gpop", 2, "over_lbl1", "", new[] { "Urban", "Rural" }, "over_lbl2", "", new[] { "Men", "Women" },
+                "y1", "Poor", Share(10), "y2", "Non-poor", Share(20));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Gender.GenderValidator), "GENDER_gpop").Single();
+            Assert.Equal(eChartType.ColumnStacked, chart.ChartType);
+            Assert.Equal(new[] { "Poor", "Non-poor" }, new[] { chart.Series[0].Header, chart.Series[1].Header });
+        }
     }
 }
