@@ -3,13 +3,11 @@ using System;
 
 using VelnoTro.Lib;
 using VelnoTro.Local;
-using VelnoTro.StringUtils;
 
 using DSContainer.Core;
 using DSContainer.Core.Interfaces;
 
 using Out.Editable;
-using Out.Editable.Histograms;
 
 using SpreadsheetGear;
 using SpreadsheetGear.Shapes;

@@ -154,5 +154,22 @@ namespace VelnoTro.Tests
             Assert.Equal(eChartType.ColumnStacked, chart.ChartType);
             Assert.Equal(new[] { "Poor", "Non-poor" }, new[] { chart.Series[0].Header, chart.Series[1].Header });
         }
+
+        [Fact]
+        public void Health_OutcomeConcentrationNeedsTheHealthOutcome()
+        {
+            var v = new VelnoTro.Modules.Health.HealthValidator();
+            Assert.True(Feasible(v, "gcout", "DATAFILE HHID WA HEALTHOUTCOME"));
+            Assert.False(Feasible(v, "gcout", "DATAFILE HHID WA HEALTHUTIL"));
+        }
+
+        [Fact]
+        public void Health_OutcomeConcentrationDrawsTheEqualityLineAndOneCurvePerYear()
+        {
+            Data("HEALTH_gcout", 101, "p", "p", Share(1), "s1", "Current", Share(0.5), "s2", "Constant1", Share(0.8));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Health.HealthValidator), "HEALTH_gcout").Single();
+            Assert.Equal(eChartType.XYScatterLinesNoMarkers, chart.ChartType);
+            Assert.Equal(3, chart.Series.Count);
+        }
     }
 }
