@@ -41,7 +41,7 @@ namespace VelnoTro.Modules.Labor
       {
         Name = "Ana Example",
         Org = "Example Unit",
-        Image = Properties.Resources.Mivavel
+        Image = Properties.Resources.Paci
       };
       var secondAuthor = new Person
       {

@@ -171,5 +171,35 @@ namespace VelnoTro.Tests
             Assert.Equal(eChartType.XYScatterLinesNoMarkers, chart.ChartType);
             Assert.Equal(3, chart.Series.Count);
         }
+
+        [Fact]
+        public void Labor_DefinedPovertyStatusReplacesTheWelfareAggregateAndLine()
+        {
+            var v = new VelnoTro.Modules.Labor.LaborValidator();
+            const string req = "DATAFILE AGE EMPLOYED UNEMPLOYED URBAN ";
+            Assert.False(Feasible(v, "table21a", req + "WA PLINE DEFPOOR"));
+            Assert.True(Feasible(v, "table21a", req + "DEFPOOR POORSTATUS"));
+        }
+
+        [Fact]
+        public void Labor_InputTabsHoldOneInputPerTagTheValidatorReads()
+        {
+            var tabs = new VelnoTro.Modules.Labor.LaborInputTabs();
+            string[] tags = tabs.InputPages.TabPages.Cast<System.Windows.Forms.TabPage>()
+                .SelectMany(p => p.Controls[0].Controls[0].Controls.Cast<System.Windows.Forms.Control>())
+                .Select(c => ((VelnoTro.Controls.AbstractInputContainer)c).TagVelnotro).ToArray();
+            Assert.Equal(19, tags.Distinct().Count());
+            Assert.Contains("POORSTATUS", tags);
+        }
+
+        [Fact]
+        public void Labor_StatusPiesGiveOnePiePerYear()
+        {
+            Data("LABOR_gstat_pie", 3, "over_lbl", "", new[] { "Employed", "Unemployed", "Inactive" },
+                "y1", "1990", Share(2000), "y2", "2030", Share(3000));
+            ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.Labor.LaborValidator), "LABOR_gstat_pie");
+            Assert.Equal(2, charts.Length);
+            Assert.All(charts, c => Assert.Equal(eChartType.Pie, c.ChartType));
+        }
     }
 }
