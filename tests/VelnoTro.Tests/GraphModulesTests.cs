@@ -201,5 +201,24 @@ namespace VelnoTro.Tests
             Assert.Equal(2, charts.Length);
             Assert.All(charts, c => Assert.Equal(eChartType.Pie, c.ChartType));
         }
+
+        [Fact]
+        public void Povineq_LorenzCurveNeedsIndividualLevelOrHouseholdSize()
+        {
+            var v = new VelnoTro.Modules.PovIneq.PovIneqValidator();
+            Assert.True(Feasible(v, "glorenz", "DATAFILE HHSZ WA"));
+            Assert.False(Feasible(v, "glorenz", "DATAFILE WA"));
+        }
+
+        [Fact]
+        public void Povineq_LorenzCurveIsDrawnForTheTotal()
+        {
+            double missing = double.MaxValue;
+            Data("POVINEQ_glorenz", 101, "p", "p", Share(1), "y1t", "2010", Share(0.7),
+                "y1u", "2010", (Func<int, double>)(r => missing), "y1r", "2010", (Func<int, double>)(r => missing));
+            ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.PovIneq.PovIneqValidator), "POVINEQ_glorenz");
+            Assert.NotEmpty(charts);
+            Assert.True(charts[0].Series.Count >= 1);
+        }
     }
 }
