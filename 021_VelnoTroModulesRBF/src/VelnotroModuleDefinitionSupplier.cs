@@ -8,12 +8,6 @@ namespace VelnoTro.Modules.RBF
 	using VelnoTro.Core.Interfaces;
 	using VelnoTro.Controls;
 	using VelnoTro.Local;
-	using VelnoTro.Lib.Common;
-	using VelnoTro.Modules.OUT;
-	using VelnoTro.Output;
-	using VelnoTro.Lib.Structures;
-	using Converter;
-	using VelnoTro.Control.EditControl;
 
 	/// <summary>
 	/// Supplies the module definition for RBF.
@@ -75,7 +69,7 @@ namespace VelnoTro.Modules.RBF
 			{
 				Name = "Jane Example",
 				Org = "EXORG",
-				Image = Properties.Resources.HongNguyen
+				Image = Properties.Resources.Portrait
 			};
 
 			// The description is looked up under MODULE_DESCRIPTIONS by the module tag. The person

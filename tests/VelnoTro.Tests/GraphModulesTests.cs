@@ -220,5 +220,24 @@ namespace VelnoTro.Tests
             Assert.NotEmpty(charts);
             Assert.True(charts[0].Series.Count >= 1);
         }
+
+        [Fact]
+        public void Rbf_QuantityGraphsNeedAFacilitySeries()
+        {
+            var v = new VelnoTro.Modules.RBF.RBFValidator();
+            const string indicators = "DATAFILE INDIC INDICOK FACID NDCTRS.SOME_LIST IFACID DATAYEAR DATAMONTH";
+            Assert.True(Feasible(v, "GRQNA", indicators + " SERIES"));
+            Assert.False(Feasible(v, "GRQNA", indicators));
+        }
+
+        [Fact]
+        public void Rbf_GroupMeansGraphDrawsTheIndicatorOverThePeriods()
+        {
+            Data("RBF_GRQNA", 2, "over_lbl", "", new[] { "2019", "2020" },
+                "y_1_1", "Visits_Q1_North", Share(500), "y_1_2", "Visits_Q1_South", Share(700));
+            ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.RBF.RBFValidator), "RBF_GRQNA");
+            Assert.NotEmpty(charts);
+            Assert.True(charts[0].Series.Count >= 1);
+        }
     }
 }
