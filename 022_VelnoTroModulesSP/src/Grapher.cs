@@ -6,7 +6,6 @@ using System.Globalization;
 using VelnoTro.Local;
 using SpreadsheetGear;
 using Out.Editable;
-using Out.Editable.Formatting;
 using SpreadsheetGear.Charts;
 using SpreadsheetGear.Shapes;
 using DSContainer;

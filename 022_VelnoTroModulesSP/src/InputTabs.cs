@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Core.ModuleObjects;
 using VelnoTro.Library;
 using VelnoTro.Library.Invisible;
 using VelnoTro.Local;

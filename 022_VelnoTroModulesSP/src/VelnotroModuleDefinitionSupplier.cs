@@ -1,7 +1,5 @@
-using VelnoTro.ValidationBuilder;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Core;
-using VelnoTro.Core.Data;
 using VelnoTro.Modules.SP.Properties;
 using System.Drawing;
 

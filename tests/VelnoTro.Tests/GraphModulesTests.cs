@@ -239,5 +239,23 @@ namespace VelnoTro.Tests
             Assert.NotEmpty(charts);
             Assert.True(charts[0].Series.Count >= 1);
         }
+
+        [Fact]
+        public void Sp_ConcentrationGraphIsOffWhenTheWeightsAreAdjusted()
+        {
+            var v = new VelnoTro.Modules.SP.SPValidator();
+            const string tags = "DATAFILE HHID URBAN WELAGG NMONWA PLINE ABS LBFT.SOME_LIST HHSZ MONEY";
+            Assert.True(Feasible(v, "graph1", tags));
+            Assert.False(Feasible(v, "graph1", tags + " ADJW2"));
+        }
+
+        [Fact]
+        public void Sp_ConcentrationGraphDrawsOneChartPerChannel()
+        {
+            Data("SP_graph1", 101, "p", "p", Share(1), "wa", "welfare", Share(0.6), "y1t", "Transfers", Share(0.3));
+            ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.SP.SPValidator), "SP_graph1");
+            Assert.Equal(4, charts.Length);
+            Assert.Equal(3, charts[0].Series.Count);
+        }
     }
 }
