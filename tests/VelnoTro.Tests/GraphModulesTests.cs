@@ -95,10 +95,10 @@ namespace VelnoTro.Tests
         }
 
         /// <summary>
-        /// Draws the table's chart with the module's Grapher into sheet G1 of a new workbook, saves
-        /// it and gives back the charts of G1 as read from the saved file.
+        /// Draws the table's graph with the module's Grapher into sheet G1 of a new workbook, saves
+        /// it and gives back the drawings of G1 as read from the saved file.
         /// </summary>
-        private ExcelChart[] Draw(Type moduleType, string tableCode)
+        private OfficeOpenXml.Drawing.ExcelDrawing[] DrawAll(Type moduleType, string tableCode)
         {
             IWorkbook book = Factory.GetWorkbook();
             IWorksheet sheet = book.Worksheets[0];
@@ -110,8 +110,13 @@ namespace VelnoTro.Tests
             book.SaveAs(file, FileFormat.OpenXMLWorkbook);
             using (var package = new ExcelPackage(new FileInfo(file)))
             {
-                return package.Workbook.Worksheets["G1"].Drawings.OfType<ExcelChart>().ToArray();
+                return package.Workbook.Worksheets["G1"].Drawings.ToArray();
             }
+        }
+
+        private ExcelChart[] Draw(Type moduleType, string tableCode)
+        {
+            return DrawAll(moduleType, tableCode).OfType<ExcelChart>().ToArray();
         }
 
         private static Func<int, double> Share(double scale)
@@ -256,6 +261,15 @@ namespace VelnoTro.Tests
             ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.SP.SPValidator), "SP_graph1");
             Assert.Equal(4, charts.Length);
             Assert.Equal(3, charts[0].Series.Count);
+        }
+
+        [Fact]
+        public void Sp_OverlapDiagramDrawsThreeCirclesWithTheShareOfEachOverlap()
+        {
+            Data("SP_graph2", 8, "shares", "share", (Func<int, double>)(r => 10 + r));
+            var shapes = DrawAll(typeof(VelnoTro.Modules.SP.SPValidator), "SP_graph2").OfType<OfficeOpenXml.Drawing.ExcelShape>().ToList();
+            Assert.Equal(3, shapes.Count(d => d.Style.ToString() == "Ellipse"));
+            Assert.Contains(shapes, d => d.Text == "14.00%");
         }
     }
 }
