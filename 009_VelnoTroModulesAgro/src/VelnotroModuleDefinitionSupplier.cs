@@ -3,7 +3,6 @@ using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Local;
 using VelnoTro.Modules.Agro.Properties;
-using VelnoTro.Modules.ValidationBuilder;
 namespace VelnoTro.Modules.Agro
 {
     public class VelnotroModuleDefinitionSupplier : IVelnotroModuleDefinitionSupplier

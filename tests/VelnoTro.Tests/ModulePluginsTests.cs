@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Moq;
+using VelnoTro.Config;
+using VelnoTro.Controls;
+using VelnoTro.Core;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Library;
+using VelnoTro.Local;
+using VelnoTro.Modules;
+using Xunit;
+
+namespace VelnoTro.Tests
+{
+    /// <summary>
+    /// The rules of the module plug-ins' validators (agro, edu, fssm, laborilo, poverty); for the
+    /// two modules whose input tabs are new, the tags come from their own tabs.
+    /// </summary>
+    public class ModulePluginsTests
+    {
+        [Fact]
+        public void AgroLandFromSlandAloneServesLandTablesButNotPlotTables()
+        {
+            var v = new VelnoTro.Modules.Agro.AgroValidator();
+            v.SetupHash("DATAFILE HHID URBAN REGION WA SLAND");
+            Assert.True(v.IsTableFeasible("table_a1"));
+            Assert.False(v.IsTableFeasible("table_a4"));
+            v.SetupHash("DATAFILE HHID URBAN REGION WA PLOT_HHID PLOT_AREA");
+            Assert.True(v.IsTableFeasible("table_a4"));
+            v.SetupHash("DATAFILE HHID URBAN REGION PLOT_HHID PLOT_AREA");
+            Assert.False(v.IsTableFeasible("table_a1"));
+            Assert.False(v.IsTableFeasible("no_such_table"));
+        }
+    }
+}
