@@ -1,11 +1,6 @@
 using System.Windows.Forms;
 using VelnoTro.Controls;
-using VelnoTro.Controls.Base;
 using VelnoTro.Core;
-using VelnoTro.Core.Elements;
-using VelnoTro.Core.Enums;
-using VelnoTro.Core.Expressions;
-using VelnoTro.Core.Gams;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Local;
 using VelnoTro.Modules.Edu.Properties;
@@ -43,8 +38,8 @@ namespace VelnoTro.Modules.Edu {
         }
 
         private static IModuleAbout GetModuleAboutInfo() {
-            var emilio = new Person { Name = @"Alex Rowan", Org = @"Learning Unit", Image = Resources.Porta };
-            var harry = new Person { Name = @"Sam Kettering", Org = @"Learning Unit", Image = Resources.Patrinos };
+            var emilio = new Person { Name = @"Alex Rowan", Org = @"Learning Unit", Image = Resources.Lanletra };
+            var harry = new Person { Name = @"Sam Kettering", Org = @"Learning Unit", Image = Resources.Garvario };
             // The null ends the list of contributors.
             return new ModuleAbout(@"edu", TEXT.GetInterface(@"MODULE_DESCRIPTIONS", @"edu"),
                                    Person.MichaelLokshin, Person.DorvaliaRadyakin, Person.ZurabSajaia, emilio, harry, null);

@@ -32,5 +32,16 @@ namespace VelnoTro.Tests
             Assert.False(v.IsTableFeasible("table_a1"));
             Assert.False(v.IsTableFeasible("no_such_table"));
         }
+
+        [Fact]
+        public void EduSpendingTableNeedsAnyOneExpenditureItem()
+        {
+            var v = new VelnoTro.Modules.Edu.EduValidator();
+            v.SetupHash("DATAFILE HHID AGE GENDER PRMRY ANNUAL_SPEND");
+            Assert.False(v.IsTableFeasible("table15"));
+            v.SetupHash("DATAFILE HHID AGE GENDER PRMRY ANNUAL_SPEND EXP_UNIF");
+            Assert.True(v.IsTableFeasible("table15"));
+            Assert.False(v.IsTableFeasible("table16"));
+        }
     }
 }
