@@ -43,5 +43,18 @@ namespace VelnoTro.Tests
             Assert.True(v.IsTableFeasible("table15"));
             Assert.False(v.IsTableFeasible("table16"));
         }
+
+        [Fact]
+        public void FssmDietaryEnergyFromCaloriesOrFromTheFullMacronutrientSet()
+        {
+            var v = new VelnoTro.Modules.FSSM.FSSMValidator();
+            v.SetupHash("DATAFILE KCAL FSSM_FDKCAL");
+            Assert.True(v.IsTableFeasible("SATS_DEC"));
+            Assert.False(v.IsTableFeasible("SATS_MACRO"));
+            v.SetupHash("DATAFILE MACRO FSSM_FDPRO FSSM_FDCAR FSSM_FDFAT FSSM_FDALC");
+            Assert.False(v.IsTableFeasible("SATS_DEC"));
+            v.SetupHash("DATAFILE MACRO FSSM_FDPRO FSSM_FDCAR FSSM_FDFAT FSSM_FDALC FSSM_FDFIB");
+            Assert.True(v.IsTableFeasible("SATS_DEC"));
+        }
     }
 }
