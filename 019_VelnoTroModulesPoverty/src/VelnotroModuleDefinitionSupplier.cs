@@ -1,6 +1,5 @@
 using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
-using VelnoTro.Modules.Poverty.Validation;
 using VelnoTro.Local;
 using VelnoTro.Modules.Poverty.Properties;
 
