@@ -82,6 +82,26 @@ namespace VelnoTro.Tests
             });
         }
 
+        [Fact]
+        public void LaboriloTabsGiveTheTagsOfVulnerableEmploymentButNotOfPoverty()
+        {
+            WithModuleSession("laborilo", () =>
+            {
+                var tabs = new VelnoTro.Modules.Laborilo.LaboriloInputTabs();
+                using (Tab(tabs))
+                {
+                    Set("laborilo", "GENDER", "sex");
+                    Set("laborilo", "EMPLOYED", "emp");
+                    Set("laborilo", "EMP_CFW", "cfw");
+                    Set("laborilo", "AGE", "age");
+                    var v = new VelnoTro.Modules.Laborilo.LaboriloValidator();
+                    v.SetupHash("DATAFILE " + InputsDispatcher.AvailableTags("laborilo"));
+                    Assert.True(v.IsTableFeasible("emp_vulnerable"));
+                    Assert.False(v.IsTableFeasible("pov_sex_age"));
+                }
+            });
+        }
+
         static void Set(string module, string tag, string value)
         {
             InputsDispatcher.GetControlByTag(module, tag).SetStringValue(value);
