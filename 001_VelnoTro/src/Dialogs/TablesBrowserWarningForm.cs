@@ -1,0 +1,9 @@
+// placeholder until br-a10 lands
+using System.Windows.Forms;
+
+namespace VelnoTro.TablesBrowser
+{
+    public class TablesBrowserWarningForm : Form
+    {
+    }
+}
