@@ -38,7 +38,7 @@ namespace VelnoTro.Modules
 
 			// Reads "<group>_DESC" from section "<module>_TREE" in the file for the current
 			// language, e.g. VelnoTro_ENG.ini.
-			resFile = VelnoTro.VelnoTro_Session.FileInAdamFolder("INI" + System.IO.Path.DirectorySeparatorChar + "VelnoTro_" + VelnoTro.Config.Configuration.GetVelnoTroLanguage() + ".ini", moduleTag);
+			resFile = VelnoTro.VelnoTro_Session.FileInAdamFolder("INI" + System.IO.Path.DirectorySeparatorChar + "velnotro_" + VelnoTro.Config.Configuration.GetVelnoTroLanguage() + ".ini", moduleTag);
 			moduleSF = moduleTag + "_TREE";
 
 			cIni INI = new cIni(resFile);
@@ -50,7 +50,7 @@ namespace VelnoTro.Modules
 			{
 				// Falls back to the English file when the current language has no valid text;
 				// empty string if neither has one.
-				resFile = VelnoTro.VelnoTro_Session.FileInAdamFolder("INI" + System.IO.Path.DirectorySeparatorChar + "VelnoTro_ENG.ini", moduleTag);
+				resFile = VelnoTro.VelnoTro_Session.FileInAdamFolder("INI" + System.IO.Path.DirectorySeparatorChar + "velnotro_ENG.ini", moduleTag);
 				INI = new cIni(resFile);
 				result = INI.ReadValue(moduleSF, groupTag + "_DESC");
 				if (VelnoTro.Local.TEXT.IsValidTranslation(result))

@@ -540,7 +540,7 @@ namespace VelnoTro.Local
         /// </summary>
         public static string GetLocalizedDescription(string moduleTag, string tableTag)
         {
-            string lf = VelnoTro_Session.FileInAdamFolder(@"INI\VelnoTro_" + Configuration.GetVelnoTroLanguage() + ".ini", moduleTag);
+            string lf = VelnoTro_Session.FileInAdamFolder(@"INI\velnotro_" + Configuration.GetVelnoTroLanguage() + ".ini", moduleTag);
 
             // obtain key, which is "GSF_RUR", i.e. contains module tag in prefix
             string fk = moduleTag + "_" + tableTag;
@@ -553,7 +553,7 @@ namespace VelnoTro.Local
             // --------
             // Second -lookup in default language ini-file.
             // obtain default ini file
-            string df = VelnoTro_Session.FileInAdamFolder(@"INI\VelnoTro_ENG.ini", moduleTag);
+            string df = VelnoTro_Session.FileInAdamFolder(@"INI\velnotro_ENG.ini", moduleTag);
             ini = new cIni(df);
             // lookup in default configured ini file
             description = ini.ReadValue(fk, "desc");
