@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using VelnoTro.Config;
+using VelnoTro.Library.Stata;
 using VelnoTro.Utils;
 using Xunit;
 
@@ -104,6 +105,23 @@ namespace VelnoTro.Tests
             Assert.DoesNotContain("/data/p1.velnotro", recent);
             Assert.Single(recent.FindAll(p => p == "/data/p5.velnotro"));
             Assert.Equal("/data/p5.velnotro", Configuration.GetLastConfigOfModule("livestock"));
+        }
+
+        [Fact]
+        public void TheStandAloneEngineIsUsedOnlyWithAValidLicence()
+        {
+            string program = Path.Combine(_root, "program");
+            Directory.CreateDirectory(Path.Combine(program, "NBS"));
+            Configuration.WriteStringValue("VELNOTRO", "HomeDir", program);
+            Assert.False(NumericsByStata.UseNBS);
+
+            // The engine installed, but no licence: the plain Stata engine stays in use.
+            File.WriteAllText(NumericsByStata.NBSExecFullName, "");
+            NumericsLicense.GenerateLicenseFromIniIfEmpty();
+            Assert.True(NumericsByStata.NumericsIsPresent);
+            Assert.False(NumericsByStata.UseNBS);
+            Assert.True(NumericsLicense.UpdateRecommended());
+            Assert.Equal(DateTime.MinValue, NumericsLicense.NBSLicenseValidUntil);
         }
     }
 }
