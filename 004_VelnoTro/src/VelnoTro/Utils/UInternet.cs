@@ -87,7 +87,10 @@ namespace VelnoTro.Utils
             string email = Configuration.ReadStringValue(RegStatus.reg_section, "Email", "");
             try
             {
-                using (var client = new SmtpClient(Configuration.Const_EmailServer, Configuration.Const_EmailServerPort))
+                // [REGISTRATION] EmailServer/EmailServerPort point the registration at another mail server.
+                string server = Configuration.ReadStringValue(RegStatus.reg_section, "EmailServer", Configuration.Const_EmailServer);
+                int port = Configuration.ReadInt32Value(RegStatus.reg_section, "EmailServerPort", Configuration.Const_EmailServerPort);
+                using (var client = new SmtpClient(server, port))
                 using (var message = new MailMessage(Configuration.Const_EmailFrom, Configuration.Const_EmailTo1))
                 {
                     message.Subject = "VelnoTro registration";

@@ -145,7 +145,15 @@ namespace VelnoTro.Core.Invisible
             InternetConnectionState state = 0;
             // The flags are read even when the call returns false, so IsOffline and the others may
             // be set while disconnected.
-            Connected = InternetGetConnectedState(ref state, 0);
+            try
+            {
+                Connected = InternetGetConnectedState(ref state, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No WinINet (Mono on Linux): the network interfaces tell whether the program is online.
+                Connected = UInternet.InternetConnectionExists;
+            }
             IsConfigured = ((state & InternetConnectionState.INTERNET_CONNECTION_CONFIGURED) != 0);
             IsOffline = ((state & InternetConnectionState.INTERNET_CONNECTION_OFFLINE) != 0);
             IsConnectedUsingModem = ((state & InternetConnectionState.INTERNET_CONNECTION_MODEM) != 0);
