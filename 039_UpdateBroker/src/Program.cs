@@ -82,7 +82,7 @@ namespace UpdateBroker
       // This also runs after the user cancels the wait, so the application is started without the
       // update.
       string installationDir = Encoding.UTF8.GetString(Convert.FromBase64String(args[1]));
-      new Process { StartInfo = { FileName = installationDir + Path.DirectorySeparatorChar + "velnotro.exe" } }.Start();
+      new Process { StartInfo = { FileName = installationDir + Path.DirectorySeparatorChar + "VelnoTro.exe" } }.Start();
     }
 
     private static void PayLoad(System.Collections.Generic.IList<string> args)
