@@ -32,7 +32,7 @@ namespace VelnoTro.Dialogs
             sb.AppendLine("Web version: " + Configuration.GetRemoteExeVersion);
             sb.AppendLine("Language: " + Configuration.GetVelnoTroLanguage());
             sb.AppendLine("Installation ID: " + Configuration.GetThisInstallationID());
-            sb.AppendLine("Machine: " + Configuration.GetMachineInfo());
+            sb.AppendLine("System: " + Configuration.GetWinVersion());
             sb.AppendLine("Runtime: " + Environment.Version);
             sb.AppendLine("Process time: " + Configuration.GetProcessTime());
             return sb.ToString();

@@ -48,7 +48,7 @@ namespace VelnoTro.Dialogs
             // 
             LblWarning.Location = new Point(56, 12);
             LblWarning.Name = "LblWarning";
-            LblWarning.Size = new Size(380, 90);
+            LblWarning.Size = new Size(380, 60);
             LblWarning.TabIndex = 1;
             LblWarning.Text = "The tables and pictures shown in the browser are examples made from sample data.";
             // 
@@ -56,7 +56,7 @@ namespace VelnoTro.Dialogs
             // 
             BtnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             BtnOk.DialogResult = DialogResult.OK;
-            BtnOk.Location = new Point(361, 110);
+            BtnOk.Location = new Point(361, 80);
             BtnOk.Name = "BtnOk";
             BtnOk.Size = new Size(75, 25);
             BtnOk.TabIndex = 0;
@@ -66,7 +66,7 @@ namespace VelnoTro.Dialogs
             // TablesBrowserWarningForm
             // 
             AcceptButton = BtnOk;
-            ClientSize = new Size(448, 147);
+            ClientSize = new Size(448, 117);
             Controls.Add(BtnOk);
             Controls.Add(LblWarning);
             Controls.Add(pictureBox1);
