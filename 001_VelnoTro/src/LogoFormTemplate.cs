@@ -43,7 +43,7 @@ namespace VelnoTro
             // 
             LogoPicture.Location = new Point(12, 12);
             LogoPicture.Name = "LogoPicture";
-            LogoPicture.Size = new Size(80, 80);
+            LogoPicture.Size = new Size(56, 56);
             LogoPicture.SizeMode = PictureBoxSizeMode.Zoom;
             LogoPicture.TabStop = false;
             // 

@@ -184,13 +184,20 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
-        public void ValidRegistrationIsMailedToTheServerAndTurnsRegistered()
+        public void ClosingWithoutAddressIsRememberedAndAValidRegistrationIsMailedAndTurnsRegistered()
         {
             OwnSettingsAndSession();
             using (UpdateSiteServer site = StartSite("9.0.0.0", null))
             {
                 Configuration.WriteStringValue("REGISTRATION", "EmailServer", "127.0.0.1");
                 Configuration.WriteStringValue("REGISTRATION", "EmailServerPort", site.SmtpPort.ToString());
+
+                // Closing the registration form without an address remembers "no notification".
+                var form = new RegistrationForm();
+                form.Show();
+                form.Close();
+                Assert.Equal(RegStatus.silent_email, Configuration.ReadStringValue(RegStatus.reg_section, "Email", ""));
+                Assert.Equal(RegistrationStatus.Unregistered, RegStatus.GetRegistrationStatus());
 
                 Assert.False(UInternet.IsValidEmailAddress("not an address"));
                 UInternet.QuietlyRegisterEmailAddress("user@example.org");
