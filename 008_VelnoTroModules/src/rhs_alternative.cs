@@ -64,6 +64,7 @@ namespace VelnoTro.Modules
 			C.MinimumSize = new Size(640, 480);
 
 			DP = new DockPanel();
+			DP.Theme = new PlainTheme();
 			DP.Dock = DockStyle.None;
 
 			DP.Location = new Point(0, ToolBarH);

@@ -150,6 +150,7 @@ namespace VelnoTro.Modules.Common {
                 Dock = DockStyle.Fill,
                 Margin = new Padding(0),
                 DocumentStyle = DocumentStyle.DockingWindow,
+                Theme = new PlainTheme(),
             };
 
             _filesPanel.Controls.Add(dp);
