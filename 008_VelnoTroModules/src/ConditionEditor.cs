@@ -36,8 +36,9 @@ namespace VelnoTro.Core.BasicControls
         /// </summary>
         public void SetInfo(IConditionInfo info)
         {
-            _condition.Text = info.ConditionText;
-            Enabled = info.IsFeasible;
+            // No node chosen: nothing to edit.
+            _condition.Text = info == null ? string.Empty : info.ConditionText;
+            Enabled = info != null && info.IsFeasible;
         }
 
         public void Localize()

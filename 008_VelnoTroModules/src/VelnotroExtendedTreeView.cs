@@ -38,35 +38,46 @@ namespace VelnoTro.Modules
 
         public void Localize() { }
 
+        /// <summary>
+        /// The controller names nodes by their logical node; the tree root has no tree node.
+        /// </summary>
+        private static TreeNode T(object node)
+        {
+            var l = node as ILogicalNode;
+            return l != null ? l.RepresentationNode as TreeNode : node as TreeNode;
+        }
+
         public object AddChildNode(object parentNode, ILogicalNode logNode)
         {
             var n = new TreeNode { Tag = logNode };
-            if (parentNode == null) Nodes.Add(n);
-            else ((TreeNode)parentNode).Nodes.Add(n);
+            logNode.RepresentationNode = n;
+            if (T(parentNode) == null) Nodes.Add(n);
+            else T(parentNode).Nodes.Add(n);
             return n;
         }
 
         public void RemoveNode(object node)
         {
-            ((TreeNode)node).Remove();
+            T(node).Remove();
             var d = AfterNodeDelete;
             if (d != null) d(node);
         }
 
-        public void ExpandNode(object node) { ((TreeNode)node).Expand(); }
-        public void EnsureNodeIsVisible(object node) { ((TreeNode)node).EnsureVisible(); }
-        public bool NodeIsChecked(object node) { return ((TreeNode)node).Checked; }
-        public void SetNodeText(object node, string newText) { ((TreeNode)node).Text = newText; }
+        public void ExpandNode(object node) { if (T(node) != null) T(node).Expand(); }
+        public void EnsureNodeIsVisible(object node) { if (T(node) != null) T(node).EnsureVisible(); }
+        public bool NodeIsChecked(object node) { return T(node) != null && T(node).Checked; }
+        public void SetNodeText(object node, string newText) { if (T(node) != null) T(node).Text = newText; }
 
         public void SetNodeChecked(object node, bool checkedStatus)
         {
+            if (T(node) == null) return;
             _settingCheck = true;
-            ((TreeNode)node).Checked = checkedStatus;
+            T(node).Checked = checkedStatus;
             _settingCheck = false;
         }
 
-        public void SetNodeBackColor(object node, Color newBackColor) { ((TreeNode)node).BackColor = newBackColor; }
-        public void SetNodeForeColor(object node, Color newForeColor) { ((TreeNode)node).ForeColor = newForeColor; }
+        public void SetNodeBackColor(object node, Color newBackColor) { if (T(node) != null) T(node).BackColor = newBackColor; }
+        public void SetNodeForeColor(object node, Color newForeColor) { if (T(node) != null) T(node).ForeColor = newForeColor; }
 
         public void SetNodeForeAndBackColor(object node, Color newForeColor, Color newBackColor)
         {
@@ -74,7 +85,7 @@ namespace VelnoTro.Modules
             SetNodeBackColor(node, newBackColor);
         }
 
-        public void SetNodeFont(object node, Font newFont) { ((TreeNode)node).NodeFont = newFont; }
+        public void SetNodeFont(object node, Font newFont) { if (T(node) != null) T(node).NodeFont = newFont; }
 
         private bool _settingCheck;
 
@@ -83,7 +94,7 @@ namespace VelnoTro.Modules
             base.OnBeforeCheck(e);
             if (_settingCheck || !e.Node.Checked == false) return;
             var f = FeasibleConfirmator;
-            if (f != null && !f(e.Node)) e.Cancel = true;
+            if (f != null && !f(e.Node.Tag)) e.Cancel = true;
         }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
@@ -91,21 +102,21 @@ namespace VelnoTro.Modules
             base.OnAfterCheck(e);
             if (_settingCheck) return;
             var s = AfterNodeSelectedChanged;
-            if (s != null) s(e.Node, e.Node.Checked);
+            if (s != null) s(e.Node.Tag, e.Node.Checked);
         }
 
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
         {
             base.OnNodeMouseClick(e);
             var c = AfterNodeClicked;
-            if (c != null) c(e.Node);
+            if (c != null) c(e.Node.Tag);
         }
 
         protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
         {
             base.OnNodeMouseDoubleClick(e);
             var c = AfterNodeDoubleClicked;
-            if (c != null) c(e.Node);
+            if (c != null) c(e.Node.Tag);
         }
     }
 }

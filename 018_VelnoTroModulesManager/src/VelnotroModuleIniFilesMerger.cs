@@ -112,7 +112,7 @@ namespace VelnoTro.Modules.Manager {
         public void CreateCommonTables(Dictionary<string, IVelnotroModuleDefinition> m) {
             // Here the patch is merged key by key, so a value from the module's tables.ini
             // replaces the same key in the common file, and any other key is kept.
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             string u = pre + "velnotro_tables.ini";
             string o = pre + "velnotro_tables.ini";
             string i = pre + "tables.ini";
@@ -131,7 +131,7 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public void CreateCommonGraphs(Dictionary<string, IVelnotroModuleDefinition> m) {
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             string u = pre + "velnotro_graphs.ini";
             string o = pre + "velnotro_graphs.ini";
             string i = pre + "graphs.ini";
@@ -148,7 +148,7 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public void CreateCommonTree(Dictionary<string, IVelnotroModuleDefinition> m) {
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             string u = pre + "velnotro_tree.ini";
             string o = pre + "velnotro_tree.ini";
             string i = pre + "tree.ini";
@@ -168,7 +168,7 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public void CreateCommonNames(Dictionary<string, IVelnotroModuleDefinition> m) {
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             // Split() with no arguments splits on any whitespace, so the list of release languages
             // has to be separated by spaces; each language gets its own velnotro_<lang>.ini per
             // module.
@@ -192,24 +192,26 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public void MergeLngFiles(Dictionary<string, IVelnotroModuleDefinition> m, string fileroot) {
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             foreach (KeyValuePair<string, IVelnotroModuleDefinition> x in m) {
                 string moduleTag = x.Value.ProtoCore.ModuleTag;
                 string[] langs = LanguageManager.GetReleaseLanguages().Split();
                 foreach (string lang in langs) {
                     string fields_file = pre + fileroot + lang;
                     string fields1_file = fields_file + ".ini";
-                    // All three names end up as <root><lang>.ini and differ only in folder: the
-                    // session copy is the base, and the module's own copy is both the patch source
-                    // and the target.
+                    // The session copy is the base, and the module's own copy is both the patch
+                    // source and the target.
                     string fields0_file = fields_file + ".ini";
                     string fieldsPatch = fields_file + ".ini";
                     string fieldsPatch2 = fields_file + "2.ini";
 
-                    fields_file = FileInAdamFolder(moduleTag, fields1_file);
+                    // In the module folder the readers (TEXT, the pivot) name these files with a
+                    // capital, Fields_<lang>.ini and Strings_<lang>.ini.
+                    string moduleRoot = pre + char.ToUpper(fileroot[0]) + fileroot.Substring(1) + lang;
+                    fields_file = FileInAdamFolder(moduleTag, moduleRoot + ".ini");
                     fields0_file = VelnoTro_Session.FileInSessionFolder(fields0_file);
-                    fieldsPatch = FileInAdamFolder(moduleTag, fieldsPatch);
-                    fieldsPatch2 = FileInAdamFolder(moduleTag, fieldsPatch2);
+                    fieldsPatch = FileInAdamFolder(moduleTag, moduleRoot + ".ini");
+                    fieldsPatch2 = FileInAdamFolder(moduleTag, moduleRoot + "2.ini");
 
                     if (File.Exists(fieldsPatch)) {
                         // The module's file is saved as <root><lang>2.ini before the target is
@@ -227,7 +229,7 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public void CreateCommonFieldsNeu(Dictionary<string, IVelnotroModuleDefinition> m) {
-            string pre = "ini" + Path.DirectorySeparatorChar;
+            string pre = "INI" + Path.DirectorySeparatorChar;
             foreach (KeyValuePair<string, IVelnotroModuleDefinition> x in m) {
                 string moduleTag = x.Value.ProtoCore.ModuleTag;
                 string u = pre + "velnotro_fields.ini";

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ValidationBuilder;
 using VelnoTro.Config;
+using VelnoTro.Controls;
 using VelnoTro.Core;
 using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
@@ -70,7 +71,8 @@ namespace VelnoTro.Modules.Common {
             TC.SetTablesController(_rhs.GetView(), ThisModuleProto);
             Irhs = (IRHSControl) _rhs.GetView();
             // The tables window is a form (its dock panel needs one); it is shown inside the
-            // layout as a child control.
+            // layout as a child control, so it cannot be an MDI container.
+            _rhs.IsMdiContainer = false;
             _rhs.TopLevel = false;
             _rhs.FormBorderStyle = FormBorderStyle.None;
             _rhs.Dock = DockStyle.Fill;
@@ -209,6 +211,7 @@ namespace VelnoTro.Modules.Common {
         public void LoadFromIniFile(string iniFileName) {
             ModuleInfo.ModuleIsLoading = true;
             bool ok = LoadStage1(iniFileName);
+            InputsDispatcher.LoadModuleInputsFromFile(ThisModuleProto.ModuleTag, new cIni(iniFileName));
             ModuleInfo.ModuleIsLoading = false;
             if (!ok) return;
             UpdateFeasibility("LOAD");
@@ -222,15 +225,26 @@ namespace VelnoTro.Modules.Common {
 
         public void SaveToProjectIniFile(string fileName) {
             SaveToIniFile(fileName, IniFileType.ProjectFile);
+            SaveInputs(fileName, false);
         }
 
         /// <summary>
-        /// The job file: header (module info), inputs, files, selected tables and custom tabs.
+        /// The job file: files, inputs (multi-variable inputs also item by item), selected tables,
+        /// custom tabs, and last the header (module info), whose batch settings overrule SE/FREQ.
         /// </summary>
         public void SaveToJobIniFile() {
             SaveToIniFile(ModuleInfo.FN_Job, IniFileType.JobFile);
+            SaveInputs(ModuleInfo.FN_Job, true);
             TC.Save2IniFile(ModuleInfo.FN_Job);
             TC.SaveCustomTablesList(ModuleInfo.FN_Job);
+            ((TModuleInfo) ModuleInfo).SaveToIniFile(ModuleInfo.FN_Job, IniFileType.Main);
+        }
+
+        private void SaveInputs(string fileName, bool lists) {
+            cIni ini = new cIni(fileName);
+            InputsDispatcher.SaveModuleInputsToFile(ThisModuleProto.ModuleTag, ini);
+            if (lists) InputsDispatcher.CreateLists(ini, ThisModuleProto.ModuleTag);
+            ini.Commit();
         }
 
         /// <summary>

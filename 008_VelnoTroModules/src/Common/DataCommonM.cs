@@ -462,7 +462,7 @@ namespace VelnoTro.Modules.Common {
         /// Every selector is loaded even after one fails; the result is true only if all succeed.
         /// </summary>
         public override bool LoadStage1(string iniFileName) {
-            bool loaded = true;
+            bool loaded = base.LoadStage1(iniFileName);
 
             foreach (var control in FileSelectors) {
                 bool fileloaded = control.LoadFromIniFile(iniFileName);

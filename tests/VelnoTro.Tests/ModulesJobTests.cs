@@ -1,0 +1,272 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using Microsoft.CSharp;
+using Moq;
+using VelnoTro.Config;
+using VelnoTro.Controls;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Core.Tables;
+using VelnoTro.Modules;
+using VelnoTro.Modules.Common;
+using VelnoTro.Modules.Manager;
+using VelnoTro.Utils;
+using Xunit;
+
+namespace VelnoTro.Tests
+{
+    /// <summary>
+    /// A module made by the test (supplier, input tabs, validator, as a real module has them) is
+    /// packed into ADAM/jobmod.adam and goes the program's way: found, unpacked, loaded, its ini
+    /// files merged, its page created by the modules dispatcher; then tables, job file and the
+    /// computation channel are used through the module.
+    /// </summary>
+    public class ModulesJobTests : IDisposable
+    {
+        private const string ModuleSource = @"
+using System.Windows.Forms;
+using VelnoTro.Core;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Library;
+using VelnoTro.Modules;
+
+namespace VelnoTro.Modules.Jobmod {
+    public class VelnotroModuleDefinitionSupplier : IVelnotroModuleDefinitionSupplier {
+        IVelnotroModuleDefinition IVelnotroModuleDefinitionSupplier.GetVelnotroModuleDefinition() {
+            return new ModuleTriplet {
+                InputsType = typeof(InputTabs),
+                ProtoCore = new ModuleProtoCore(""jobmod"") { AllowFREQ = true, AllowSE = true },
+                TablesValidator = new JobmodValidator()
+            };
+        }
+    }
+
+    public class JobmodValidator : ValidationBuilder.TablesValidator {
+        public override bool IsTableFeasible(string tableName) {
+            if (tableName == ""t1"") return Val(""AREA"");
+            if (tableName == ""t2"") return Val(""AREA"") && Val(""WEIGHT"");
+            return false;
+        }
+    }
+
+    public class InputTabs : BaseInputTabs, IInputTabs {
+        private readonly TabControl _tabs = new TabControl();
+        public InputTabs() {
+            var page = new TabPage(""Inputs"");
+            page.Controls.Add(new TextboxInput { TagVelnotro = ""AREA"" });
+            _tabs.TabPages.Add(page);
+        }
+        public TabControl InputPages { get { return _tabs; } }
+        public void Localize() { }
+    }
+}";
+
+        private readonly string _root;
+        private readonly TabControl _modulesTabs = new TabControl();
+
+        public ModulesJobTests()
+        {
+            _root = Path.Combine(Path.GetTempPath(), "jobmod_" + Guid.NewGuid().ToString("N"));
+            string ini = Path.Combine(_root, "session", "INI");
+            Directory.CreateDirectory(ini);
+            Directory.CreateDirectory(Path.Combine(_root, "session", "ADO"));
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            foreach (string lang in VelnoTro.Local.LanguageManager.GetReleaseLanguages().Split())
+                foreach (string file in new[] { "interface_", "fields_", "strings_", "velnotro_" })
+                    File.WriteAllText(Path.Combine(ini, file + lang + ".ini"), "");
+            foreach (string file in new[] { "velnotro_tree.ini", "velnotro_tables.ini", "velnotro_graphs.ini", "velnotro_fields0.ini" })
+                File.WriteAllText(Path.Combine(ini, file), "");
+            File.WriteAllText(Path.Combine(ini, "strings_ENG.ini"), "[STRINGS]\r\nNO_TABLES_SELECTED=No table is selected\r\n");
+            PivotReportTests.ForgetSettingsAndSession();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
+            Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(_root, "session"));
+            Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(_root, "program"));
+            Configuration.CommitIniSettings();
+
+            string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
+            Directory.CreateDirectory(adam);
+            using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "jobmod.adam"))))
+            {
+                Put(zip, "VelnoTro.Modules.jobmod.dll", File.ReadAllBytes(CompileModule()));
+                Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes(
+                    "[MODULE]\r\nNAME=Job module\r\n[jobmod_t1]\r\ntitle=Households by area\r\n[jobmod_t2]\r\ntitle=Weighted households\r\n"));
+                Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[jobmod_TREE]\r\nROOT=t1 t2\r\n"));
+            }
+
+            // The program's host: splash (progress while modules load) and main form (the tab
+            // holder the module page joins).
+            var splash = new Mock<ISplashForm>();
+            splash.SetupGet(s => s.Bar).Returns(new ProgressBar());
+            splash.SetupProperty(s => s.StatusText2);
+            Configuration.SplashProgress = splash.Object;
+            var mainForm = new Mock<IMainForm>();
+            mainForm.SetupGet(f => f.ModulesTabHolder).Returns(_modulesTabs);
+            mainForm.SetupGet(f => f.ProgDisplay.StatusLabel).Returns(new ToolStripStatusLabel());
+            mainForm.SetupGet(f => f.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
+            mainForm.Setup(f => f.IntegrateModuleToMainForm(It.IsAny<IModule>()))
+                .Callback<IModule>(m => { m.MenuItem = new ToolStripMenuItem(); _modulesTabs.TabPages.Add(m.Page); });
+            Configuration.MainFormReference = mainForm.Object;
+
+            ForgetLoadedModules();
+        }
+
+        public void Dispose()
+        {
+            ForgetModulePage();
+            Configuration.MainFormReference = null;
+            Configuration.SplashProgress = null;
+            _modulesTabs.Dispose();
+            PivotReportTests.ForgetSettingsAndSession();
+            Directory.Delete(_root, true);
+        }
+
+        /// <summary>
+        /// The modules are loaded once per process, on first use of the factory; the test loads
+        /// its own again.
+        /// </summary>
+        private static void ForgetLoadedModules()
+        {
+            // The module list first: the first touch of the dispatcher loads the modules.
+            ModulesListProvider.RefreshModuleEntries();
+            typeof(ModulesDispatcher).GetField("_enabledModulesCache", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(ModulesProtoFactory).TypeInitializer.Invoke(null, null);
+            typeof(ModulesDispatcher).TypeInitializer.Invoke(null, null);
+            ForgetModulePage();
+        }
+
+        private static void ForgetModulePage()
+        {
+            ModulesDispatcher.CurrentModule = null;
+            // Inputs stay registered for the process; those of an earlier page of the module go.
+            object dispatcher = typeof(InputsDispatcher).GetField("_i", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            if (dispatcher == null) return;
+            var inputs = (System.Collections.ArrayList) typeof(InputsDispatcher).GetField("_subscribers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dispatcher);
+            foreach (IInputControl c in inputs.Cast<IInputControl>().ToList())
+                if (c.AssignedParentModule != null && c.AssignedParentModule.ModuleInfo.ModuleName == "jobmod") inputs.Remove(c);
+        }
+
+        private string CompileModule()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules.jobmod.dll") };
+            options.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" });
+            foreach (string a in new[] { "VelnoTro.Core.dll", "VelnoTro.Controls.dll", "VelnoTro.Modules.dll" })
+                options.ReferencedAssemblies.Add(Path.Combine(dir, a));
+            using (var provider = new CSharpCodeProvider())
+            {
+                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource);
+                Assert.False(r.Errors.HasErrors, string.Join("\n", r.Errors.Cast<CompilerError>().Select(e => e.ToString())));
+            }
+            return options.OutputAssembly;
+        }
+
+        private static void Put(ZipOutputStream zip, string name, byte[] content)
+        {
+            zip.PutNextEntry(new ZipEntry(name));
+            zip.Write(content, 0, content.Length);
+            zip.CloseEntry();
+        }
+
+        private CommonM SwitchToTestModule()
+        {
+            new ModulesDispatcher();
+            Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("jobmod"));
+            return (CommonM) ModulesDispatcher.CurrentModule;
+        }
+
+        private static IEnumerable<string> Messages(TablesController tc)
+        {
+            return tc.Model.Messages.Messages.Select(m => m.ToString());
+        }
+
+        [Fact]
+        public void ModulePageShowsTheTreeOfItsTables_FeasibilityFollowsTheInputs_SelectionCounts()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+
+            Assert.Same(module.Page, _modulesTabs.SelectedTab);
+            Assert.Equal(new[] { "t1", "t2" }, module.Tables.Select(t => t.TableProperties.Name));
+            Assert.False(module.Tables.First().Feasible);
+
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            IVelnotroTable t1 = tc.TableByTag(module.Tables, "t1");
+            IVelnotroTable t2 = tc.TableByTag(module.Tables, "t2");
+            Assert.True(t1.Feasible);
+            Assert.False(t2.Feasible);
+
+            tc.TrySelectNode(tc.Model.TablesHierarchy, true);
+            TableTreeStats stats = tc.GiveStats(module.Tables);
+            Assert.Equal(1, stats.Selected);
+            Assert.Equal(1, stats.Feasible);
+            Assert.Equal(2, stats.Total);
+            Assert.True(t1.Selected);
+        }
+
+        [Fact]
+        public void JobFileHoldsHeaderInputsFilesAndSelectedTables_AJobWithoutTablesIsRefused()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), true);
+
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+
+            var job = new cIni(module.ModuleInfo.FN_Job);
+            Assert.Equal("jobmod", job.ReadValue("HEADER", "module"));
+            Assert.StartsWith(@"\\.\pipe\VELNOTRO", job.ReadValue("HEADER", "pipe_name"));
+            Assert.Equal(Configuration.ConfigFileName(), job.ReadValue("HEADER", "OptionsFileLong"));
+            Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
+            Assert.NotNull(job.ReadKeys("FILES"));
+            Assert.Equal("1", job.ReadValue("SELECTED_TABLES", "n_items"));
+            Assert.Equal("t1", job.ReadValue("SELECTED_TABLES", "item1"));
+            Assert.True(module.InspectJobFile());
+
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), false);
+            module.SaveToJobIniFile();
+            Assert.False(module.InspectJobFile());
+            Assert.Contains("No table is selected", Messages(tc));
+        }
+
+        [Fact]
+        public void ChannelSetsTableStatusesAndMessages_TheTerminalMessageEndsListening()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), true);
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+            string pipe = new cIni(module.ModuleInfo.FN_Job).ReadValue("HEADER", "pipe_name");
+            pipe = pipe.Substring(pipe.LastIndexOf('\\') + 1);
+            File.WriteAllText(Path.Combine(module.ModuleInfo.WorkFolder, "TablesList.velnotro"), "[JOBMOD_t1]\r\nResultCode=0\r\n");
+
+            var engine = new Thread(() =>
+            {
+                using (var client = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
+                {
+                    client.Connect(10000);
+                    byte[] b = Encoding.UTF8.GetBytes("TABLE t1\n14/12/2026#10:00:00 ERROR \"t1: no weights\"\nDONE t1\nSTATA_FINISHED\n");
+                    client.Write(b, 0, b.Length);
+                    client.Flush();
+                }
+            });
+            engine.Start();
+            module.ListenForClients(engine);
+
+            Assert.False(engine.IsAlive);
+            Assert.Equal(TableStatus.TabStatusSuccess, tc.TableByTag(module.Tables, "t1").Status);
+            Assert.Contains("t1: no weights", Messages(tc));
+        }
+    }
+}
