@@ -126,6 +126,17 @@ namespace WeifenLuo.WinFormsUI.Docking
             return Font.Height + Pad;
         }
 
+        /// <summary>
+        /// The strip control spans the whole panel and relies on its window region to show only
+        /// the edge bands; Mono's X11 windows ignore that region, so it stays behind the dock
+        /// windows, which leave the bands free.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            if (Parent != null && Parent.Controls.GetChildIndex(this) != Parent.Controls.Count - 1) SendToBack();
+        }
+
         protected override IDockContent HitTest(Point point)
         {
             foreach (DockState state in States)
@@ -168,8 +179,11 @@ namespace WeifenLuo.WinFormsUI.Docking
                         string text = t.Content.DockHandler.TabText;
                         if (r.Height > r.Width)
                         {
-                            using (var format = new StringFormat(StringFormatFlags.DirectionVertical))
-                                e.Graphics.DrawString(text, Font, SystemBrushes.ControlText, new RectangleF(r.X + 2, r.Y + Pad, r.Width, r.Height), format);
+                            // Written downwards along the strip.
+                            e.Graphics.TranslateTransform(r.Right - 2, r.Y + Pad);
+                            e.Graphics.RotateTransform(90);
+                            e.Graphics.DrawString(text, Font, SystemBrushes.ControlText, 0, 0);
+                            e.Graphics.ResetTransform();
                         }
                         else
                             TextRenderer.DrawText(e.Graphics, text, Font, r, SystemColors.ControlText,
