@@ -43,7 +43,7 @@ namespace VelnoTro.Modules.Jobmod {
         IVelnotroModuleDefinition IVelnotroModuleDefinitionSupplier.GetVelnotroModuleDefinition() {
             return new ModuleTriplet {
                 InputsType = typeof(InputTabs),
-                ProtoCore = new ModuleProtoCore(""jobmod"") { AllowFREQ = true, AllowSE = true },
+                ProtoCore = new ModuleProtoCore(""jobmod"") { AllowFREQ = true, AllowSE = true, DataSources = ""HH IND"" },
                 TablesValidator = new JobmodValidator()
             };
         }
@@ -227,7 +227,8 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.StartsWith(@"\\.\pipe\VELNOTRO", job.ReadValue("HEADER", "pipe_name"));
             Assert.Equal(Configuration.ConfigFileName(), job.ReadValue("HEADER", "OptionsFileLong"));
             Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
-            Assert.NotNull(job.ReadKeys("FILES"));
+            Assert.NotNull(job.ReadKeys("FILES_HH"));
+            Assert.NotNull(job.ReadKeys("FILES_IND"));
             Assert.Equal("1", job.ReadValue("SELECTED_TABLES", "n_items"));
             Assert.Equal("t1", job.ReadValue("SELECTED_TABLES", "item1"));
             Assert.True(module.InspectJobFile());
@@ -236,6 +237,23 @@ namespace VelnoTro.Modules.Jobmod {
             module.SaveToJobIniFile();
             Assert.False(module.InspectJobFile());
             Assert.Contains("No table is selected", Messages(tc));
+        }
+
+        [Fact]
+        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThem()
+        {
+            CommonM module = SwitchToTestModule();
+            IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
+            area.SetStringValue("north");
+            string project = Path.Combine(_root, "p.velnotro");
+
+            module.SaveToProjectIniFile(project);
+            area.SetStringValue("");
+            module.LoadFromIniFile(project);
+
+            Assert.Equal("jobmod", new cIni(project).ReadValue("HEADER", "module"));
+            Assert.Equal("north", area.StringValue);
+            Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
         }
 
         [Fact]
@@ -249,23 +267,31 @@ namespace VelnoTro.Modules.Jobmod {
             module.SaveToJobIniFile();
             string pipe = new cIni(module.ModuleInfo.FN_Job).ReadValue("HEADER", "pipe_name");
             pipe = pipe.Substring(pipe.LastIndexOf('\\') + 1);
-            File.WriteAllText(Path.Combine(module.ModuleInfo.WorkFolder, "TablesList.velnotro"), "[JOBMOD_t1]\r\nResultCode=0\r\n");
+            File.WriteAllText(Path.Combine(module.ModuleInfo.WorkFolder, "TablesList.velnotro"), "[JOBMOD_t1]\r\nResultCode=0\r\n[JOBMOD_t2]\r\nResultCode=3\r\n");
 
+            bool lateClientServed = false;
             var engine = new Thread(() =>
             {
                 using (var client = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
                 {
                     client.Connect(10000);
-                    byte[] b = Encoding.UTF8.GetBytes("TABLE t1\n14/12/2026#10:00:00 ERROR \"t1: no weights\"\nDONE t1\nSTATA_FINISHED\n");
+                    byte[] b = Encoding.UTF8.GetBytes("TABLE t1\n14/12/2026#10:00:00 ERROR \"t1: no weights\"\nDONE t1\nTABLE t2\nDONE t2\nSTATA_FINISHED\n");
                     client.Write(b, 0, b.Length);
                     client.Flush();
                 }
+                // After the terminal message nobody listens any more.
+                Thread.Sleep(1000);
+                using (var late = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
+                    try { late.Connect(500); lateClientServed = true; }
+                    catch (Exception) { }
             });
             engine.Start();
             module.ListenForClients(engine);
 
             Assert.False(engine.IsAlive);
+            Assert.False(lateClientServed);
             Assert.Equal(TableStatus.TabStatusSuccess, tc.TableByTag(module.Tables, "t1").Status);
+            Assert.Equal(TableStatus.TabStatusFailed, tc.TableByTag(module.Tables, "t2").Status);
             Assert.Contains("t1: no weights", Messages(tc));
         }
     }

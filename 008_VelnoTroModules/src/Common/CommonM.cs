@@ -223,9 +223,15 @@ namespace VelnoTro.Modules.Common {
             LoadFromIniFile(iniFileName);
         }
 
+        /// <summary>
+        /// The project file: files, inputs, custom tables and the header, whose module name the
+        /// loader and batch jobs check.
+        /// </summary>
         public void SaveToProjectIniFile(string fileName) {
             SaveToIniFile(fileName, IniFileType.ProjectFile);
             SaveInputs(fileName, false);
+            TC.SaveCustomTablesList(fileName);
+            ((TModuleInfo) ModuleInfo).SaveToIniFile(fileName, IniFileType.ProjectFile);
         }
 
         /// <summary>
