@@ -89,13 +89,19 @@ namespace VelnoTro.Modules.Jobmod {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
             Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(_root, "session"));
             Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(_root, "program"));
+            Configuration.WriteStringValue("MODULES", "SwitchedOff", "offmod");
             Configuration.CommitIniSettings();
 
             string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
             Directory.CreateDirectory(adam);
+            using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "offmod.adam"))))
+            {
+                Put(zip, "VelnoTro.Modules.offmod.dll", File.ReadAllBytes(CompileModule("offmod")));
+                Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes("[MODULE]\r\nNAME=Switched-off module\r\n"));
+            }
             using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "jobmod.adam"))))
             {
-                Put(zip, "VelnoTro.Modules.jobmod.dll", File.ReadAllBytes(CompileModule()));
+                Put(zip, "VelnoTro.Modules.jobmod.dll", File.ReadAllBytes(CompileModule("jobmod")));
                 Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes(
                     "[MODULE]\r\nNAME=Job module\r\n[jobmod_t1]\r\ntitle=Households by area\r\n[jobmod_t2]\r\ntitle=Weighted households\r\n"));
                 Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[jobmod_TREE]\r\nROOT=t1 t2\r\n"));
@@ -145,6 +151,7 @@ namespace VelnoTro.Modules.Jobmod {
         private static void ForgetModulePage()
         {
             ModulesDispatcher.CurrentModule = null;
+            ModulesDispatcher.RegisterWorker(null);
             // Inputs stay registered for the process; those of an earlier page of the module go.
             object dispatcher = typeof(InputsDispatcher).GetField("_i", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             if (dispatcher == null) return;
@@ -153,16 +160,16 @@ namespace VelnoTro.Modules.Jobmod {
                 if (c.AssignedParentModule != null && c.AssignedParentModule.ModuleInfo.ModuleName == "jobmod") inputs.Remove(c);
         }
 
-        private string CompileModule()
+        private string CompileModule(string tag)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules.jobmod.dll") };
+            var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules." + tag + ".dll") };
             options.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" });
             foreach (string a in new[] { "VelnoTro.Core.dll", "VelnoTro.Controls.dll", "VelnoTro.Modules.dll" })
                 options.ReferencedAssemblies.Add(Path.Combine(dir, a));
             using (var provider = new CSharpCodeProvider())
             {
-                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource);
+                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource.Replace("jobmod", tag));
                 Assert.False(r.Errors.HasErrors, string.Join("\n", r.Errors.Cast<CompilerError>().Select(e => e.ToString())));
             }
             return options.OutputAssembly;
@@ -194,6 +201,7 @@ namespace VelnoTro.Modules.Jobmod {
             var tc = (TablesController) module.TablesProcessor;
 
             Assert.Same(module.Page, _modulesTabs.SelectedTab);
+            Assert.Equal(-1, ModulesProtoFactory.GetModuleIndex("offmod"));
             Assert.Equal(new[] { "t1", "t2" }, module.Tables.Select(t => t.TableProperties.Name));
             Assert.False(module.Tables.First().Feasible);
 
@@ -254,6 +262,52 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.Equal("jobmod", new cIni(project).ReadValue("HEADER", "module"));
             Assert.Equal("north", area.StringValue);
             Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
+        }
+
+        [Fact]
+        public void BatchJobLoadsTheProjectSelectsItsTablesAndGeneratesWithItsSettings()
+        {
+            CommonM module = SwitchToTestModule();
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            string project = Path.Combine(_root, "p.velnotro");
+            module.SaveToProjectIniFile(project);
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("");
+            string batchFile = Path.Combine(_root, "batch.ini");
+            // An empty [TESTING]: VelnotroBatchJob (004) fails on a file without that section.
+            File.WriteAllText(batchFile, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nTablesList=t1 t2\r\nSuppressSE=1\r\n[TESTING]\r\n");
+            var worker = new Mock<IVelnotroWorker>();
+            worker.Setup(w => w.DoEverything()).Callback(() =>
+            {
+                module.ModuleInfo.PrepareJobFile();
+                module.SaveToJobIniFile();
+            });
+            ModulesDispatcher.RegisterWorker(worker.Object);
+
+            ModulesDispatcher.WorkInBatchMode(VelnotroBatchJob.GetJobFromFile(new[] { batchFile }));
+
+            var job = new cIni(module.ModuleInfo.FN_Job);
+            Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
+            Assert.Equal("1", job.ReadValue("INPUTS", "FREQ"));
+            Assert.Equal("0", job.ReadValue("INPUTS", "SE"));
+            Assert.Equal("1", job.ReadValue("SELECTED_TABLES", "n_items"));
+            Assert.Equal("t1", job.ReadValue("SELECTED_TABLES", "item1"));
+        }
+
+        [Fact]
+        public void WhileGeneratingTheButtonStopsTheRunThroughTheStopFile_CleanUpRemovesIt()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+
+            module.DisableControls();
+            Assert.True(module.IsBusy);
+            tc.GButtonClicked();
+            Assert.True(File.Exists(module.ModuleInfo.FN_StopSignal));
+
+            module.DoCleanUp();
+            module.EnableControls();
+            Assert.False(File.Exists(module.ModuleInfo.FN_StopSignal));
+            Assert.False(module.IsBusy);
         }
 
         [Fact]

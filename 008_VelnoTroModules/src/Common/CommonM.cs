@@ -139,12 +139,13 @@ namespace VelnoTro.Modules.Common {
 
         public virtual void DisableControls() {
             ModuleInputTabs.Enabled = false;
-            TC.SetModuleBusyStatus(true);
+            // Generating: the Generate button becomes the Stop button.
+            TC.State = VelnoTro_TablesControl_States.AT_Generating;
         }
 
         public virtual void EnableControls() {
             ModuleInputTabs.Enabled = true;
-            TC.SetModuleBusyStatus(false);
+            TC.State = VelnoTro_TablesControl_States.AT_ReadyForGenerate;
         }
 
         public bool IsBusy {
@@ -414,6 +415,12 @@ namespace VelnoTro.Modules.Common {
         /// asking (OpenOutput is skipped in batch mode).
         /// </summary>
         public void WorkInBatchMode(VelnotroBatchJob batch) {
+            // The job file and the worker take the batch's settings from the module info.
+            var info = (TModuleInfo) ModuleInfo;
+            info.BatchMode = true;
+            info.SuppressSE = batch.SuppressSE;
+            info.TestJobFilesOnly = batch.TestJobFilesOnly;
+            info.FN_Testing = batch.TestingFile ?? string.Empty;
             LoadFromIniFile(batch.ProjectFile);
             TC.SelectSomeTables(Tables, batch.TablesList);
             OnGenerateTables();
