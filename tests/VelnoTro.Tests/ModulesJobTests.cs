@@ -91,6 +91,7 @@ namespace VelnoTro.Modules.Jobmod {
             Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(_root, "program"));
             Configuration.WriteStringValue("MODULES", "SwitchedOff", "offmod");
             Configuration.CommitIniSettings();
+            ForgetTexts();
 
             string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
             Directory.CreateDirectory(adam);
@@ -130,8 +131,17 @@ namespace VelnoTro.Modules.Jobmod {
             Configuration.MainFormReference = null;
             Configuration.SplashProgress = null;
             _modulesTabs.Dispose();
+            ForgetTexts();
             PivotReportTests.ForgetSettingsAndSession();
             Directory.Delete(_root, true);
+        }
+
+        /// <summary>
+        /// The interface texts are cached from the session on first use; the next user reads its own.
+        /// </summary>
+        private static void ForgetTexts()
+        {
+            typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         /// <summary>
