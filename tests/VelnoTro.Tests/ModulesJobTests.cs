@@ -43,7 +43,7 @@ namespace VelnoTro.Modules.Jobmod {
         IVelnotroModuleDefinition IVelnotroModuleDefinitionSupplier.GetVelnotroModuleDefinition() {
             return new ModuleTriplet {
                 InputsType = typeof(InputTabs),
-                ProtoCore = new ModuleProtoCore(""jobmod"") { AllowFREQ = true, AllowSE = true },
+                ProtoCore = new ModuleProtoCore(""jobmod"") { AllowFREQ = true, AllowSE = true, DataSources = ""HH IND"" },
                 TablesValidator = new JobmodValidator()
             };
         }
@@ -89,13 +89,20 @@ namespace VelnoTro.Modules.Jobmod {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "config"));
             Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(_root, "session"));
             Configuration.WriteStringValue("VELNOTRO", "HomeDir", Path.Combine(_root, "program"));
+            Configuration.WriteStringValue("MODULES", "SwitchedOff", "offmod");
             Configuration.CommitIniSettings();
+            ForgetTexts();
 
             string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
             Directory.CreateDirectory(adam);
+            using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "offmod.adam"))))
+            {
+                Put(zip, "VelnoTro.Modules.offmod.dll", File.ReadAllBytes(CompileModule("offmod")));
+                Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes("[MODULE]\r\nNAME=Switched-off module\r\n"));
+            }
             using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "jobmod.adam"))))
             {
-                Put(zip, "VelnoTro.Modules.jobmod.dll", File.ReadAllBytes(CompileModule()));
+                Put(zip, "VelnoTro.Modules.jobmod.dll", File.ReadAllBytes(CompileModule("jobmod")));
                 Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes(
                     "[MODULE]\r\nNAME=Job module\r\n[jobmod_t1]\r\ntitle=Households by area\r\n[jobmod_t2]\r\ntitle=Weighted households\r\n"));
                 Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[jobmod_TREE]\r\nROOT=t1 t2\r\n"));
@@ -124,8 +131,17 @@ namespace VelnoTro.Modules.Jobmod {
             Configuration.MainFormReference = null;
             Configuration.SplashProgress = null;
             _modulesTabs.Dispose();
+            ForgetTexts();
             PivotReportTests.ForgetSettingsAndSession();
             Directory.Delete(_root, true);
+        }
+
+        /// <summary>
+        /// The interface texts are cached from the session on first use; the next user reads its own.
+        /// </summary>
+        private static void ForgetTexts()
+        {
+            typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         /// <summary>
@@ -145,6 +161,7 @@ namespace VelnoTro.Modules.Jobmod {
         private static void ForgetModulePage()
         {
             ModulesDispatcher.CurrentModule = null;
+            ModulesDispatcher.RegisterWorker(null);
             // Inputs stay registered for the process; those of an earlier page of the module go.
             object dispatcher = typeof(InputsDispatcher).GetField("_i", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             if (dispatcher == null) return;
@@ -153,16 +170,16 @@ namespace VelnoTro.Modules.Jobmod {
                 if (c.AssignedParentModule != null && c.AssignedParentModule.ModuleInfo.ModuleName == "jobmod") inputs.Remove(c);
         }
 
-        private string CompileModule()
+        private string CompileModule(string tag)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules.jobmod.dll") };
+            var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules." + tag + ".dll") };
             options.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Windows.Forms.dll", "System.Drawing.dll" });
             foreach (string a in new[] { "VelnoTro.Core.dll", "VelnoTro.Controls.dll", "VelnoTro.Modules.dll" })
                 options.ReferencedAssemblies.Add(Path.Combine(dir, a));
             using (var provider = new CSharpCodeProvider())
             {
-                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource);
+                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource.Replace("jobmod", tag));
                 Assert.False(r.Errors.HasErrors, string.Join("\n", r.Errors.Cast<CompilerError>().Select(e => e.ToString())));
             }
             return options.OutputAssembly;
@@ -194,6 +211,7 @@ namespace VelnoTro.Modules.Jobmod {
             var tc = (TablesController) module.TablesProcessor;
 
             Assert.Same(module.Page, _modulesTabs.SelectedTab);
+            Assert.Equal(-1, ModulesProtoFactory.GetModuleIndex("offmod"));
             Assert.Equal(new[] { "t1", "t2" }, module.Tables.Select(t => t.TableProperties.Name));
             Assert.False(module.Tables.First().Feasible);
 
@@ -227,7 +245,8 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.StartsWith(@"\\.\pipe\VELNOTRO", job.ReadValue("HEADER", "pipe_name"));
             Assert.Equal(Configuration.ConfigFileName(), job.ReadValue("HEADER", "OptionsFileLong"));
             Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
-            Assert.NotNull(job.ReadKeys("FILES"));
+            Assert.NotNull(job.ReadKeys("FILES_HH"));
+            Assert.NotNull(job.ReadKeys("FILES_IND"));
             Assert.Equal("1", job.ReadValue("SELECTED_TABLES", "n_items"));
             Assert.Equal("t1", job.ReadValue("SELECTED_TABLES", "item1"));
             Assert.True(module.InspectJobFile());
@@ -236,6 +255,69 @@ namespace VelnoTro.Modules.Jobmod {
             module.SaveToJobIniFile();
             Assert.False(module.InspectJobFile());
             Assert.Contains("No table is selected", Messages(tc));
+        }
+
+        [Fact]
+        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThem()
+        {
+            CommonM module = SwitchToTestModule();
+            IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
+            area.SetStringValue("north");
+            string project = Path.Combine(_root, "p.velnotro");
+
+            module.SaveToProjectIniFile(project);
+            area.SetStringValue("");
+            module.LoadFromIniFile(project);
+
+            Assert.Equal("jobmod", new cIni(project).ReadValue("HEADER", "module"));
+            Assert.Equal("north", area.StringValue);
+            Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
+        }
+
+        [Fact]
+        public void BatchJobLoadsTheProjectSelectsItsTablesAndGeneratesWithItsSettings()
+        {
+            CommonM module = SwitchToTestModule();
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            string project = Path.Combine(_root, "p.velnotro");
+            module.SaveToProjectIniFile(project);
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("");
+            string batchFile = Path.Combine(_root, "batch.ini");
+            // An empty [TESTING]: VelnotroBatchJob (004) fails on a file without that section.
+            File.WriteAllText(batchFile, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nTablesList=t1 t2\r\nSuppressSE=1\r\n[TESTING]\r\n");
+            var worker = new Mock<IVelnotroWorker>();
+            worker.Setup(w => w.DoEverything()).Callback(() =>
+            {
+                module.ModuleInfo.PrepareJobFile();
+                module.SaveToJobIniFile();
+            });
+            ModulesDispatcher.RegisterWorker(worker.Object);
+
+            ModulesDispatcher.WorkInBatchMode(VelnotroBatchJob.GetJobFromFile(new[] { batchFile }));
+
+            var job = new cIni(module.ModuleInfo.FN_Job);
+            Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
+            Assert.Equal("1", job.ReadValue("INPUTS", "FREQ"));
+            Assert.Equal("0", job.ReadValue("INPUTS", "SE"));
+            Assert.Equal("1", job.ReadValue("SELECTED_TABLES", "n_items"));
+            Assert.Equal("t1", job.ReadValue("SELECTED_TABLES", "item1"));
+        }
+
+        [Fact]
+        public void WhileGeneratingTheButtonStopsTheRunThroughTheStopFile_CleanUpRemovesIt()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+
+            module.DisableControls();
+            Assert.True(module.IsBusy);
+            tc.GButtonClicked();
+            Assert.True(File.Exists(module.ModuleInfo.FN_StopSignal));
+
+            module.DoCleanUp();
+            module.EnableControls();
+            Assert.False(File.Exists(module.ModuleInfo.FN_StopSignal));
+            Assert.False(module.IsBusy);
         }
 
         [Fact]
@@ -249,23 +331,31 @@ namespace VelnoTro.Modules.Jobmod {
             module.SaveToJobIniFile();
             string pipe = new cIni(module.ModuleInfo.FN_Job).ReadValue("HEADER", "pipe_name");
             pipe = pipe.Substring(pipe.LastIndexOf('\\') + 1);
-            File.WriteAllText(Path.Combine(module.ModuleInfo.WorkFolder, "TablesList.velnotro"), "[JOBMOD_t1]\r\nResultCode=0\r\n");
+            File.WriteAllText(Path.Combine(module.ModuleInfo.WorkFolder, "TablesList.velnotro"), "[JOBMOD_t1]\r\nResultCode=0\r\n[JOBMOD_t2]\r\nResultCode=3\r\n");
 
+            bool lateClientServed = false;
             var engine = new Thread(() =>
             {
                 using (var client = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
                 {
                     client.Connect(10000);
-                    byte[] b = Encoding.UTF8.GetBytes("TABLE t1\n14/12/2026#10:00:00 ERROR \"t1: no weights\"\nDONE t1\nSTATA_FINISHED\n");
+                    byte[] b = Encoding.UTF8.GetBytes("TABLE t1\n14/12/2026#10:00:00 ERROR \"t1: no weights\"\nDONE t1\nTABLE t2\nDONE t2\nSTATA_FINISHED\n");
                     client.Write(b, 0, b.Length);
                     client.Flush();
                 }
+                // After the terminal message nobody listens any more.
+                Thread.Sleep(1000);
+                using (var late = new NamedPipeClientStream(".", pipe, PipeDirection.Out))
+                    try { late.Connect(500); lateClientServed = true; }
+                    catch (Exception) { }
             });
             engine.Start();
             module.ListenForClients(engine);
 
             Assert.False(engine.IsAlive);
+            Assert.False(lateClientServed);
             Assert.Equal(TableStatus.TabStatusSuccess, tc.TableByTag(module.Tables, "t1").Status);
+            Assert.Equal(TableStatus.TabStatusFailed, tc.TableByTag(module.Tables, "t2").Status);
             Assert.Contains("t1: no weights", Messages(tc));
         }
     }
