@@ -17,6 +17,8 @@ namespace VelnoTro.Tests
         public void TextReadsALabelFromTheSessionInterfaceFile()
         {
             string root = Path.Combine(Path.GetTempPath(), "loc_" + Guid.NewGuid().ToString("N"));
+            PivotReportTests.ForgetSettingsAndSession();
+            ModulesJobTests.ForgetTexts();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
             Directory.CreateDirectory(Path.Combine(root, "config", "VELNOTRO"));
             string ini = Path.Combine(root, "session", "INI");
@@ -40,6 +42,8 @@ namespace VelnoTro.Tests
             finally
             {
                 TEXT.LoadLanguage(TEXT.DefaultLanguage3);
+                ModulesJobTests.ForgetTexts();
+                PivotReportTests.ForgetSettingsAndSession();
                 Directory.Delete(root, true);
             }
         }

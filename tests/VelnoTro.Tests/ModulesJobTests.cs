@@ -139,7 +139,7 @@ namespace VelnoTro.Modules.Jobmod {
         /// <summary>
         /// The interface texts are cached from the session on first use; the next user reads its own.
         /// </summary>
-        private static void ForgetTexts()
+        internal static void ForgetTexts()
         {
             typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
