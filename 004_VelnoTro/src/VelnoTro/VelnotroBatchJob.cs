@@ -24,6 +24,7 @@ namespace VelnoTro
         {
             var testIni = new cIni(file);
             var testSections = testIni.ReadKeys("TESTING");
+            if (testSections == null) return false;
 
             foreach (var t in testSections)
             {

@@ -390,13 +390,26 @@ namespace VelnoTro.Modules.Common {
         #endregion
 
         /// <summary>
-        /// Batch run: loads the batch's project, selects its tables and generates without
-        /// asking (OpenOutput is skipped in batch mode).
+        /// Batch run: loads the batch's project, selects its tables (all feasible ones when it
+        /// lists none) and generates without asking (OpenOutput is skipped in batch mode); the
+        /// report, the job file and the work folder are then copied where the batch says.
         /// </summary>
         public void WorkInBatchMode(VelnotroBatchJob batch) {
+            var info = ModuleInfo as TModuleInfo;
+            if (info != null) {
+                info.BatchMode = true;
+                info.SuppressSE = batch.SuppressSE;
+                info.TestJobFilesOnly = batch.TestJobFilesOnly;
+            }
             LoadFromIniFile(batch.ProjectFile);
-            TC.SelectSomeTables(Tables, batch.TablesList);
+            if (string.IsNullOrEmpty(batch.TablesList)) TC.SelectAllTables(Tables);
+            else TC.SelectSomeTables(Tables, batch.TablesList);
             OnGenerateTables();
+            if (!string.IsNullOrEmpty(batch.JobCopy)) UFile.TryCopyOverwrite(ModuleInfo.FN_Job, batch.JobCopy);
+            if (!string.IsNullOrEmpty(batch.OutputCopy) && File.Exists(ModuleInfo.FN_Output))
+                UFile.TryCopyOverwrite(ModuleInfo.FN_Output, batch.OutputCopy);
+            if (!string.IsNullOrEmpty(batch.ModuleFolderCopy))
+                UFile.CopyDirectory(new DirectoryInfo(ModuleInfo.WorkFolder), Directory.CreateDirectory(batch.ModuleFolderCopy));
         }
     }
 }
