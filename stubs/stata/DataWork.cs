@@ -18,9 +18,12 @@ namespace StataStandIn
     /// mean, min and max of each variable the table's inputs name, over the rows of the dataset
     /// holding it, by the categories of the table's grouping input where it has one and in total.
     /// A table's inputs are the keys `vars` (input tags) and `by` (one input tag) of its section
-    /// [MODULE_table] in Work/velnotro_tables.ini; without `vars`, every input that names a
-    /// variable of the datasets. A table whose input names no variable of the datasets fails
-    /// (ResultCode 111, Stata's "variable not found") with its message; the others still land.
+    /// [MODULE_table] in Work/velnotro_tables.ini, else of [table] in modules/<module>.ini beside
+    /// this program (its reading of the module's analysis programs); without `vars`, every input
+    /// that names a variable of the datasets. An input's variable is looked for first in the
+    /// dataset of its LEVEL in the module's velnotro_fields.ini. A table whose input names no
+    /// variable of the datasets fails (ResultCode 111, Stata's "variable not found") with its
+    /// message; the others still land.
     /// </summary>
     internal class DataWork
     {
@@ -32,6 +35,8 @@ namespace StataStandIn
         private readonly string _module;
         private readonly cIni _job;
         private readonly cIni _tables;
+        private readonly cIni _definitions;
+        private readonly cIni _fields;
         private readonly cIni _list;
         private readonly PipeChannel _pipe;
         private readonly List<KeyValuePair<string, Container>> _data = new List<KeyValuePair<string, Container>>();
@@ -51,6 +56,10 @@ namespace StataStandIn
             }
             _job = new cIni(jobFile);
             _tables = new cIni(Path.Combine(_work, "velnotro_tables.ini"));
+            _definitions = new cIni(Path.Combine(Path.GetDirectoryName(typeof(DataWork).Assembly.Location), "modules", _module + ".ini"));
+            string moduleFolder;
+            globals.TryGetValue("VelnoTro_SessionM", out moduleFolder);
+            _fields = new cIni(Path.Combine(Program.LocalPath(moduleFolder ?? string.Empty), "INI", "velnotro_fields.ini"));
             _list = new cIni(Path.Combine(_work, "TablesList.velnotro"));
             string pipe = _job.ReadValue("HEADER", "pipe_name", string.Empty);
             _pipe = new PipeChannel(pipe.Substring(pipe.LastIndexOf('\\') + 1));
@@ -101,6 +110,7 @@ namespace StataStandIn
             foreach (string section in _job.ReadSections())
             {
                 if (!section.StartsWith("LONGFILES", StringComparison.OrdinalIgnoreCase)) continue;
+                string source = section.Substring("LONGFILES".Length).TrimStart('_');
                 int n = int.Parse(_job.ReadValue(section, "n_items", "0"), CultureInfo.InvariantCulture);
                 for (int i = 1; i <= n; i++)
                 {
@@ -108,7 +118,7 @@ namespace StataStandIn
                     string file = Program.LocalPath(subst.ReadValue(item, "message", item));
                     try
                     {
-                        _data.Add(new KeyValuePair<string, Container>(file, ContainerFacade.Load(file, codePage)));
+                        _data.Add(new KeyValuePair<string, Container>(source, ContainerFacade.Load(file, codePage)));
                         _pipe.Write("WRITE", string.Format("use \"{0}\": {1} observations", file, _data[_data.Count - 1].Value.Count));
                     }
                     catch (Exception e)
@@ -119,8 +129,11 @@ namespace StataStandIn
             }
         }
 
-        private Container Holding(string variable)
+        private Container Holding(string variable, string input)
         {
+            string level = _fields.ReadValue(input, "LEVEL", string.Empty);
+            foreach (var d in _data)
+                if (d.Key == level && d.Value.DoesVarExist(variable)) return d.Value;
             foreach (var d in _data)
                 if (d.Value.DoesVarExist(variable)) return d.Value;
             return null;
@@ -141,28 +154,28 @@ namespace StataStandIn
         private void ComputeTable(string table)
         {
             string section = _module.ToUpperInvariant() + "_" + table;
-            string[] inputs = _tables.ReadValue(section, "vars", string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
-            string byInput = _tables.ReadValue(section, "by", string.Empty).Trim();
-            var variables = new List<string>();
+            cIni definitions = _tables.ReadValue(section, "vars", string.Empty).Length > 0 ? _tables : _definitions;
+            string key = definitions == _tables ? section : table;
+            string[] inputs = definitions.ReadValue(key, "vars", string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
+            string byInput = definitions.ReadValue(key, "by", string.Empty).Trim();
+            var variables = new List<KeyValuePair<string, Container>>();
             string missing = null;
             if (inputs.Length == 0)
-            {
-                foreach (string input in _job.ReadKeys("INPUTS") ?? new string[0])
-                    if (input != byInput)
-                        variables.AddRange(Variables(input).Where(v => Holding(v) != null && !variables.Contains(v)));
-            }
+                inputs = (_job.ReadKeys("INPUTS") ?? new string[0]).Where(i => i != byInput && Variables(i).Length > 0 && Variables(i).All(v => Holding(v, i) != null)).ToArray();
             foreach (string input in inputs)
             {
                 string[] names = Variables(input);
                 if (names.Length == 0) missing = string.Format("input {0} names no variable", input);
                 foreach (string v in names)
                 {
-                    if (Holding(v) == null) missing = string.Format("variable {0} not found (input {1})", v, input);
-                    else if (!variables.Contains(v)) variables.Add(v);
+                    Container data = Holding(v, input);
+                    if (data == null) missing = string.Format("variable {0} not found (input {1})", v, input);
+                    else if (variables.All(x => x.Key != v)) variables.Add(new KeyValuePair<string, Container>(v, data));
                 }
             }
             string by = byInput.Length > 0 ? Variables(byInput).FirstOrDefault() : null;
-            if (by != null && Holding(by) == null) missing = string.Format("variable {0} not found (input {1})", by, byInput);
+            Container byData = by != null ? Holding(by, byInput) : null;
+            if (by != null && byData == null) missing = string.Format("variable {0} not found (input {1})", by, byInput);
             if (missing == null && variables.Count == 0) missing = "no variables";
 
             _list.WriteValue(section, null, null);
@@ -177,10 +190,10 @@ namespace StataStandIn
             string dataFile = section + ".txt";
             var text = new StringBuilder();
             text.Append("variable\t").Append(by != null ? by + "\t" : "").Append("statistic\tvalue\r\n");
-            foreach (string v in variables)
+            foreach (var v in variables)
             {
                 if (File.Exists(StopFile)) return;
-                Summarize(Holding(v), v, by, text);
+                Summarize(v.Value, v.Key, by, byData, text);
             }
             File.WriteAllText(Path.Combine(_work, dataFile), text.ToString());
 
@@ -189,17 +202,17 @@ namespace StataStandIn
             _list.WriteValue(section, "file1", dataFile);
             _list.WriteValue(section, "content", by != null ? "{(variable)(" + by + "|); (statistic); (value)}" : "{(variable); (statistic); (value)}");
             _list.Commit();
-            _pipe.Write("WRITE", string.Format("Table {0}: {1} computed", table, string.Join(", ", variables.ToArray())));
+            _pipe.Write("WRITE", string.Format("Table {0}: {1} computed", table, string.Join(", ", variables.Select(v => v.Key).ToArray())));
         }
 
         /// <summary>
         /// One variable's rows of the data file: per category of the grouping variable where the
         /// dataset holds it, and "*" for all rows. Missing values are left out; "#" is no data.
         /// </summary>
-        private void Summarize(Container data, string variable, string by, StringBuilder text)
+        private void Summarize(Container data, string variable, string by, Container byData, StringBuilder text)
         {
             bool isString = data.GetVarType(variable) == VariableType.String;
-            Func<int, double> group = Grouping(data, by);
+            Func<int, double> group = Grouping(data, by, byData);
             var total = new Summary();
             var groups = new SortedDictionary<double, Summary>();
             for (int i = 0; i < data.Count; i++)
@@ -227,10 +240,10 @@ namespace StataStandIn
         /// dataset holding it, matched (as Stata's merge m:1) on the first variable both datasets
         /// have whose values are unique there; null when there is none. Group labels are kept.
         /// </summary>
-        private Func<int, double> Grouping(Container data, string by)
+        private Func<int, double> Grouping(Container data, string by, Container other)
         {
             if (by == null) return null;
-            Container other = data.DoesVarExist(by) ? data : Holding(by);
+            if (data.DoesVarExist(by)) other = data;
             for (int i = 0; i < other.Count; i++)
             {
                 double g = other.GetValueAsNumeric(by, i);
