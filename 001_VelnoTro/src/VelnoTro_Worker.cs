@@ -68,15 +68,27 @@ namespace VelnoTro
 
 		public static void AddMessage(string messageText, System.Drawing.Color messageColor)
 		{
-			_thisModule.AddMessage(messageText, messageColor);
+			OnWindowThread(() => _thisModule.AddMessage(messageText, messageColor));
 		}
 		public static void AddMessage(string messageText, VelnotroColorItem c)
 		{
-			_thisModule.AddMessage(messageText, c);
+			OnWindowThread(() => _thisModule.AddMessage(messageText, c));
 		}
 		public static void AddMessage(string messageText)
 		{
-			_thisModule.AddMessage(messageText, VelnotroColorItem.velnotroGreen);
+			OnWindowThread(() => _thisModule.AddMessage(messageText, VelnotroColorItem.velnotroGreen));
+		}
+
+		/// <summary>
+		/// The engine thread reaches the module's controls through the window's thread (which
+		/// keeps pumping messages while the engine runs); Mono's X11 driver fails on controls
+		/// touched from two threads.
+		/// </summary>
+		private static void OnWindowThread(Action action)
+		{
+			var control = _thisModule as System.Windows.Forms.Control;
+			if (control != null && control.InvokeRequired) control.Invoke(action);
+			else action();
 		}
 
 		private static IModuleInfo ModuleInfo
@@ -105,7 +117,7 @@ namespace VelnoTro
 
 		private static void KillCurrentTable()
 		{
-			TablesProcessor.KillCurrentTable(ModuleTables);
+			OnWindowThread(() => TablesProcessor.KillCurrentTable(ModuleTables));
 		}
 
 		/// <summary>
@@ -302,9 +314,9 @@ namespace VelnoTro
 
 			// Cleared first so table sections from an earlier run do not carry over into the pivot
 			// input.
-			UFile.SafeDelete(ModuleInfo.WorkFolder + "\\tempoutput.ini");
-			cIni inStata = new cIni(ModuleInfo.WorkFolder + "\\TablesList.velnotro");
-			cIni inPivot = new cIni(ModuleInfo.WorkFolder + "\\tempoutput.ini");
+			UFile.SafeDelete(Path.Combine(ModuleInfo.WorkFolder, "TempOutput.ini"));
+			cIni inStata = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TablesList.velnotro"));
+			cIni inPivot = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TempOutput.ini"));
 
 			string[] computedTables = TablesProcessor.GetPivotInputTables(ModuleTables);
 			List<string> l = new List<string>(computedTables);

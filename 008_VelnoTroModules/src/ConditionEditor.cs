@@ -36,6 +36,7 @@ namespace VelnoTro.Core.BasicControls
         /// </summary>
         public void SetInfo(IConditionInfo info)
         {
+            if (info == null) { _condition.Text = string.Empty; Enabled = false; return; }
             _condition.Text = info.ConditionText;
             Enabled = info.IsFeasible;
         }

@@ -25,6 +25,13 @@ namespace VelnoTro.Modules
 
         public void ClearNodes() { Nodes.Clear(); }
 
+        private static readonly TreeNode Detached = new TreeNode();
+
+        private static TreeNode N(object node)
+        {
+            return node as TreeNode ?? (node is ILogicalNode ? ((ILogicalNode)node).RepresentationNode as TreeNode : null) ?? Detached;
+        }
+
         public void ResetScroll()
         {
             if (Nodes.Count > 0) Nodes[0].EnsureVisible();
@@ -41,32 +48,33 @@ namespace VelnoTro.Modules
         public object AddChildNode(object parentNode, ILogicalNode logNode)
         {
             var n = new TreeNode { Tag = logNode };
-            if (parentNode == null) Nodes.Add(n);
-            else ((TreeNode)parentNode).Nodes.Add(n);
+            logNode.RepresentationNode = n;
+            if (N(parentNode) == Detached) Nodes.Add(n);
+            else N(parentNode).Nodes.Add(n);
             return n;
         }
 
         public void RemoveNode(object node)
         {
-            ((TreeNode)node).Remove();
+            N(node).Remove();
             var d = AfterNodeDelete;
             if (d != null) d(node);
         }
 
-        public void ExpandNode(object node) { ((TreeNode)node).Expand(); }
-        public void EnsureNodeIsVisible(object node) { ((TreeNode)node).EnsureVisible(); }
-        public bool NodeIsChecked(object node) { return ((TreeNode)node).Checked; }
-        public void SetNodeText(object node, string newText) { ((TreeNode)node).Text = newText; }
+        public void ExpandNode(object node) { N(node).Expand(); }
+        public void EnsureNodeIsVisible(object node) { if (N(node) != Detached) N(node).EnsureVisible(); }
+        public bool NodeIsChecked(object node) { return N(node).Checked; }
+        public void SetNodeText(object node, string newText) { N(node).Text = newText; }
 
         public void SetNodeChecked(object node, bool checkedStatus)
         {
             _settingCheck = true;
-            ((TreeNode)node).Checked = checkedStatus;
+            N(node).Checked = checkedStatus;
             _settingCheck = false;
         }
 
-        public void SetNodeBackColor(object node, Color newBackColor) { ((TreeNode)node).BackColor = newBackColor; }
-        public void SetNodeForeColor(object node, Color newForeColor) { ((TreeNode)node).ForeColor = newForeColor; }
+        public void SetNodeBackColor(object node, Color newBackColor) { N(node).BackColor = newBackColor; }
+        public void SetNodeForeColor(object node, Color newForeColor) { N(node).ForeColor = newForeColor; }
 
         public void SetNodeForeAndBackColor(object node, Color newForeColor, Color newBackColor)
         {
@@ -74,7 +82,7 @@ namespace VelnoTro.Modules
             SetNodeBackColor(node, newBackColor);
         }
 
-        public void SetNodeFont(object node, Font newFont) { ((TreeNode)node).NodeFont = newFont; }
+        public void SetNodeFont(object node, Font newFont) { N(node).NodeFont = newFont; }
 
         private bool _settingCheck;
 

@@ -13,6 +13,7 @@ namespace Out
             Variable = variable;
             ColumnSpan = 1;
             IsWordWrap = true;
+            Style = new CellStyles();
         }
 
         public string Value { get; set; }

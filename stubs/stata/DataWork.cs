@@ -18,7 +18,7 @@ namespace StataStandIn
     /// mean, min and max of each variable the table's inputs name, over the rows of the dataset
     /// holding it, by the categories of the table's grouping input where it has one and in total.
     /// A table's inputs are the keys `vars` (input tags) and `by` (one input tag) of its section
-    /// [MODULE_table] in Work/velnotro_tables.ini, else of [table] in modules/<module>.ini beside
+    /// [MODULE_table] in Work/VelnoTro_Tables.ini, else of [table] in modules/<module>.ini beside
     /// this program (its reading of the module's analysis programs); without `vars`, every input
     /// that names a variable of the datasets. An input's variable is looked for first in the
     /// dataset of its LEVEL in the module's velnotro_fields.ini. A table whose input names no
@@ -55,7 +55,8 @@ namespace StataStandIn
                 jobFile = Path.Combine(_work, "JobFile.ini");
             }
             _job = new cIni(jobFile);
-            _tables = new cIni(Path.Combine(_work, "velnotro_tables.ini"));
+            _tables = new cIni(Directory.GetFiles(_work).FirstOrDefault(f => string.Equals(Path.GetFileName(f), "VelnoTro_Tables.ini", StringComparison.OrdinalIgnoreCase))
+                ?? Path.Combine(_work, "VelnoTro_Tables.ini"));
             _definitions = new cIni(Path.Combine(Path.GetDirectoryName(typeof(DataWork).Assembly.Location), "modules", _module + ".ini"));
             string moduleFolder;
             globals.TryGetValue("VelnoTro_SessionM", out moduleFolder);
@@ -247,7 +248,7 @@ namespace StataStandIn
             for (int i = 0; i < other.Count; i++)
             {
                 double g = other.GetValueAsNumeric(by, i);
-                if (g < Missing) Label(by, Number(g), other.GetValueAsString(by, i));
+                if (g < Missing && !string.IsNullOrEmpty(other.GetValueLabelsName(by))) Label(by, Number(g), other.GetValueAsString(by, i));
             }
             if (other == data) return i => data.GetValueAsNumeric(by, i);
             foreach (string key in other.VarNames)
@@ -313,7 +314,8 @@ namespace StataStandIn
 
         /// <summary>
         /// PivotLabels.txt (variable, value, label) for the statistics, variable names and group
-        /// codes of the run, kept with the labels of earlier runs in the same work folder.
+        /// codes of the run, kept with the labels of earlier runs in the same work folder; their
+        /// variables in [SUBST_VARS] of PivotSubst.ini and their own labels in PivotVarLabels.ini.
         /// </summary>
         private void WriteLabels()
         {
@@ -326,6 +328,11 @@ namespace StataStandIn
                     if (f.Length == 3 && !_labels.ContainsKey(f[0] + "\t" + f[1])) _labels[f[0] + "\t" + f[1]] = f[2];
                 }
             File.WriteAllLines(file, _labels.Select(l => l.Key + "\t" + l.Value).ToArray());
+            // The report labels the values of the variables named in [SUBST_VARS].
+            var subst = new cIni(Path.Combine(_work, "PivotSubst.ini"));
+            foreach (string variable in _labels.Keys.Select(k => k.Split('\t')[0]).Distinct())
+                subst.WriteValue("SUBST_VARS", variable, variable);
+            subst.Commit();
 
             var varLabels = new cIni(Path.Combine(_work, "PivotVarLabels.ini"));
             varLabels.WriteValue("VAR_LABELS", "variable", "Variable");

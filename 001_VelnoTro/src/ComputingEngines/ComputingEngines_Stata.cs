@@ -552,11 +552,12 @@ namespace VelnoTro.ComputingEngines
       ProcessStartInfo psInfo = new ProcessStartInfo { FileName = execPath, Arguments = "do \"" + doFileName + "\"" };
       Process stataProcess = new Process { StartInfo = psInfo, EnableRaisingEvents = false };
       stataProcess.Start();
-      // Busy-waits while pumping UI messages so the form stays responsive; MustDie kills the
-      // engine, but the method still returns 0 whatever the process result.
+      // Waits in short steps (this runs on the worker's engine thread, while the window's own
+      // thread serves the channel, so it pumps no UI messages); MustDie kills the engine, but
+      // the method still returns 0 whatever the process result.
       while (!stataProcess.HasExited)
       {
-        Application.DoEvents();
+        stataProcess.WaitForExit(100);
         if (Configuration.MustDie)
         {
           stataProcess.Kill();

@@ -71,6 +71,7 @@ namespace VelnoTro.Modules.Common {
             Irhs = (IRHSControl) _rhs.GetView();
             // The tables window is a form (its dock panel needs one); it is shown inside the
             // layout as a child control.
+            _rhs.IsMdiContainer = false;
             _rhs.TopLevel = false;
             _rhs.FormBorderStyle = FormBorderStyle.None;
             _rhs.Dock = DockStyle.Fill;
@@ -193,6 +194,7 @@ namespace VelnoTro.Modules.Common {
         }
 
         public bool ConfirmClear() {
+            if (Configuration.BatchMode) return false;
             return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR", ThisModuleProto.ModuleTag), ModuleInfo.ModuleName,
                 MessageBoxButtons.YesNo) == DialogResult.Yes;
         }
@@ -340,7 +342,7 @@ namespace VelnoTro.Modules.Common {
             if (line == Configuration.Const_StataFinishedMessage) return true;
             if (line.StartsWith("TABLE ")) {
                 IVelnotroTable t = TC.TableByTag(Tables, line.Substring(6).Trim());
-                if (t != null) t.Status = TableStatus.TabStatusCurrent;
+                if (t != null) TC.SetTableStatusByTag(t.TableProperties.Name, TableStatus.TabStatusCurrent);
                 return false;
             }
             if (line.StartsWith("DONE ")) {
@@ -349,7 +351,7 @@ namespace VelnoTro.Modules.Common {
                 if (t == null) return false;
                 cIni list = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TablesList.velnotro"));
                 string code = list.ReadValue(ModuleInfo.ModuleName.ToUpper() + "_" + tag.ToUpper(), "ResultCode", "");
-                t.Status = code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed;
+                TC.SetTableStatusByTag(tag, code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed);
                 TC.RefreshStatus2();
                 return false;
             }

@@ -48,9 +48,9 @@ namespace VelnoTro
 		public static string GetDebugFolder(string workFolder)
 		{
 			string str;
-			// For a work folder "C:\work" this gives "C:\work\DEBUG"; a trailing separator on the
-			// input would double it.
-			str = string.Format("{0}{1}DEBUG", workFolder, Path.DirectorySeparatorChar);
+			// For a work folder "C:\work" this gives "C:\work\Debug", the folder TModuleInfo makes; a
+			// trailing separator on the input would double it.
+			str = string.Format("{0}{1}Debug", workFolder, Path.DirectorySeparatorChar);
 			return str;
 		}
 	}

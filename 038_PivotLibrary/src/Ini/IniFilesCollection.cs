@@ -81,6 +81,19 @@ namespace PivotLibrary.Ini
         }
 
         /// <summary>
+        /// The program writes some of these files with other capitals (velnotro_tables.ini); a
+        /// file system that tells capitals apart gets the name of the file that is there.
+        /// </summary>
+        private static string InAnyCase(string fileName)
+        {
+            string folder = Path.GetDirectoryName(fileName);
+            if (File.Exists(fileName) || !Directory.Exists(folder)) return fileName;
+            foreach (string f in Directory.GetFiles(folder))
+                if (string.Equals(Path.GetFileName(f), Path.GetFileName(fileName), StringComparison.OrdinalIgnoreCase)) return f;
+            return fileName;
+        }
+
+        /// <summary>
         /// Marks every file that does not exist absent, and throws at the first required one after
         /// logging it.
         /// </summary>
@@ -88,6 +101,7 @@ namespace PivotLibrary.Ini
         {
             foreach(var file in this)
             {
+                file.FileName = InAnyCase(file.FileName);
                 if (!File.Exists(file.FileName))
                 {
                     file.IsAbsent = true;
