@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ValidationBuilder;
 using VelnoTro.Config;
+using VelnoTro.Controls;
 using VelnoTro.Core;
 using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
@@ -70,7 +71,7 @@ namespace VelnoTro.Modules.Common {
             TC.SetTablesController(_rhs.GetView(), ThisModuleProto);
             Irhs = (IRHSControl) _rhs.GetView();
             // The tables window is a form (its dock panel needs one); it is shown inside the
-            // layout as a child control.
+            // layout as a child control, so it cannot be an MDI container.
             _rhs.IsMdiContainer = false;
             _rhs.TopLevel = false;
             _rhs.FormBorderStyle = FormBorderStyle.None;
@@ -138,12 +139,13 @@ namespace VelnoTro.Modules.Common {
 
         public virtual void DisableControls() {
             ModuleInputTabs.Enabled = false;
-            TC.SetModuleBusyStatus(true);
+            // Generating: the Generate button becomes the Stop button.
+            TC.State = VelnoTro_TablesControl_States.AT_Generating;
         }
 
         public virtual void EnableControls() {
             ModuleInputTabs.Enabled = true;
-            TC.SetModuleBusyStatus(false);
+            TC.State = VelnoTro_TablesControl_States.AT_ReadyForGenerate;
         }
 
         public bool IsBusy {
@@ -211,6 +213,7 @@ namespace VelnoTro.Modules.Common {
         public void LoadFromIniFile(string iniFileName) {
             ModuleInfo.ModuleIsLoading = true;
             bool ok = LoadStage1(iniFileName);
+            InputsDispatcher.LoadModuleInputsFromFile(ThisModuleProto.ModuleTag, new cIni(iniFileName));
             ModuleInfo.ModuleIsLoading = false;
             if (!ok) return;
             UpdateFeasibility("LOAD");
@@ -222,17 +225,34 @@ namespace VelnoTro.Modules.Common {
             LoadFromIniFile(iniFileName);
         }
 
+        /// <summary>
+        /// The project file: files, inputs, custom tables and the header, whose module name the
+        /// loader and batch jobs check.
+        /// </summary>
         public void SaveToProjectIniFile(string fileName) {
             SaveToIniFile(fileName, IniFileType.ProjectFile);
+            SaveInputs(fileName, false);
+            TC.SaveCustomTablesList(fileName);
+            ((TModuleInfo) ModuleInfo).SaveToIniFile(fileName, IniFileType.ProjectFile);
         }
 
         /// <summary>
-        /// The job file: header (module info), inputs, files, selected tables and custom tabs.
+        /// The job file: files, inputs (multi-variable inputs also item by item), selected tables,
+        /// custom tabs, and last the header (module info), whose batch settings overrule SE/FREQ.
         /// </summary>
         public void SaveToJobIniFile() {
             SaveToIniFile(ModuleInfo.FN_Job, IniFileType.JobFile);
+            SaveInputs(ModuleInfo.FN_Job, true);
             TC.Save2IniFile(ModuleInfo.FN_Job);
             TC.SaveCustomTablesList(ModuleInfo.FN_Job);
+            ((TModuleInfo) ModuleInfo).SaveToIniFile(ModuleInfo.FN_Job, IniFileType.Main);
+        }
+
+        private void SaveInputs(string fileName, bool lists) {
+            cIni ini = new cIni(fileName);
+            InputsDispatcher.SaveModuleInputsToFile(ThisModuleProto.ModuleTag, ini);
+            if (lists) InputsDispatcher.CreateLists(ini, ThisModuleProto.ModuleTag);
+            ini.Commit();
         }
 
         /// <summary>
@@ -397,12 +417,12 @@ namespace VelnoTro.Modules.Common {
         /// report, the job file and the work folder are then copied where the batch says.
         /// </summary>
         public void WorkInBatchMode(VelnotroBatchJob batch) {
-            var info = ModuleInfo as TModuleInfo;
-            if (info != null) {
-                info.BatchMode = true;
-                info.SuppressSE = batch.SuppressSE;
-                info.TestJobFilesOnly = batch.TestJobFilesOnly;
-            }
+            // The job file and the worker take the batch's settings from the module info.
+            var info = (TModuleInfo) ModuleInfo;
+            info.BatchMode = true;
+            info.SuppressSE = batch.SuppressSE;
+            info.TestJobFilesOnly = batch.TestJobFilesOnly;
+            info.FN_Testing = batch.TestingFile ?? string.Empty;
             LoadFromIniFile(batch.ProjectFile);
             if (string.IsNullOrEmpty(batch.TablesList)) TC.SelectAllTables(Tables);
             else TC.SelectSomeTables(Tables, batch.TablesList);
