@@ -87,6 +87,7 @@ namespace StataStandIn
                     _pipe.Send("DONE " + table);
                 }
                 WriteLabels();
+                _pipe.Finish();
             }
             return 0;
         }

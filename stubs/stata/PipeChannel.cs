@@ -9,8 +9,8 @@ using System.Text;
 namespace StataStandIn
 {
     /// <summary>
-    /// One connection for the whole run, one UTF-8 line per message: `TABLE tag`, `DONE tag` and
-    /// `dd/MM/yyyy#HH:mm:ss WRITE|ERROR "text"`. When the program does not listen, the lines go to
+    /// One connection for the whole run, one UTF-8 line per message: `TABLE tag`, `DONE tag`,
+    /// `dd/MM/yyyy#HH:mm:ss WRITE|ERROR "text"` and at the end `STATA_FINISHED`. When the program does not listen, the lines go to
     /// the console instead, as Stata's own output would.
     /// </summary>
     internal sealed class PipeChannel : IDisposable
@@ -59,6 +59,31 @@ namespace StataStandIn
                 Console.Error.WriteLine("pipe " + _name + ": " + e.Message);
                 Dispose();
             }
+        }
+
+        /// <summary>
+        /// The last message: the program stops listening once it has read every line before it.
+        /// The stand-in waits for that (the program closes its end) before it exits, so the
+        /// program's worker finds every table's status set when the engine is gone.
+        /// </summary>
+        public void Finish()
+        {
+            Send("STATA_FINISHED");
+            byte[] nothing = Encoding.UTF8.GetBytes("\n");
+            for (int i = 0; _client != null && i < ConnectTimeout / 50; i++)
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(50);
+                    _client.Write(nothing, 0, nothing.Length);
+                    _client.Flush();
+                }
+                catch (IOException)
+                {
+                    break;
+                }
+            }
+            Dispose();
         }
 
         public void Dispose()

@@ -17,6 +17,9 @@ namespace VelnoTro.Tests
         public void TextReadsALabelFromTheSessionInterfaceFile()
         {
             string root = Path.Combine(Path.GetTempPath(), "loc_" + Guid.NewGuid().ToString("N"));
+            // Settings, session and texts another test left behind are not this test's.
+            PivotReportTests.ForgetSettingsAndSession();
+            InputControlsTests.CloseSession();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
             Directory.CreateDirectory(Path.Combine(root, "config", "VELNOTRO"));
             string ini = Path.Combine(root, "session", "INI");

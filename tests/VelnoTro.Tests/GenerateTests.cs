@@ -1,10 +1,16 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
+using DSContainer.Core;
+using DSContainer.Core.Storage;
+using DSContainer.Core.Variables;
 using Moq;
+using OfficeOpenXml;
 using VelnoTro.Config;
 using VelnoTro.Core;
 using VelnoTro.Core.Interfaces;
@@ -26,13 +32,15 @@ namespace VelnoTro.Tests
         public void Dispose()
         {
             PivotReportTests.ForgetSettingsAndSession();
+            // The texts the module list read from this session are not kept for other tests.
+            typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
 
         /// <summary>
         /// The test's own settings folder (with Prologue.do), session (every release language) and
-        /// program folder, whose ADAM archive only lets the module list start (the module
-        /// dispatcher the engine asks for the current module reads it once per process).
+        /// program folder, whose ADAM archive only lets the module list start; the module dispatcher
+        /// the engine asks for the current module reads it afresh.
         /// </summary>
         private string SetUpSession()
         {
@@ -53,7 +61,7 @@ namespace VelnoTro.Tests
             Directory.CreateDirectory(adam);
             using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "gentest.adam"))))
             {
-                zip.PutNextEntry(new ZipEntry("ini/tables_eng.ini"));
+                zip.PutNextEntry(new ZipEntry("INI/tables_eng.ini"));
                 byte[] b = Encoding.ASCII.GetBytes("[MODULE]\r\nNAME=Generate test\r\n");
                 zip.Write(b, 0, b.Length);
             }
@@ -61,6 +69,9 @@ namespace VelnoTro.Tests
             var splash = new Mock<ISplashForm>();
             splash.Setup(s => s.Bar).Returns(new ProgressBar());
             Configuration.SplashProgress = splash.Object;
+            typeof(ModulesDispatcher).GetField("_enabledModulesCache", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(ModulesProtoFactory).TypeInitializer.Invoke(null, null);
+            typeof(ModulesDispatcher).TypeInitializer.Invoke(null, null);
             return VelnoTro_Session.SessionFolder.TrimEnd(Path.DirectorySeparatorChar);
         }
 
@@ -76,6 +87,7 @@ namespace VelnoTro.Tests
             string fields = Path.Combine(session, "ADAM", "gentest", "INI", "velnotro_fields.ini");
             Directory.CreateDirectory(Path.GetDirectoryName(fields));
             File.WriteAllText(fields, "[PRICES]\r\ngrid=1\r\ntag0=NAME\r\ntag1=PRICE\r\n[PRICES.NAME]\r\nUnicode=1\r\n");
+            cIni.DropFromCache(fields);
 
             var info = new TModuleInfo("gentest");
             var module = new Mock<IModuleExt>();
@@ -98,6 +110,7 @@ namespace VelnoTro.Tests
             finally
             {
                 ModulesDispatcher.CurrentModule = null;
+                Configuration.SplashProgress = null;
             }
 
             cIni.DropFromCache(info.FN_Job);
@@ -151,6 +164,88 @@ namespace VelnoTro.Tests
             string stranger = Path.Combine(_root, "stranger.ini");
             File.WriteAllText(stranger, "[OTHER]\r\nkey=1\r\n");
             Assert.Null(VelnotroBatchJob.GetJobFromFile(new[] { stranger }));
+        }
+
+        private static void WriteDta(string file, string[] names, params double[][] rows)
+        {
+            var data = new Container();
+            foreach (string name in names) data.AddVariable(VariableType.Double, name);
+            foreach (double[] row in rows)
+            {
+                int i = data.AddRow();
+                for (int j = 0; j < names.Length; j++) data.SetValue(names[j], i, row[j]);
+            }
+            ContainerFacade.Save(data, file);
+        }
+
+        private static string Built(params string[] path)
+        {
+            string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+            return Path.Combine(repo, Path.Combine(path));
+        }
+
+        /// <summary>
+        /// The program as a user starts it for a batch run (VelnoTro.exe job.ini), with the Stata
+        /// stand-in as its engine: the worker turns what the engine wrote into table statuses and
+        /// the report holds the computed tables; the table whose input names a missing variable is
+        /// left out and the others still land.
+        /// </summary>
+        [Fact]
+        public void BatchRunWithTheStataStandInWritesTheComputedTablesIntoTheReport()
+        {
+            string data = Path.Combine(_root, "data");
+            Directory.CreateDirectory(data);
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            ContainerTypeBuilder.SetSessionFolder(_root);
+            WriteDta(Path.Combine(data, "hh.dta"), new[] { "hhid", "region", "income" },
+                new double[] { 1, 1, 100 }, new double[] { 2, 1, 300 }, new double[] { 3, 2, 50 });
+            WriteDta(Path.Combine(data, "lv.dta"), new[] { "hhid", "animal", "herd", "sold" },
+                new double[] { 1, 1, 4, 1 }, new double[] { 1, 2, 6, 0 }, new double[] { 2, 1, 5, 2 }, new double[] { 3, 1, 2, 1 });
+            string project = Path.Combine(_root, "herds.velnotro");
+            File.WriteAllText(project, "[HEADER]\r\nmodule=livestock\r\n[INPUTS]\r\nHHID=hhid\r\nWA=income\r\nREGION=region\r\n"
+                + "HHID_LVSTK=hhid\r\nLVSTKID=animal\r\nLVSTKCURR=herd\r\nLVSTKSOLD=sold\r\nLVSTKBORN=born\r\n"
+                + "[FILES_HH]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(Path.Combine(data, "hh.dta")) + "\r\n"
+                + "[FILES_LVSTK]\r\nvalue=" + UFormat.UUEncode("Herds") + "\t" + UFormat.UUEncode(Path.Combine(data, "lv.dta")) + "\r\n");
+            string output = Path.Combine(_root, "herds.xlsx");
+            string batch = Path.Combine(_root, "job.ini");
+            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=table_2_1 table_10_4 table_11_4\r\nWorkCopy=" + Path.Combine(_root, "work") + "\r\n");
+            File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"),
+                "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
+                + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
+
+            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process program = Process.Start(start))
+            {
+                string log = program.StandardOutput.ReadToEnd() + program.StandardError.ReadToEnd();
+                Assert.True(program.WaitForExit(180000), log);
+                Assert.True(0 == program.ExitCode, "exit code " + program.ExitCode + ": " + log);
+                string notes = Path.Combine(_root, "work", "notifications.txt");
+                Assert.True(File.Exists(output), "no report: " + log + (File.Exists(notes) ? File.ReadAllText(notes) : ""));
+            }
+
+            using (var report = new ExcelPackage(new FileInfo(output)))
+            {
+                var sheets = report.Workbook.Worksheets;
+                ExcelWorksheet herd = sheets.Single(w => w.Cells["A1"].Text.StartsWith("Table 2.1"));
+                // Herd size by the region of the herd's household (matched on hhid): region 1 has
+                // the herds 4, 6 and 5, region 2 the herd 2.
+                Func<string, string[]> row = label => Enumerable.Range(1, herd.Dimension.End.Row)
+                    .Where(r => herd.Cells[r, 1].Text == label)
+                    .Select(r => Enumerable.Range(2, 4).Select(c => Convert.ToString(herd.Cells[r, c].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).Single();
+                Assert.Equal(new[] { "Count", "Mean", "Min", "Max" }, new[] { herd.Cells["B3"].Text, herd.Cells["C3"].Text, herd.Cells["D3"].Text, herd.Cells["E3"].Text });
+                Assert.Equal(new[] { "3", "5", "4", "6" }, row("1"));
+                Assert.Equal(new[] { "1", "2", "2", "2" }, row("2"));
+                Assert.Equal(new[] { "4", "4.25", "2", "6" }, row("Total"));
+                Assert.Contains(sheets, w => w.Cells["A1"].Text.StartsWith("Table 10.4"));
+                Assert.DoesNotContain(sheets, w => w.Cells["A1"].Text.StartsWith("Table 11.4"));
+            }
         }
     }
 }
