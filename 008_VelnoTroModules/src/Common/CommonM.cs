@@ -196,6 +196,7 @@ namespace VelnoTro.Modules.Common {
         }
 
         public bool ConfirmClear() {
+            if (Configuration.BatchMode) return false;
             return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR", ThisModuleProto.ModuleTag), ModuleInfo.ModuleName,
                 MessageBoxButtons.YesNo) == DialogResult.Yes;
         }
@@ -361,7 +362,7 @@ namespace VelnoTro.Modules.Common {
             if (line == Configuration.Const_StataFinishedMessage) return true;
             if (line.StartsWith("TABLE ")) {
                 IVelnotroTable t = TC.TableByTag(Tables, line.Substring(6).Trim());
-                if (t != null) t.Status = TableStatus.TabStatusCurrent;
+                if (t != null) TC.SetTableStatusByTag(t.TableProperties.Name, TableStatus.TabStatusCurrent);
                 return false;
             }
             if (line.StartsWith("DONE ")) {
@@ -370,7 +371,7 @@ namespace VelnoTro.Modules.Common {
                 if (t == null) return false;
                 cIni list = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TablesList.velnotro"));
                 string code = list.ReadValue(ModuleInfo.ModuleName.ToUpper() + "_" + tag.ToUpper(), "ResultCode", "");
-                t.Status = code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed;
+                TC.SetTableStatusByTag(tag, code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed);
                 TC.RefreshStatus2();
                 return false;
             }
@@ -411,8 +412,9 @@ namespace VelnoTro.Modules.Common {
         #endregion
 
         /// <summary>
-        /// Batch run: loads the batch's project, selects its tables and generates without
-        /// asking (OpenOutput is skipped in batch mode).
+        /// Batch run: loads the batch's project, selects its tables (all feasible ones when it
+        /// lists none) and generates without asking (OpenOutput is skipped in batch mode); the
+        /// report, the job file and the work folder are then copied where the batch says.
         /// </summary>
         public void WorkInBatchMode(VelnotroBatchJob batch) {
             // The job file and the worker take the batch's settings from the module info.
@@ -422,8 +424,14 @@ namespace VelnoTro.Modules.Common {
             info.TestJobFilesOnly = batch.TestJobFilesOnly;
             info.FN_Testing = batch.TestingFile ?? string.Empty;
             LoadFromIniFile(batch.ProjectFile);
-            TC.SelectSomeTables(Tables, batch.TablesList);
+            if (string.IsNullOrEmpty(batch.TablesList)) TC.SelectAllTables(Tables);
+            else TC.SelectSomeTables(Tables, batch.TablesList);
             OnGenerateTables();
+            if (!string.IsNullOrEmpty(batch.JobCopy)) UFile.TryCopyOverwrite(ModuleInfo.FN_Job, batch.JobCopy);
+            if (!string.IsNullOrEmpty(batch.OutputCopy) && File.Exists(ModuleInfo.FN_Output))
+                UFile.TryCopyOverwrite(ModuleInfo.FN_Output, batch.OutputCopy);
+            if (!string.IsNullOrEmpty(batch.ModuleFolderCopy))
+                UFile.CopyDirectory(new DirectoryInfo(ModuleInfo.WorkFolder), Directory.CreateDirectory(batch.ModuleFolderCopy));
         }
     }
 }
