@@ -18,8 +18,7 @@ namespace StataStandIn
     /// mean, min and max of each variable the table's inputs name, over the rows of the dataset
     /// holding it, by the categories of the table's grouping input where it has one and in total.
     /// A table's inputs are the keys `vars` (input tags) and `by` (one input tag) of its section
-    /// [MODULE_table] in Work/VelnoTro_Tables.ini, else of [table] in modules/<module>.ini beside
-    /// this program (its reading of the module's analysis programs); without `vars`, every input
+    /// [MODULE_table] in Work/VelnoTro_Tables.ini (from the module's tables.ini); without `vars`, every input
     /// that names a variable of the datasets. An input's variable is looked for first in the
     /// dataset of its LEVEL in the module's velnotro_fields.ini. A table whose input names no
     /// variable of the datasets fails (ResultCode 111, Stata's "variable not found") with its
@@ -35,7 +34,6 @@ namespace StataStandIn
         private readonly string _module;
         private readonly cIni _job;
         private readonly cIni _tables;
-        private readonly cIni _definitions;
         private readonly cIni _fields;
         private readonly cIni _list;
         private readonly PipeChannel _pipe;
@@ -57,7 +55,6 @@ namespace StataStandIn
             _job = new cIni(jobFile);
             _tables = new cIni(Directory.GetFiles(_work).FirstOrDefault(f => string.Equals(Path.GetFileName(f), "VelnoTro_Tables.ini", StringComparison.OrdinalIgnoreCase))
                 ?? Path.Combine(_work, "VelnoTro_Tables.ini"));
-            _definitions = new cIni(Path.Combine(Path.GetDirectoryName(typeof(DataWork).Assembly.Location), "modules", _module + ".ini"));
             string moduleFolder;
             globals.TryGetValue("VelnoTro_SessionM", out moduleFolder);
             _fields = new cIni(Path.Combine(Program.LocalPath(moduleFolder ?? string.Empty), "INI", "velnotro_fields.ini"));
@@ -156,10 +153,8 @@ namespace StataStandIn
         private void ComputeTable(string table)
         {
             string section = _module.ToUpperInvariant() + "_" + table;
-            cIni definitions = _tables.ReadValue(section, "vars", string.Empty).Length > 0 ? _tables : _definitions;
-            string key = definitions == _tables ? section : table;
-            string[] inputs = definitions.ReadValue(key, "vars", string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
-            string byInput = definitions.ReadValue(key, "by", string.Empty).Trim();
+            string[] inputs = _tables.ReadValue(section, "vars", string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
+            string byInput = _tables.ReadValue(section, "by", string.Empty).Trim();
             var variables = new List<KeyValuePair<string, Container>>();
             string missing = null;
             if (inputs.Length == 0)

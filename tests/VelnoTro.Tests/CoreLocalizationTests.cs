@@ -18,7 +18,6 @@ namespace VelnoTro.Tests
         {
             string root = Path.Combine(Path.GetTempPath(), "loc_" + Guid.NewGuid().ToString("N"));
             PivotReportTests.ForgetSettingsAndSession();
-            ModulesJobTests.ForgetTexts();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
             Directory.CreateDirectory(Path.Combine(root, "config", "VELNOTRO"));
             string ini = Path.Combine(root, "session", "INI");
@@ -32,6 +31,7 @@ namespace VelnoTro.Tests
 
             Configuration.WriteStringValue("APPLICATIONS", "VELNOTRO_session", Path.Combine(root, "session"));
             Configuration.CommitIniSettings();
+            ModulesJobTests.ForgetTexts();
             try
             {
                 Assert.Equal("Project", TEXT.GetInterface("MAIN_MENU", "MENU_PRJ"));

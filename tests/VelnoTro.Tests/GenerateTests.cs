@@ -28,12 +28,17 @@ namespace VelnoTro.Tests
     public class GenerateTests : IDisposable
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "gen_" + Guid.NewGuid().ToString("N"));
+        private bool _sessionSet;
 
         public void Dispose()
         {
-            PivotReportTests.ForgetSettingsAndSession();
-            // The texts the module list read from this session are not kept for other tests.
-            typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // The texts the module list read from this session are not kept for other tests; they
+            // are dropped while the session is still set, as touching them may first load them.
+            if (_sessionSet)
+            {
+                typeof(VelnoTro.Local.TEXT).GetField("_singletonInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                PivotReportTests.ForgetSettingsAndSession();
+            }
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
 
@@ -44,6 +49,7 @@ namespace VelnoTro.Tests
         /// </summary>
         private string SetUpSession()
         {
+            _sessionSet = true;
             string session = Path.Combine(_root, "session");
             Directory.CreateDirectory(Path.Combine(session, "INI"));
             Directory.CreateDirectory(Path.Combine(session, "ADO"));
@@ -200,7 +206,7 @@ namespace VelnoTro.Tests
             WriteDta(Path.Combine(data, "hh.dta"), new[] { "hhid", "region", "income" },
                 new double[] { 1, 1, 100 }, new double[] { 2, 1, 300 }, new double[] { 3, 2, 50 });
             WriteDta(Path.Combine(data, "lv.dta"), new[] { "hhid", "animal", "herd", "sold" },
-                new double[] { 1, 1, 4, 1 }, new double[] { 1, 2, 6, 0 }, new double[] { 2, 1, 5, 2 }, new double[] { 3, 1, 2, 1 });
+                new double[] { 1, 1, 4, 1 }, new double[] { 1, 2, 6, 0 }, new double[] { 2, 1, 5, 3 }, new double[] { 3, 1, 2, 2 });
             string project = Path.Combine(_root, "herds.velnotro");
             File.WriteAllText(project, "[HEADER]\r\nmodule=livestock\r\n[INPUTS]\r\nHHID=hhid\r\nWA=income\r\nREGION=region\r\n"
                 + "HHID_LVSTK=hhid\r\nLVSTKID=animal\r\nLVSTKCURR=herd\r\nLVSTKSOLD=sold\r\nLVSTKBORN=born\r\n"
@@ -233,17 +239,15 @@ namespace VelnoTro.Tests
             using (var report = new ExcelPackage(new FileInfo(output)))
             {
                 var sheets = report.Workbook.Worksheets;
-                ExcelWorksheet herd = sheets.Single(w => w.Cells["A1"].Text.StartsWith("Table 2.1"));
-                // Herd size by the region of the herd's household (matched on hhid): region 1 has
-                // the herds 4, 6 and 5, region 2 the herd 2.
-                Func<string, string[]> row = label => Enumerable.Range(1, herd.Dimension.End.Row)
-                    .Where(r => herd.Cells[r, 1].Text == label)
-                    .Select(r => Enumerable.Range(2, 4).Select(c => Convert.ToString(herd.Cells[r, c].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).Single();
-                Assert.Equal(new[] { "Count", "Mean", "Min", "Max" }, new[] { herd.Cells["B3"].Text, herd.Cells["C3"].Text, herd.Cells["D3"].Text, herd.Cells["E3"].Text });
-                Assert.Equal(new[] { "3", "5", "4", "6" }, row("1"));
-                Assert.Equal(new[] { "1", "2", "2", "2" }, row("2"));
-                Assert.Equal(new[] { "4", "4.25", "2", "6" }, row("Total"));
-                Assert.Contains(sheets, w => w.Cells["A1"].Text.StartsWith("Table 10.4"));
+                Assert.Contains(sheets, w => w.Cells["A1"].Text.StartsWith("Table 2.1"));
+                ExcelWorksheet sold = sheets.Single(w => w.Cells["A1"].Text.StartsWith("Table 10.4"));
+                // Animals sold by livestock type: type 1 sold 1, 3 and 2, type 2 sold none.
+                Func<string, string[]> row = label => Enumerable.Range(1, sold.Dimension.End.Row)
+                    .Where(r => sold.Cells[r, 1].Text == label)
+                    .Select(r => Enumerable.Range(2, 4).Select(c => Convert.ToString(sold.Cells[r, c].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).Single();
+                Assert.Equal(new[] { "3", "2", "1", "3" }, row("1"));
+                Assert.Equal(new[] { "1", "0", "0", "0" }, row("2"));
+                Assert.Equal(new[] { "4", "1.5", "0", "3" }, row("Total"));
                 Assert.DoesNotContain(sheets, w => w.Cells["A1"].Text.StartsWith("Table 11.4"));
             }
         }

@@ -61,8 +61,8 @@ public class AppAisTests
 
         // Six miles dead ahead, coming straight at own ship at 10 knots.
         Feed(bed.Messenger, Position(Mmsi, 50.1, -1, 10, 180), Static(Mmsi));
-        // FixTime is the last value a position report sets.
-        AppServicesTestBed.WaitFor(() => ais.Targets.OfType<AisVessel>().Any(v => v.Name != null && v.FixTime != null));
+        // Draught and FixTime are the last values the static and the position report set.
+        AppServicesTestBed.WaitFor(() => ais.Targets.OfType<AisVessel>().Any(v => v.Draught != null && v.FixTime != default));
         var target = (AisVessel)Assert.Single(ais.Targets);
         Assert.Equal(("NORTHERN STAR", AisClass.A), (target.Name, target.Class));
         Assert.Equal(120, target.Length.Value.ToMetres(), 6);

@@ -130,6 +130,7 @@ namespace VelnoTro.Modules.Common {
 
         public virtual void FieldEventGeneric(string reasonTag) {
             if (ModuleInfo.ModuleIsLoading) return;
+            ModuleInfo.ChangedSettings = true;
             UpdateFeasibility(reasonTag);
         }
 
@@ -189,16 +190,21 @@ namespace VelnoTro.Modules.Common {
             TC.ResetControl(ThisModuleProto);
             ClearMessagesGrid();
             UpdateFeasibility("RESET");
+            ModuleInfo.ChangedSettings = false;
         }
 
         public void UserResetModule() {
-            if (ConfirmClear()) ResetModule();
+            if (!ConfirmClear()) ResetModule();
         }
 
+        /// <summary>
+        /// True when the user keeps the module's changed inputs, which cancels what would clear
+        /// them (a reset, closing the program); unchanged inputs are cleared without a question.
+        /// </summary>
         public bool ConfirmClear() {
-            if (Configuration.BatchMode) return false;
+            if (Configuration.BatchMode || !ModuleInfo.ChangedSettings) return false;
             return MessageBox.Show(TEXT.GetString("ZZZCONFIRM_CLEAR", ThisModuleProto.ModuleTag), ModuleInfo.ModuleName,
-                MessageBoxButtons.YesNo) == DialogResult.Yes;
+                MessageBoxButtons.YesNo) != DialogResult.Yes;
         }
 
         #endregion
@@ -279,12 +285,17 @@ namespace VelnoTro.Modules.Common {
         }
 
         public void AddMessage(string messageText, VelnotroColorItem colorItem) {
-            AddMessage(messageText, AColor.GetColorItem(colorItem));
+            // The grid tells messages by kind, not colour: red and error items make errors, orange a warning.
+            MessageType kind = colorItem == VelnotroColorItem.velnotroRed || colorItem == VelnotroColorItem.Error || colorItem == VelnotroColorItem.OutputError
+                ? MessageType.Error : colorItem == VelnotroColorItem.Orange ? MessageType.Warning : MessageType.Note;
+            AddMessage(messageText, kind);
         }
 
         public void AddMessage(string messageText, Color messageColor) {
-            // The grid tells messages by kind, not colour: the error colour makes an error.
-            MessageType kind = messageColor == AColor.GetColorItem(VelnotroColorItem.velnotroRed) ? MessageType.Error : MessageType.Note;
+            AddMessage(messageText, messageColor.ToArgb() == Color.Red.ToArgb() ? MessageType.Error : MessageType.Note);
+        }
+
+        private void AddMessage(string messageText, MessageType kind) {
             TC.PublishMessage(new MessageDescriptor(kind, messageText));
             if (NotificationsFile != string.Empty)
                 File.AppendAllText(NotificationsFile, messageText + Environment.NewLine);
