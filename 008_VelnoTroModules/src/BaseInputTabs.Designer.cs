@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using VelnoTro.Controls;
 using VelnoTro.Core.Interfaces;
+using VelnoTro.Library;
 
 namespace VelnoTro.Modules
 {
@@ -45,6 +47,49 @@ namespace VelnoTro.Modules
 
       protected virtual void DoModuleCustomization()
       {
+      }
+
+      /// <summary>
+      /// One variable input for each space-separated tag.
+      /// </summary>
+      protected static Control[] Vars(string tags)
+      {
+         string[] t = tags.Split();
+         var inputs = new Control[t.Length];
+         for (int i = 0; i < t.Length; i++) inputs[i] = new InputVarCombo { TagVelnotro = t[i] };
+         return inputs;
+      }
+
+      /// <summary>
+      /// One check box input for each space-separated tag.
+      /// </summary>
+      protected static Control[] Flags(string tags)
+      {
+         string[] t = tags.Split();
+         var inputs = new Control[t.Length];
+         for (int i = 0; i < t.Length; i++) inputs[i] = new BinaryInput { TagVelnotro = t[i] };
+         return inputs;
+      }
+
+      /// <summary>
+      /// A page of tabs whose inputs stand one under another; the page's Tag names its label in
+      /// the module's fields file.
+      /// </summary>
+      protected static TabPage AddPage(TabControl tabs, string tag, Control[] inputs, params Control[] more)
+      {
+         var page = new TabPage { Tag = tag, Name = tag, Text = tag };
+         var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+         foreach (Control c in inputs) AddInput(panel, c);
+         foreach (Control c in more) AddInput(panel, c);
+         page.Controls.Add(panel);
+         tabs.TabPages.Add(page);
+         return page;
+      }
+
+      private static void AddInput(Control panel, Control input)
+      {
+         input.Width = 420;
+         panel.Controls.Add(input);
       }
       #endregion
 

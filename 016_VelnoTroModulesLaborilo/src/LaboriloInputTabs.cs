@@ -23,12 +23,12 @@ namespace VelnoTro.Modules.Laborilo
 
         public LaboriloInputTabs()
         {
-            tabPerson = AddPage("tabPerson", Vars("AGE GENDER REGION URBAN EDUCAT ENRSCH"));
-            tabStatus = AddPage("tabStatus", Vars("EMPLOYED UNEMPLOYED INACTRSN UNEMPDUR WORK_MORE"));
-            tabJob = AddPage("tabJob", Vars("WORKCAT EMP_WAGE EMP_OAW EMP_CFW OCCUPATION SECTOR BROAD_SCTR PUBLIC_SCTR "
+            tabPerson = AddPage(tabControl1, "tabPerson", Vars("AGE GENDER REGION URBAN EDUCAT ENRSCH"));
+            tabStatus = AddPage(tabControl1, "tabStatus", Vars("EMPLOYED UNEMPLOYED INACTRSN UNEMPDUR WORK_MORE"));
+            tabJob = AddPage(tabControl1, "tabJob", Vars("WORKCAT EMP_WAGE EMP_OAW EMP_CFW OCCUPATION SECTOR BROAD_SCTR PUBLIC_SCTR "
                 + "CONTRACT JOB2 HOURS UNION SS_CONTR EARNINGS"));
-            tabWelfare = AddPage("tabWelfare", Vars("WA PLINE PCE"));
-            tabCustom = AddPage("tabCustom", Vars("CUSTOUT CUSTOUT2 WEIGHTS"), Flags("CUSTMEAN CUSTMEDIAN CUSTTOTAL CUSTRATIO "
+            tabWelfare = AddPage(tabControl1, "tabWelfare", Vars("WA PLINE PCE"));
+            tabCustom = AddPage(tabControl1, "tabCustom", Vars("CUSTOUT CUSTOUT2 WEIGHTS"), Flags("CUSTMEAN CUSTMEDIAN CUSTTOTAL CUSTRATIO "
                 + "CUSTROWPROP CUSTCOLPROP CUSTROWDIST CUSTCOLDIST CUSTP0 CUSTP1 CUSTP2 CUSTGINI CUSTTHEIL CUSTCONCENTR CUSTCOUNTW"));
             Controls.Add(tabControl1);
         }
@@ -38,43 +38,6 @@ namespace VelnoTro.Modules.Laborilo
         public void Localize()
         {
             TEXT.LocalizeControls(ModuleTag, tabPerson, tabStatus, tabJob, tabWelfare, tabCustom);
-        }
-
-        private static Control[] Vars(string tags)
-        {
-            string[] t = tags.Split();
-            var inputs = new Control[t.Length];
-            for (int i = 0; i < t.Length; i++) inputs[i] = new InputVarCombo { TagVelnotro = t[i] };
-            return inputs;
-        }
-
-        private static Control[] Flags(string tags)
-        {
-            string[] t = tags.Split();
-            var inputs = new Control[t.Length];
-            for (int i = 0; i < t.Length; i++) inputs[i] = new BinaryInput { TagVelnotro = t[i] };
-            return inputs;
-        }
-
-        /// <summary>
-        /// A page whose inputs stand one under another; the page's Tag names its label in the
-        /// module's fields file.
-        /// </summary>
-        private TabPage AddPage(string tag, Control[] inputs, params Control[] more)
-        {
-            var page = new TabPage { Tag = tag, Name = tag, Text = tag };
-            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
-            foreach (Control c in inputs) AddInput(panel, c);
-            foreach (Control c in more) AddInput(panel, c);
-            page.Controls.Add(panel);
-            tabControl1.TabPages.Add(page);
-            return page;
-        }
-
-        private static void AddInput(Control panel, Control input)
-        {
-            input.Width = 420;
-            panel.Controls.Add(input);
         }
     }
 }

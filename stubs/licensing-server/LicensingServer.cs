@@ -12,94 +12,29 @@
 //
 // It never hands out an activation key or a token.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
 using System.Xml.Linq;
+using StandInHost;
 
 namespace LicensingServerStandIn
 {
-    public sealed class LicensingServer : IDisposable
+    public sealed class LicensingServer : LocalHttpHost
     {
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly List<string> _requests = new List<string>();
-        private Task _loop;
 
-        public LicensingServer(int port = 0)
+        public LicensingServer(int port = 0) : base(port)
         {
-            Port = port != 0 ? port : FreePort();
-            _listener.Prefixes.Add(BaseUrl);
         }
 
-        public int Port { get; }
-
-        public string BaseUrl => $"http://127.0.0.1:{Port}/";
-
-        /// <summary>
-        /// Every request received: "METHOD /path".
-        /// </summary>
-        public IReadOnlyList<string> Requests
-        {
-            get { lock (_requests) return _requests.ToList(); }
-        }
-
-        public void Start()
-        {
-            _listener.Start();
-            _loop = Task.Run(Loop);
-        }
-
-        public void Dispose()
-        {
-            if (_listener.IsListening)
-            {
-                _listener.Stop();
-            }
-            _listener.Close();
-            _loop?.Wait(TimeSpan.FromSeconds(5));
-        }
-
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = await _listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             var resp = ctx.Response;
             try
             {
-                lock (_requests)
-                {
-                    _requests.Add(req.HttpMethod + " " + req.Url.AbsolutePath);
-                }
+                Record(req.HttpMethod + " " + req.Url.AbsolutePath);
                 var p = req.Url.AbsolutePath.Trim('/').Split('/');
                 var action = p.Length >= 3 && p[0] == "api" && p[1] == "v1" ? p[2].ToLowerInvariant() : "";
                 switch (action)

@@ -21,94 +21,31 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
+using StandInHost;
 
 namespace UcsServerStandIn
 {
-    public sealed class UcsServer : IDisposable
+    public sealed class UcsServer : LocalHttpHost
     {
         private readonly string _root;
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly List<string> _requests = new List<string>();
-        private Task _loop;
 
-        public UcsServer(string dataFolder, int port = 0)
+        public UcsServer(string dataFolder, int port = 0) : base(port)
         {
             _root = Path.GetFullPath(dataFolder);
-            Port = port != 0 ? port : FreePort();
-            _listener.Prefixes.Add(BaseUrl);
         }
 
-        public int Port { get; }
-
-        public string BaseUrl => $"http://127.0.0.1:{Port}/";
-
-        /// <summary>
-        /// Every request received: "METHOD /path", then " Range=..." when one was sent.
-        /// </summary>
-        public IReadOnlyList<string> Requests
-        {
-            get { lock (_requests) return _requests.ToList(); }
-        }
-
-        public void Start()
-        {
-            _listener.Start();
-            _loop = Task.Run(Loop);
-        }
-
-        public void Dispose()
-        {
-            if (_listener.IsListening)
-            {
-                _listener.Stop();
-            }
-            _listener.Close();
-            _loop?.Wait(TimeSpan.FromSeconds(5));
-        }
-
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try
-                {
-                    ctx = await _listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             var req = ctx.Request;
             var resp = ctx.Response;
             try
             {
                 var range = req.Headers["Range"];
-                lock (_requests)
-                {
-                    _requests.Add(req.HttpMethod + " " + req.Url.AbsolutePath + (range != null ? " Range=" + range : ""));
-                }
+                Record(req.HttpMethod + " " + req.Url.AbsolutePath + (range != null ? " Range=" + range : ""));
                 var path = req.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
                 Answer(req, resp, path);
             }
