@@ -249,6 +249,9 @@ namespace VelnoTro.Tests
                 Assert.Equal(new[] { "1", "0", "0", "0" }, row("2"));
                 Assert.Equal(new[] { "4", "1.5", "0", "3" }, row("Total"));
                 Assert.DoesNotContain(sheets, w => w.Cells["A1"].Text.StartsWith("Table 11.4"));
+                // The messages of the run reach the report's messages sheet.
+                ExcelWorksheet messages = sheets["Messages"];
+                Assert.Contains(Enumerable.Range(2, messages.Dimension.End.Row - 1), r => messages.Cells[r, 1].Text.Contains("observations"));
             }
         }
     }

@@ -35,9 +35,11 @@ namespace VelnoTro.Modules.Common {
     /// </summary>
     public abstract class CommonM : CommonCoreM {
         /// <summary>
-        /// Messages written during a run; DoPivot hands it on to the report as [NOTIFICATIONS].
+        /// Messages written during a run, one INI section each (type and col1, as the report's
+        /// messages sheet reads them); DoPivot hands it on to the report as [NOTIFICATIONS].
         /// </summary>
         public static string NotificationsFile = string.Empty;
+        private static int _notificationsCount;
 
         protected TableLayoutPanel CommonLayoutPanel;
         protected TabControl ModuleInputTabs;
@@ -298,13 +300,15 @@ namespace VelnoTro.Modules.Common {
         private void AddMessage(string messageText, MessageType kind) {
             TC.PublishMessage(new MessageDescriptor(kind, messageText));
             if (NotificationsFile != string.Empty)
-                File.AppendAllText(NotificationsFile, messageText + Environment.NewLine);
+                File.AppendAllText(NotificationsFile, string.Format("[MESSAGE{0}]{3}type={1}{3}col1={2}{3}",
+                    ++_notificationsCount, kind.ToString().ToUpperInvariant(), messageText.Replace("\r", " ").Replace("\n", " "), Environment.NewLine));
         }
 
         public void ClearMessagesGrid() {
             TC.ClearMessagesGrid();
             NotificationsFile = Path.Combine(ModuleInfo.WorkFolder, "notifications.txt");
             if (File.Exists(NotificationsFile)) File.Delete(NotificationsFile);
+            _notificationsCount = 0;
         }
 
         /// <summary>
