@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using VelnoTro.Controls;
-using VelnoTro.Library;
 using VelnoTro.Local;
 
 namespace VelnoTro.Modules.Laborilo

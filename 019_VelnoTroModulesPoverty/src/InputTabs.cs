@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VelnoTro.Controls;
 using VelnoTro.Library;
 using VelnoTro.Local;
 
