@@ -30,6 +30,22 @@ public class GeoTests
     }
 
     [Fact]
+    public void EastAndWestCoursesRunAlongTheParallel()
+    {
+        // At 50°: e² sin²φ = 0.00669438 × 0.58682409 = 0.00392842; N = 6378137 / √(1 − 0.00392842)
+        // = 6390702.04 m; the parallel's radius N cos φ = 6390702.04 × 0.64278761 = 4107864.09 m;
+        // 10 nm = 18520 m is 18520 / 4107864.09 rad = 0.2583138° of longitude.
+        var start = GeoPoint.FromGeodetic(50, 0);
+        var east = Measure.Rhumb.Move(start, Bearing.FromDegrees(90), Distance.FromMetres(18520));
+        var west = Measure.Rhumb.Move(start, Bearing.FromDegrees(270), Distance.FromMetres(18520));
+
+        Assert.Equal(50.0, east.LatGeodetic.Degrees, 7);
+        Assert.Equal(0.2583138, east.Lon.Degrees, 6);
+        Assert.Equal(50.0, west.LatGeodetic.Degrees, 7);
+        Assert.Equal(-0.2583138, west.Lon.Degrees, 6);
+    }
+
+    [Fact]
     public void GreatCircleIsFlattenedIntoShortRhumbLegsOnTheCircle()
     {
         var a = SPoint.FromDegs(45, 0);

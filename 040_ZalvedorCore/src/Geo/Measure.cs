@@ -56,8 +56,11 @@ public static class Measure
             {
                 return GeoPoint.FromGeodetic(Math.Sign(phi2) * 90.0, p.Lon.Degrees);
             }
-            double dPsi = Wgs84.Meridional(phi2) - Wgs84.Meridional(phi1);
-            double q = Math.Abs(dPsi) > 1e-12 ? dM / dPsi : Wgs84.PrimeVerticalRadius(phi1) * Math.Cos(phi1);
+            // phi2 comes from the meridian-arc series, so dPsi is taken from the start latitude as
+            // that series gives it; the series' small error would otherwise swamp a short dM. With
+            // no meridian distance to speak of (an east/west course) the line runs along the parallel.
+            double dPsi = Wgs84.Meridional(phi2) - Wgs84.Meridional(Wgs84.LatitudeFromMeridianArc(Wgs84.MeridianArc(phi1)));
+            double q = Math.Abs(dM) > 0.1 ? dM / dPsi : Wgs84.PrimeVerticalRadius(phi1) * Math.Cos(phi1);
             double dLon = s * Math.Sin(alpha) / q;
             return GeoPoint.FromGeodetic(Wgs84.ToDegrees(phi2), Wgs84.WrapLonDegrees(p.Lon.Degrees + Wgs84.ToDegrees(dLon)));
         }
