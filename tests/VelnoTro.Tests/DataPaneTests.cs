@@ -61,8 +61,10 @@ namespace VelnoTro.Tests
             return s;
         }
 
-        [Fact]
-        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        /// <summary>
+        /// A module "pane" working in the test folder, as the dispatcher and the main form give it.
+        /// </summary>
+        private IModule SetUpModule()
         {
             Directory.CreateDirectory(Path.Combine(_folder, "Work"));
             IModule module = InputControlsTests.ActivateModule("pane", "");
@@ -76,6 +78,13 @@ namespace VelnoTro.Tests
             main.Setup(m => m.ProgDisplay.StatusLabel).Returns(new ToolStripStatusLabel());
             main.Setup(m => m.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
             Configuration.MainFormReference = main.Object;
+            return module;
+        }
+
+        [Fact]
+        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        {
+            SetUpModule();
 
             string round1 = MakeDataset("round1.dta", "hhid", "age", "sex");
             string round2 = MakeDataset("round2.dta", "hhid", "age", "income");
@@ -115,6 +124,22 @@ namespace VelnoTro.Tests
             Assert.Equal("Round 2", dc[0].Label);
             Assert.True(dc.IsCommonVar("income"));
             Assert.Equal(new[] { "hhid", "age", "income" }, VariablesDispatcher.GetCollection("pane", "").GiveVariablesList());
+        }
+
+        [Fact]
+        public void AFileThatIsNoDatasetLeavesTheFileLineItsDataset()
+        {
+            SetUpModule();
+            string good = MakeDataset("hh.dta", "hhid", "age");
+            string bad = Path.Combine(_folder, "notes.dta");
+            File.WriteAllText(bad, "not a dataset");
+            var line = new FileLineControl { LevelTag = "HH" };
+            line.PostFile(good);
+
+            line.PostFile(bad);
+
+            Assert.Equal(good, line.EFileName);
+            Assert.Equal(new[] { "hhid", "age" }, ContainerFacade.LoadHeader(line.DC[0].ShadowCopyFN, 1252).VarNames);
         }
     }
 }

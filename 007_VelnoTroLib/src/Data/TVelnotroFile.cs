@@ -29,6 +29,8 @@ namespace VelnoTro.Lib.Data
 			Label = label;
 			CodePage = Configuration.LabelCodePage;
 			GenerateVariablesProgram = new GenerateVariablesProgram();
+			// A file that is no dataset throws here, before the copy can replace a working copy.
+			ContainerFacade.LoadHeader(fileName, CodePage);
 			File.Copy(fileName, shadowCopyFN, true);
 			RefreshInfoFromShadow();
 		}

@@ -92,23 +92,30 @@ namespace VelnoTro.Lib.FileControls
             using (var d = new OpenFileDialog { Filter = "Stata (*.dta)|*.dta" })
             {
                 if (d.ShowDialog(FindForm()) == DialogResult.OK)
-                    PostFile(d.FileName);
+                    PostFile(d.FileName, true);
             }
             Touched?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
         /// Puts the file on the line in place of the one there before: a shadow copy is made in
-        /// the module's data folder and its variables go to the module's inputs.
+        /// the module's data folder and its variables go to the module's inputs. A file that cannot
+        /// be loaded leaves the line as it was; showError tells the user why, as the list pane does
+        /// (a project being loaded keeps its stored name on the line instead).
         /// </summary>
-        public void PostFile(string fileName)
+        public void PostFile(string fileName, bool showError = false)
         {
             if (FileChecker != null && !FileChecker.MayAddFile(fileName))
                 return;
             var worker = new FileWorker(_moduleTag, null, DC.CollectionID);
             TVelnotroFile file = worker.Addddd(fileName, Path.GetFileNameWithoutExtension(fileName), 0);
             if (file == null)
+            {
+                if (showError && !(worker.X is SPSSFileLockedException))
+                    MessageBox.Show(string.Format(TEXT.GetInterface(IniSection, "LoadingError"), fileName) + "\r\n" + worker.X.Message,
+                        TEXT.GetInterface("OPTIONS_FORM", "word_error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
+            }
             while (DC.Count > 0)
                 DC.RemoveAt(0);
             DC.Add(file);
