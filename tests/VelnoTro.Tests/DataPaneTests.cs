@@ -141,5 +141,15 @@ namespace VelnoTro.Tests
             Assert.Equal(good, line.EFileName);
             Assert.Equal(new[] { "hhid", "age" }, ContainerFacade.LoadHeader(line.DC[0].ShadowCopyFN, 1252).VarNames);
         }
+
+        [Fact]
+        public void TheFileDescriptionCountsTheRowsOfTheFile()
+        {
+            SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "hhid", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+
+            Assert.EndsWith("(3 obs, 2 vars)", dc.FileDescription(0));
+        }
     }
 }

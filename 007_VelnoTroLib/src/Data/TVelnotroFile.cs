@@ -43,7 +43,7 @@ namespace VelnoTro.Lib.Data
 		public long Disksize { get; private set; }
 		public int ReqMemoryKB { get { return (int)(Disksize / 1024) + 1; } }
 		public int ReqMemoryOpenKB { get { return 2 * ReqMemoryKB; } }
-		public int Nobs { get { return _header.Count; } }
+		public int Nobs { get { return _header.HeaderCount; } }
 		public int Nvars { get { return _header.VarCount; } }
 		public int CodePage { get; set; }
 		public GenerateVariablesProgram GenerateVariablesProgram { get; private set; }
