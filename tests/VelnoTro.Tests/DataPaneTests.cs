@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DSContainer.Browser;
 using DSContainer.Core;
 using DSContainer.Core.Variables;
 using Moq;
@@ -81,6 +83,23 @@ namespace VelnoTro.Tests
             return module;
         }
 
+        /// <summary>
+        /// Does the action once on the window of type T when it is open (while the code under test
+        /// waits in ShowDialog).
+        /// </summary>
+        private static void OnceOpen<T>(Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible) return;
+                Application.Idle -= idle;
+                action(form);
+            };
+            Application.Idle += idle;
+        }
+
         [Fact]
         public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
         {
@@ -150,6 +169,25 @@ namespace VelnoTro.Tests
             dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "hhid", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
 
             Assert.EndsWith("(3 obs, 2 vars)", dc.FileDescription(0));
+        }
+
+        [Fact]
+        public void ValueLabelsEditedInTheBrowserAreInTheWorkingCopyAfterItCloses()
+        {
+            SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "sex"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            // As the browser's label editor stores an edit, then the user closes the browser.
+            OnceOpen<DataBrowser>(browser =>
+            {
+                browser.Container.SetValueLabelsName("sex", "sex");
+                browser.Container.ValueLabels["sex"] = new Dictionary<int, string> { { 1, "male" } };
+                browser.Close();
+            });
+
+            new DataBrowserUtility().BrowseDataset(dc, 0, null, "");
+
+            Assert.Equal("male", ContainerFacade.Load(dc[0].ShadowCopyFN, 1252).ValueLabels["sex"][1]);
         }
     }
 }

@@ -86,6 +86,8 @@ namespace VelnoTro.Lib.FileControls {
             browser.ShowDialog(parentForm);
 
             container = browser.Container;
+            // The labels edited in the browser go to the working copy.
+            ProcessDatasetChange(dc, index, container);
             // Release the container held by the browser so that its memory can be reclaimed.
             browser.Container = null;
             // Cleared after the dialog returns. A code-page event raised after this point would
