@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DSContainer.Browser;
 using DSContainer.Core;
@@ -188,6 +189,21 @@ namespace VelnoTro.Tests
             new DataBrowserUtility().BrowseDataset(dc, 0, null, "");
 
             Assert.Equal("male", ContainerFacade.Load(dc[0].ShadowCopyFN, 1252).ValueLabels["sex"][1]);
+        }
+
+        [Fact]
+        public void TheAddVariableWindowOpens()
+        {
+            IModule module = SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            bool opened = false;
+            OnceOpen<AddNewVar>(form => { opened = true; form.Close(); });
+
+            typeof(GenerateProcessor).GetMethod("InitiateGeneration", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { module, dc, 0 });
+
+            Assert.True(opened);
         }
     }
 }
