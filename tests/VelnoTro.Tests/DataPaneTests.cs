@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using DSContainer.Browser;
 using DSContainer.Core;
 using DSContainer.Core.Variables;
 using Moq;
@@ -61,8 +64,10 @@ namespace VelnoTro.Tests
             return s;
         }
 
-        [Fact]
-        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        /// <summary>
+        /// A module "pane" working in the test folder, as the dispatcher and the main form give it.
+        /// </summary>
+        private IModule SetUpModule()
         {
             Directory.CreateDirectory(Path.Combine(_folder, "Work"));
             IModule module = InputControlsTests.ActivateModule("pane", "");
@@ -76,6 +81,30 @@ namespace VelnoTro.Tests
             main.Setup(m => m.ProgDisplay.StatusLabel).Returns(new ToolStripStatusLabel());
             main.Setup(m => m.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
             Configuration.MainFormReference = main.Object;
+            return module;
+        }
+
+        /// <summary>
+        /// Does the action once on the window of type T when it is open (while the code under test
+        /// waits in ShowDialog).
+        /// </summary>
+        private static void OnceOpen<T>(Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible) return;
+                Application.Idle -= idle;
+                action(form);
+            };
+            Application.Idle += idle;
+        }
+
+        [Fact]
+        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        {
+            SetUpModule();
 
             string round1 = MakeDataset("round1.dta", "hhid", "age", "sex");
             string round2 = MakeDataset("round2.dta", "hhid", "age", "income");
@@ -115,6 +144,66 @@ namespace VelnoTro.Tests
             Assert.Equal("Round 2", dc[0].Label);
             Assert.True(dc.IsCommonVar("income"));
             Assert.Equal(new[] { "hhid", "age", "income" }, VariablesDispatcher.GetCollection("pane", "").GiveVariablesList());
+        }
+
+        [Fact]
+        public void AFileThatIsNoDatasetLeavesTheFileLineItsDataset()
+        {
+            SetUpModule();
+            string good = MakeDataset("hh.dta", "hhid", "age");
+            string bad = Path.Combine(_folder, "notes.dta");
+            File.WriteAllText(bad, "not a dataset");
+            var line = new FileLineControl { LevelTag = "HH" };
+            line.PostFile(good);
+
+            line.PostFile(bad);
+
+            Assert.Equal(good, line.EFileName);
+            Assert.Equal(new[] { "hhid", "age" }, ContainerFacade.LoadHeader(line.DC[0].ShadowCopyFN, 1252).VarNames);
+        }
+
+        [Fact]
+        public void TheFileDescriptionCountsTheRowsOfTheFile()
+        {
+            SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "hhid", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+
+            Assert.EndsWith("(3 obs, 2 vars)", dc.FileDescription(0));
+        }
+
+        [Fact]
+        public void ValueLabelsEditedInTheBrowserAreInTheWorkingCopyAfterItCloses()
+        {
+            SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "sex"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            // As the browser's label editor stores an edit, then the user closes the browser.
+            OnceOpen<DataBrowser>(browser =>
+            {
+                browser.Container.SetValueLabelsName("sex", "sex");
+                browser.Container.ValueLabels["sex"] = new Dictionary<int, string> { { 1, "male" } };
+                browser.Close();
+            });
+
+            new DataBrowserUtility().BrowseDataset(dc, 0, null, "");
+
+            Assert.Equal("male", ContainerFacade.Load(dc[0].ShadowCopyFN, 1252).ValueLabels["sex"][1]);
+        }
+
+        [Fact]
+        public void TheAddVariableWindowOpens()
+        {
+            IModule module = SetUpModule();
+            var dc = new DatasetsContainer();
+            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            bool opened = false;
+            OnceOpen<AddNewVar>(form => { opened = true; form.Close(); });
+
+            typeof(GenerateProcessor).GetMethod("InitiateGeneration", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { module, dc, 0 });
+
+            Assert.True(opened);
         }
     }
 }

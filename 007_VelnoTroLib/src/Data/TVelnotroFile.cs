@@ -29,6 +29,8 @@ namespace VelnoTro.Lib.Data
 			Label = label;
 			CodePage = Configuration.LabelCodePage;
 			GenerateVariablesProgram = new GenerateVariablesProgram();
+			// A file that is no dataset throws here, before the copy can replace a working copy.
+			ContainerFacade.LoadHeader(fileName, CodePage);
 			File.Copy(fileName, shadowCopyFN, true);
 			RefreshInfoFromShadow();
 		}
@@ -41,7 +43,7 @@ namespace VelnoTro.Lib.Data
 		public long Disksize { get; private set; }
 		public int ReqMemoryKB { get { return (int)(Disksize / 1024) + 1; } }
 		public int ReqMemoryOpenKB { get { return 2 * ReqMemoryKB; } }
-		public int Nobs { get { return _header.Count; } }
+		public int Nobs { get { return _header.HeaderCount; } }
 		public int Nvars { get { return _header.VarCount; } }
 		public int CodePage { get; set; }
 		public GenerateVariablesProgram GenerateVariablesProgram { get; private set; }
