@@ -1,25 +1,31 @@
 // Stand-in for Stata, the outside statistics program that VelnoTro runs as its computing engine
 // (velnotro.ini [APPLICATIONS] Stata). It is called as Stata's batch call, `stata do "<file>.do"`,
-// and does not interpret the Stata language: it answers the two do-files the program writes.
+// and does not interpret the Stata language: it answers the do-files the program writes.
 //  - The engine-version probe (`quietly log using "<log>", text` / `about`): writes a text log.
 //  - The job's Master.do (`velnotro_datawork`): reads the globals of Master.do, the job file beside
 //    it and the datasets it names, computes each selected table from the data (see DataWork), writes
 //    the tables' data files and TablesList.velnotro, and reports on the program's pipe.
+//  - The converters' imports (`mata usesys_import("<src>")`, `insheet using "<src>", tab`, then
+//    `saveold "<dst>"`): reads the SPSS or tab-delimited file and writes <dst> (see Import).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using DSContainer.Core;
+using DSContainer.Core.Storage;
 
 namespace StataStandIn
 {
     internal static class Program
     {
         /// <summary>
-        /// Stata's return codes for the cases met here: 199 unrecognized command, 601 file not found.
+        /// Stata's return codes for the cases met here: 199 unrecognized command, 601 file not found,
+        /// 610 a file not in the format the command reads.
         /// </summary>
         private const int UnrecognizedCommand = 199;
         private const int FileNotFound = 601;
+        private const int NotReadable = 610;
 
         private static int Main(string[] args)
         {
@@ -39,6 +45,25 @@ namespace StataStandIn
             if (Regex.IsMatch(program, @"^\s*velnotro_datawork\s*$", RegexOptions.Multiline))
             {
                 return new DataWork(doFile, Globals(program)).Run();
+            }
+            Match save = Regex.Match(program, "saveold\\s+\"([^\"]+)\"");
+            Match spss = Regex.Match(program, "usesys_import\\(\"([^\"]+)\"\\)");
+            Match sheet = Regex.Match(program, "insheet\\s+using\\s+\"([^\"]+)\"\\s*,\\s*tab");
+            if (save.Success && (spss.Success || sheet.Success))
+            {
+                string session;
+                ContainerTypeBuilder.SetSessionFolder(Globals(program).TryGetValue("VelnoTro_Session", out session) ? LocalPath(session) : Path.GetTempPath());
+                try
+                {
+                    Container data = spss.Success ? Import.SpssSystemFile(LocalPath(spss.Groups[1].Value)) : Import.TabText(LocalPath(sheet.Groups[1].Value));
+                    ContainerFacade.Save(data, LocalPath(save.Groups[1].Value));
+                    return 0;
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e.Message);
+                    return NotReadable;
+                }
             }
             Match log = Regex.Match(program, "log\\s+using\\s+\"([^\"]+)\"\\s*,\\s*text");
             if (log.Success && Regex.IsMatch(program, @"^\s*about\s*$", RegexOptions.Multiline))

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
+using DSContainer.Calculators;
 using DSContainer.Core;
 using DSContainer.Core.Variables;
 using Moq;
@@ -61,8 +64,11 @@ namespace VelnoTro.Tests
             return s;
         }
 
-        [Fact]
-        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        /// <summary>
+        /// The pane's module with its work folder below the test's folder, the main form's status
+        /// bar, and the Stata stand-in as the engine the converters run.
+        /// </summary>
+        private IModule SetUpModule()
         {
             Directory.CreateDirectory(Path.Combine(_folder, "Work"));
             IModule module = InputControlsTests.ActivateModule("pane", "");
@@ -76,7 +82,15 @@ namespace VelnoTro.Tests
             main.Setup(m => m.ProgDisplay.StatusLabel).Returns(new ToolStripStatusLabel());
             main.Setup(m => m.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
             Configuration.MainFormReference = main.Object;
+            Configuration.WriteStringValue("APPLICATIONS", "Stata", GenerateTests.Built("stubs", "stata", "bin", "Debug", "stata.exe"));
+            Configuration.CommitIniSettings();
+            return module;
+        }
 
+        [Fact]
+        public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
+        {
+            SetUpModule();
             string round1 = MakeDataset("round1.dta", "hhid", "age", "sex");
             string round2 = MakeDataset("round2.dta", "hhid", "age", "income");
             string project = Path.Combine(_folder, "project.velnotro");
@@ -115,6 +129,70 @@ namespace VelnoTro.Tests
             Assert.Equal("Round 2", dc[0].Label);
             Assert.True(dc.IsCommonVar("income"));
             Assert.Equal(new[] { "hhid", "age", "income" }, VariablesDispatcher.GetCollection("pane", "").GiveVariablesList());
+        }
+
+        /// <summary>
+        /// The pane's Add... (and drag and drop) path for a file, and the dataset it then holds as
+        /// its working copy.
+        /// </summary>
+        private static Container AddFile(FileListControl pane, string file)
+        {
+            typeof(FileListControl).GetMethod("TryAddFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { file });
+            Assert.Equal(new[] { file }, pane.GetOriginalDatasetNames());
+            return ContainerFacade.Load(((IVelnotroFile)pane.FirstCoreData).ShadowCopyFN, 1252);
+        }
+
+        /// <summary>
+        /// A bytecode-compressed SPSS system file written here: numeric age (labelled) and string
+        /// town (A8), three cases, the last with age system-missing and a blank town.
+        /// </summary>
+        [Fact]
+        public void AnSpssFileIsConvertedByTheEngineAndLoadedWithItsVariablesAndValues()
+        {
+            SetUpModule();
+            string sav = Path.Combine(_folder, "people.sav");
+            Func<string, int, byte[]> text = (t, n) => Encoding.ASCII.GetBytes(t.PadRight(n));
+            using (var w = new BinaryWriter(File.Create(sav)))
+            {
+                w.Write(text("$FL2", 64));
+                foreach (int x in new[] { 2, 2, 1, 0, 3 }) w.Write(x);
+                w.Write(100.0);
+                w.Write(new byte[84]);
+                w.Write(2); w.Write(0); w.Write(1); w.Write(0); w.Write(0); w.Write(0); w.Write(text("age", 8)); w.Write(12); w.Write(text("Age in years", 12));
+                w.Write(2); w.Write(8); w.Write(0); w.Write(0); w.Write(0); w.Write(0); w.Write(text("town", 8));
+                w.Write(999); w.Write(0);
+                w.Write(new byte[] { 130, 253, 253, 253, 255, 254, 252, 0 });
+                w.Write(text("Rome", 8)); w.Write(41.5); w.Write(text("Oslo", 8));
+            }
+            using (var form = new ModuleForm())
+            {
+                var pane = new FileListControl(true, true, true);
+                form.Controls.Add(pane);
+                form.CreateControl();
+                Container data = AddFile(pane, sav);
+                Assert.Equal(new[] { "age", "town" }, data.VarNames);
+                Assert.Equal("Age in years", data.GetVarLabel("age"));
+                Assert.Equal(new[] { 30, 41.5, StataDouble.MissingValue }, Enumerable.Range(0, 3).Select(i => data.GetValueAsNumeric("age", i)));
+                Assert.Equal(new[] { "Rome", "Oslo", "" }, Enumerable.Range(0, 3).Select(i => data.GetValueAsString("town", i)));
+            }
+        }
+
+        [Fact]
+        public void ATabDelimitedTextFileIsConvertedByTheEngineWithANumericAndAStringColumn()
+        {
+            SetUpModule();
+            string txt = Path.Combine(_folder, "towns.txt");
+            File.WriteAllText(txt, "hhid\tregion\n1\tNorth\n2\tSouth\n3.5\tEast\n");
+            using (var form = new ModuleForm())
+            {
+                var pane = new FileListControl(true, true, true);
+                form.Controls.Add(pane);
+                form.CreateControl();
+                Container data = AddFile(pane, txt);
+                Assert.Equal(VariableType.String, data.GetVarType("region"));
+                Assert.Equal(new[] { 1, 2, 3.5 }, Enumerable.Range(0, 3).Select(i => data.GetValueAsNumeric("hhid", i)));
+                Assert.Equal(new[] { "North", "South", "East" }, Enumerable.Range(0, 3).Select(i => data.GetValueAsString("region", i)));
+            }
         }
     }
 }

@@ -184,7 +184,7 @@ namespace VelnoTro.Tests
             ContainerFacade.Save(data, file);
         }
 
-        private static string Built(params string[] path)
+        internal static string Built(params string[] path)
         {
             string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
             return Path.Combine(repo, Path.Combine(path));

@@ -103,7 +103,8 @@ namespace VelnoTro.Lib.Data
 
 		public bool IsAcceptableFile(string fileName)
 		{
-			return File.Exists(fileName) && string.Equals(Path.GetExtension(fileName), ".dta", StringComparison.OrdinalIgnoreCase);
+			// The kinds the open dialog offers: Stata, SPSS (converted) and tab-delimited text (converted).
+			return File.Exists(fileName) && Array.IndexOf(new[] { ".dta", ".sav", ".sys", ".txt" }, Path.GetExtension(fileName).ToLowerInvariant()) >= 0;
 		}
 
 		public List<string> GetOriginalDatasetNames()

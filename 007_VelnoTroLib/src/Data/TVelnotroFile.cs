@@ -29,7 +29,13 @@ namespace VelnoTro.Lib.Data
 			Label = label;
 			CodePage = Configuration.LabelCodePage;
 			GenerateVariablesProgram = new GenerateVariablesProgram();
-			File.Copy(fileName, shadowCopyFN, true);
+			// SPSS and tab-delimited text files are converted into the .dta shadow; a conversion
+			// that writes nothing leaves no older shadow behind.
+			string kind = Path.GetExtension(fileName).ToLowerInvariant();
+			UFile.SafeDelete(shadowCopyFN);
+			if (kind == ".sav" || kind == ".sys") SPSSSYSConverter.Convert(DownloadFN, shadowCopyFN);
+			else if (kind == ".txt") TabTextConverter.Convert(DownloadFN, shadowCopyFN);
+			else File.Copy(DownloadFN, shadowCopyFN, true);
 			RefreshInfoFromShadow();
 		}
 
