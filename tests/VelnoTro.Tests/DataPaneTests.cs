@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -10,10 +12,12 @@ using DSContainer.Core.Variables;
 using Moq;
 using VelnoTro.Config;
 using VelnoTro.Core;
+using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Lib.Data;
 using VelnoTro.Lib.FileControls;
 using VelnoTro.Utils;
+using UpdateSite;
 using Xunit;
 
 namespace VelnoTro.Tests
@@ -192,6 +196,37 @@ namespace VelnoTro.Tests
                 Assert.Equal(VariableType.String, data.GetVarType("region"));
                 Assert.Equal(new[] { 1, 2, 3.5 }, Enumerable.Range(0, 3).Select(i => data.GetValueAsNumeric("hhid", i)));
                 Assert.Equal(new[] { "North", "South", "East" }, Enumerable.Range(0, 3).Select(i => data.GetValueAsString("region", i)));
+            }
+        }
+
+        /// <summary>
+        /// A project's web dataset is downloaded from the update-site stand-in, which serves the
+        /// files of a folder; an address it has no file for leaves the pane as it was and tells
+        /// the module.
+        /// </summary>
+        [Fact]
+        public void AWebDatasetIsDownloadedBeforeItsWorkingCopyIsMade()
+        {
+            IModule module = SetUpModule();
+            MakeDataset("round1.dta", "hhid", "age");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string url = "http://127.0.0.1:" + port + "/data/round1.dta";
+            using (var site = new UpdateSiteServer(_folder, port, 0))
+            using (var form = new ModuleForm())
+            {
+                site.Start();
+                var pane = new FileListControl(true, true, true);
+                form.Controls.Add(pane);
+                form.CreateControl();
+                Assert.True(pane.SetStringValue(FileList("HH", "Round 1", url), string.Empty));
+                Assert.Equal(new[] { "hhid", "age" }, pane.FirstCoreData.GetAllVariables().Select(v => v.VarName));
+
+                Assert.False(pane.SetStringValue(FileList("HH", "Round 2", url.Replace("round1", "none")), string.Empty));
+                Assert.Equal(new[] { url }, pane.GetOriginalDatasetNames());
+                Mock.Get(module).Verify(m => m.AddMessage(It.IsAny<string>(), VelnotroColorItem.Error));
             }
         }
     }

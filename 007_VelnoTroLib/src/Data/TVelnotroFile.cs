@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using DSContainer.Browser.Managers;
 using DSContainer.Core;
 using DSContainer.Calculators;
@@ -24,7 +25,7 @@ namespace VelnoTro.Lib.Data
 		public TVelnotroFile(string fileName, string shadowCopyFN, string label, ProgressDisplay progress)
 		{
 			UserVisibleFN = fileName;
-			DownloadFN = fileName;
+			DownloadFN = fileName.IsWebFile() ? Download(fileName) : fileName;
 			ShadowCopyFN = shadowCopyFN;
 			Label = label;
 			CodePage = Configuration.LabelCodePage;
@@ -37,6 +38,21 @@ namespace VelnoTro.Lib.Data
 			else if (kind == ".txt") TabTextConverter.Convert(DownloadFN, shadowCopyFN);
 			else File.Copy(DownloadFN, shadowCopyFN, true);
 			RefreshInfoFromShadow();
+		}
+
+		/// <summary>
+		/// A web dataset is downloaded into a temporary file, with the login the settings hold.
+		/// </summary>
+		private static string Download(string url)
+		{
+			string local = UFile.MyGetTempFileName("WEBDATA");
+			using (WebClient wc = UInternet.GetNewWebClient())
+			{
+				if (Configuration.Login != string.Empty)
+					wc.Credentials = new NetworkCredential(Configuration.Login, Configuration.Password);
+				wc.DownloadFile(url, local);
+			}
+			return local;
 		}
 
 		public IDataset CoreData { get { return this; } }
