@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using DSContainer.Browser.Managers;
 using DSContainer.Core;
 using DSContainer.Calculators;
@@ -24,15 +25,39 @@ namespace VelnoTro.Lib.Data
 		public TVelnotroFile(string fileName, string shadowCopyFN, string label, ProgressDisplay progress)
 		{
 			UserVisibleFN = fileName;
-			DownloadFN = fileName;
+			DownloadFN = fileName.IsWebFile() ? Download(fileName) : fileName;
 			ShadowCopyFN = shadowCopyFN;
 			Label = label;
 			CodePage = Configuration.LabelCodePage;
 			GenerateVariablesProgram = new GenerateVariablesProgram();
-			// A file that is no dataset throws here, before the copy can replace a working copy.
-			ContainerFacade.LoadHeader(fileName, CodePage);
-			File.Copy(fileName, shadowCopyFN, true);
+			// SPSS and tab-delimited text files are converted into the .dta shadow; a conversion
+			// that writes nothing leaves no older shadow behind.
+			string kind = Path.GetExtension(fileName).ToLowerInvariant();
+			if (kind != ".dta") UFile.SafeDelete(shadowCopyFN);
+			if (kind == ".sav" || kind == ".sys") SPSSSYSConverter.Convert(DownloadFN, shadowCopyFN);
+			else if (kind == ".txt") TabTextConverter.Convert(DownloadFN, shadowCopyFN);
+			else
+			{
+				// A file that is no dataset throws here, before the copy can replace a working copy.
+				ContainerFacade.LoadHeader(DownloadFN, CodePage);
+				File.Copy(DownloadFN, shadowCopyFN, true);
+			}
 			RefreshInfoFromShadow();
+		}
+
+		/// <summary>
+		/// A web dataset is downloaded into a temporary file, with the login the settings hold.
+		/// </summary>
+		private static string Download(string url)
+		{
+			string local = UFile.MyGetTempFileName("WEBDATA");
+			using (WebClient wc = UInternet.GetNewWebClient())
+			{
+				if (Configuration.Login != string.Empty)
+					wc.Credentials = new NetworkCredential(Configuration.Login, Configuration.Password);
+				wc.DownloadFile(url, local);
+			}
+			return local;
 		}
 
 		public IDataset CoreData { get { return this; } }
