@@ -275,6 +275,23 @@ namespace VelnoTro.Modules.Jobmod {
         }
 
         [Fact]
+        public void AChangedInputSendsAComputedTableToTheNextJobAgain()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
+            area.SetStringValue("north");
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), true);
+            tc.SetTableStatusByTag("t1", TableStatus.TabStatusSuccess);
+
+            area.SetStringValue("south");
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+
+            Assert.Equal("t1", new cIni(module.ModuleInfo.FN_Job).ReadValue("SELECTED_TABLES", "item1"));
+        }
+
+        [Fact]
         public void BatchJobLoadsTheProjectSelectsItsTablesAndGeneratesWithItsSettings()
         {
             CommonM module = SwitchToTestModule();

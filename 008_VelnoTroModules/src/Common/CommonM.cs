@@ -131,6 +131,8 @@ namespace VelnoTro.Modules.Common {
         }
 
         public virtual void FieldEventGeneric(string reasonTag) {
+            // Changed datasets or inputs make earlier results outdated, as the FREQ and SE options do.
+            TC.ForgetAllTables(false);
             if (ModuleInfo.ModuleIsLoading) return;
             ModuleInfo.ChangedSettings = true;
             UpdateFeasibility(reasonTag);
