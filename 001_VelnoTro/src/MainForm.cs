@@ -715,6 +715,7 @@ namespace VelnoTro
             // These steps run only after a successful save. On any exception the method returns
             // first, so ChangedSettings stays true and the title keeps its "*".
             AddToMRUs(fileName);
+            module.ModuleInfo.FN_Project = fileName;
             module.ModuleInfo.ChangedSettings = false;
             UpdateTitle();
             Configuration.CommitIniSettings();

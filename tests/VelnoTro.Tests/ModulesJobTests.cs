@@ -258,7 +258,7 @@ namespace VelnoTro.Modules.Jobmod {
         }
 
         [Fact]
-        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThem()
+        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThemAndNamesTheProject()
         {
             CommonM module = SwitchToTestModule();
             IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
@@ -271,6 +271,8 @@ namespace VelnoTro.Modules.Jobmod {
 
             Assert.Equal("jobmod", new cIni(project).ReadValue("HEADER", "module"));
             Assert.Equal("north", area.StringValue);
+            // Save then writes to it without asking a name, and the title shows it.
+            Assert.Equal(project, module.ModuleInfo.FN_Project);
             Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
         }
 

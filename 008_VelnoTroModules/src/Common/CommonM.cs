@@ -221,10 +221,13 @@ namespace VelnoTro.Modules.Common {
         }
 
         public void LoadFromIniFile(string iniFileName) {
+            ModuleInfo.FN_Project = iniFileName;
             ModuleInfo.ModuleIsLoading = true;
             bool ok = LoadStage1(iniFileName);
             InputsDispatcher.LoadModuleInputsFromFile(ThisModuleProto.ModuleTag, new cIni(iniFileName));
             ModuleInfo.ModuleIsLoading = false;
+            // Unchanged as loaded; the title shows the project's name.
+            ModuleInfo.ChangedSettings = false;
             if (!ok) return;
             UpdateFeasibility("LOAD");
             var a = AfterLoad;

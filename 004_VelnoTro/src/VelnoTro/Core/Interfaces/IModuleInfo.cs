@@ -9,7 +9,7 @@ namespace VelnoTro.Core.Interfaces
 		string WorkFolder { get; }
 		string FN_Job { get; }
 		string FN_Output { get; set; }
-		string FN_Project { get; }
+		string FN_Project { get; set; }
 		string FN_StopSignal { get; }
 		string FN_Testing { get; }
 		int ReportingLevel { get; }
