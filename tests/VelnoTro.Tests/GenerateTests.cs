@@ -227,6 +227,8 @@ namespace VelnoTro.Tests
             };
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            // A session of a program that still runs (this one) stays when the batch run cleans up.
+            string running = UFile.MyGetNewTempFolderName("SESSION");
             using (Process program = Process.Start(start))
             {
                 string log = program.StandardOutput.ReadToEnd() + program.StandardError.ReadToEnd();
@@ -235,6 +237,8 @@ namespace VelnoTro.Tests
                 string notes = Path.Combine(_root, "work", "notifications.txt");
                 Assert.True(File.Exists(output), "no report: " + log + (File.Exists(notes) ? File.ReadAllText(notes) : ""));
             }
+            Assert.True(Directory.Exists(running));
+            Directory.Delete(running);
 
             using (var report = new ExcelPackage(new FileInfo(output)))
             {

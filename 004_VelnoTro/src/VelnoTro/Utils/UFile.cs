@@ -20,7 +20,24 @@ namespace VelnoTro.Utils
         private static string NewTempName(string prefix)
         {
             Directory.CreateDirectory(TempRoot);
-            return Path.Combine(TempRoot, prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 12));
+            // The name records the process that owns it (see OwnerRuns).
+            return Path.Combine(TempRoot, prefix + "_" + Process.GetCurrentProcess().Id + "_" + Guid.NewGuid().ToString("N").Substring(0, 12));
+        }
+
+        /// <summary>
+        /// True while the process whose id the name records still runs.
+        /// </summary>
+        private static bool OwnerRuns(string entry)
+        {
+            string[] parts = Path.GetFileName(entry).Split('_');
+            int id;
+            if (parts.Length < 3 || !int.TryParse(parts[parts.Length - 2], out id)) return false;
+            try
+            {
+                Process.GetProcessById(id).Dispose();
+                return true;
+            }
+            catch (ArgumentException) { return false; }
         }
 
         /// <summary>
@@ -44,7 +61,8 @@ namespace VelnoTro.Utils
         }
 
         /// <summary>
-        /// Deletes what earlier runs left in the temp folder; what this run made, or what is in use, stays.
+        /// Deletes what earlier runs left in the temp folder; what this run made, what a running copy of
+        /// the program owns (its session among them), or what is in use, stays.
         /// </summary>
         public static void CleanTempFiles()
         {
@@ -54,7 +72,7 @@ namespace VelnoTro.Utils
             {
                 try
                 {
-                    if (Directory.GetLastWriteTimeUtc(entry) >= started) continue;
+                    if (Directory.GetLastWriteTimeUtc(entry) >= started || OwnerRuns(entry)) continue;
                     if (Directory.Exists(entry)) Directory.Delete(entry, true);
                     else File.Delete(entry);
                 }
