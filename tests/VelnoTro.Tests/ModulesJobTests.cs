@@ -258,7 +258,7 @@ namespace VelnoTro.Modules.Jobmod {
         }
 
         [Fact]
-        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThem()
+        public void ProjectFileKeepsModuleAndInputs_LoadingItRestoresThemAndNamesTheProject()
         {
             CommonM module = SwitchToTestModule();
             IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
@@ -271,7 +271,26 @@ namespace VelnoTro.Modules.Jobmod {
 
             Assert.Equal("jobmod", new cIni(project).ReadValue("HEADER", "module"));
             Assert.Equal("north", area.StringValue);
+            // Save then writes to it without asking a name, and the title shows it.
+            Assert.Equal(project, module.ModuleInfo.FN_Project);
             Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
+        }
+
+        [Fact]
+        public void AChangedInputSendsAComputedTableToTheNextJobAgain()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            IInputControl area = InputsDispatcher.GetControlByTag("jobmod", "AREA");
+            area.SetStringValue("north");
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), true);
+            tc.SetTableStatusByTag("t1", TableStatus.TabStatusSuccess);
+
+            area.SetStringValue("south");
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+
+            Assert.Equal("t1", new cIni(module.ModuleInfo.FN_Job).ReadValue("SELECTED_TABLES", "item1"));
         }
 
         [Fact]
