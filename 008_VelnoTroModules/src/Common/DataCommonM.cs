@@ -211,12 +211,18 @@ namespace VelnoTro.Modules.Common {
         }
 
         /// <summary>
-        /// Only the first selector, and only if it is a FileListControl, drives level, change,
-        /// variable-list and first-file events.
+        /// Only the first selector drives the first-file event, and only a FileListControl also
+        /// level, change and variable-list events.
         /// </summary>
         private void SubscribeMainFileList() {
             if (FileSelectors.Count == 0) {
                 return;
+            }
+
+            var single = FileSelectors[0] as FileInputControl;
+
+            if (single != null) {
+                single.FirstFileAdded += FileListControl1FirstFileAdded;
             }
 
             var result = FileSelectors[0] as FileListControl;
