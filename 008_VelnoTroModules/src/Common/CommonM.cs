@@ -122,6 +122,8 @@ namespace VelnoTro.Modules.Common {
             while (inputPages.TabPages.Count > 0) {
                 TabPage p = inputPages.TabPages[0];
                 inputPages.TabPages.Remove(p);
+                // A page wider or taller than the inputs column scrolls to its inputs.
+                p.AutoScroll = true;
                 ModuleInputTabs.TabPages.Add(p);
             }
         }
