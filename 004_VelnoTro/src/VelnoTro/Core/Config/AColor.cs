@@ -132,6 +132,32 @@ namespace VelnoTro.Core.Config
               return Condition_BG;
             case VelnotroColorItem.GenerateButtonFace:
               return GenerateButtonFace;
+
+            // The tables tree names its items after the node's state.
+            case VelnotroColorItem.TableName:
+              return Colors_Tables_Group_FG;
+            case VelnotroColorItem.TableName_Bk:
+              return Colors_Tables_Group_BG;
+            case VelnotroColorItem.TableName_GroupPartial:
+              return GroupPartiallySelected_FG;
+            case VelnotroColorItem.TableName_Bk_Conditional:
+              return Condition_BG;
+            case VelnotroColorItem.TableName_Feasible:
+              return Table_Feasible_FG;
+            case VelnotroColorItem.TableName_Bk_Feasible:
+              return Table_Feasible_BG;
+            case VelnotroColorItem.TableName_Infeasible:
+              return Table_NotFeasible_FG;
+            case VelnotroColorItem.TableName_Bk_Infeasible:
+              return Table_NotFeasible_BG;
+            case VelnotroColorItem.TableName_Selected:
+              return Table_Selected_FG;
+            case VelnotroColorItem.TableName_Bk_Selected:
+              return Table_Selected_BG;
+            case VelnotroColorItem.TableName_ComputedDone:
+              return Table_OK_FG;
+            case VelnotroColorItem.TableName_ComputedSquare:
+              return Table_Error_FG;
           }
           // Any item not listed above falls back to green.
           return Color.Green;
