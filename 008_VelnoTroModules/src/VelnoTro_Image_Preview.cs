@@ -18,7 +18,10 @@ namespace VelnoTro.Modules
                 MessageBox.Show(file, title);
                 return;
             }
-            using (var bmp = new Bitmap(file))
+            // Through a stream: the path holds backslashes, which file streams map under Mono
+            // but the image loader does not.
+            using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read))
+            using (var bmp = new Bitmap(stream))
                 UControls.ViewBitmapLarge(bmp);
         }
     }
