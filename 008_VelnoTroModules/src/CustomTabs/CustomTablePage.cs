@@ -79,9 +79,12 @@ namespace VelnoTro.Modules.CustomTabs
             foreach (Control c in Controls) c.Enabled = newEnabledStatus;
         }
 
+        /// <summary>
+        /// The page is in use while it is shown: its fields are enabled then.
+        /// </summary>
         public override bool TabIsActive
         {
-            get { return false; }
+            get { return Parent != null; }
         }
 
         public override void Localize()

@@ -26,9 +26,10 @@ namespace VelnoTro.Modules.CustomTabs
             _mvGrid = new VelnoTro_Missings_Input_3();
             Controls.Add(_mvGrid);
             _mvGrid.Location = new System.Drawing.Point(6, 40);
-            // Sized from the tab control rather than this page: 22 px narrower, and 30 px below
-            // the grid's top offset of 40.
-            _mvGrid.Size = new System.Drawing.Size(ModuleTabs.Width - 22, ModuleTabs.Height - _mvGrid.Top - 30);
+            // Sized from this page, 22 px narrower and ending 30 px above its bottom, and anchored,
+            // so it follows the page when the page takes the size of the tab control.
+            _mvGrid.Size = new System.Drawing.Size(Width - 22, Height - _mvGrid.Top - 30);
+            _mvGrid.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
             _mvGrid.Tag = "MISSRECODE";
 
             _missCheckBox = new BinaryInput();
