@@ -40,7 +40,7 @@ namespace VelnoTro.Tests
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
 
-        private string MakeDataset(string name, params string[] vars)
+        internal static string MakeDataset(string folder, string name, params string[] vars)
         {
             var c = new Container();
             foreach (string v in vars) c.AddVariable(VariableType.Double, v);
@@ -49,7 +49,7 @@ namespace VelnoTro.Tests
                 c.AddRow();
                 foreach (string v in vars) c.SetValue(v, i, (double)i);
             }
-            string path = Path.Combine(_folder, name);
+            string path = Path.Combine(folder, name);
             ContainerFacade.Save(c, path);
             return path;
         }
@@ -77,8 +77,8 @@ namespace VelnoTro.Tests
             main.Setup(m => m.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
             Configuration.MainFormReference = main.Object;
 
-            string round1 = MakeDataset("round1.dta", "hhid", "age", "sex");
-            string round2 = MakeDataset("round2.dta", "hhid", "age", "income");
+            string round1 = MakeDataset(_folder, "round1.dta", "hhid", "age", "sex");
+            string round2 = MakeDataset(_folder, "round2.dta", "hhid", "age", "income");
             string project = Path.Combine(_folder, "project.velnotro");
             string list = FileList("HH", "Round 1", round1, "Round 2", round2);
             var ini = new cIni(project);

@@ -1,6 +1,8 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Pipes;
 using System.Linq;
@@ -13,6 +15,7 @@ using Microsoft.CSharp;
 using Moq;
 using VelnoTro.Config;
 using VelnoTro.Controls;
+using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Core.Tables;
 using VelnoTro.Modules;
@@ -62,6 +65,7 @@ namespace VelnoTro.Modules.Jobmod {
         public InputTabs() {
             var page = new TabPage(""Inputs"");
             page.Controls.Add(new TextboxInput { TagVelnotro = ""AREA"" });
+            page.Controls.Add(new TextboxInput { TagVelnotro = ""ZONE"", Location = new System.Drawing.Point(600, 300) });
             _tabs.TabPages.Add(page);
         }
         public TabControl InputPages { get { return _tabs; } }
@@ -71,6 +75,7 @@ namespace VelnoTro.Modules.Jobmod {
 
         private readonly string _root;
         private readonly TabControl _modulesTabs = new TabControl();
+        private readonly List<ToolStripMenuItem> _customTabItems = new List<ToolStripMenuItem>();
 
         public ModulesJobTests()
         {
@@ -120,6 +125,7 @@ namespace VelnoTro.Modules.Jobmod {
             mainForm.SetupGet(f => f.ProgDisplay.ProgressBar).Returns(new ToolStripProgressBar());
             mainForm.Setup(f => f.IntegrateModuleToMainForm(It.IsAny<IModule>()))
                 .Callback<IModule>(m => { m.MenuItem = new ToolStripMenuItem(); _modulesTabs.TabPages.Add(m.Page); });
+            mainForm.Setup(f => f.IntegrateCustomTabMenuItem(It.IsAny<ToolStripMenuItem>())).Callback<ToolStripMenuItem>(_customTabItems.Add);
             Configuration.MainFormReference = mainForm.Object;
 
             ForgetLoadedModules();
@@ -167,10 +173,10 @@ namespace VelnoTro.Modules.Jobmod {
             if (dispatcher == null) return;
             var inputs = (System.Collections.ArrayList) typeof(InputsDispatcher).GetField("_subscribers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dispatcher);
             foreach (IInputControl c in inputs.Cast<IInputControl>().ToList())
-                if (c.AssignedParentModule != null && c.AssignedParentModule.ModuleInfo.ModuleName == "jobmod") inputs.Remove(c);
+                if (c.AssignedParentModule != null && (c.AssignedParentModule.ModuleInfo.ModuleName == "jobmod" || c.AssignedParentModule.ModuleInfo.ModuleName == "filemod")) inputs.Remove(c);
         }
 
-        private string CompileModule(string tag)
+        private string CompileModule(string tag, string source = ModuleSource)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             var options = new CompilerParameters { OutputAssembly = Path.Combine(_root, "VelnoTro.Modules." + tag + ".dll") };
@@ -179,7 +185,7 @@ namespace VelnoTro.Modules.Jobmod {
                 options.ReferencedAssemblies.Add(Path.Combine(dir, a));
             using (var provider = new CSharpCodeProvider())
             {
-                CompilerResults r = provider.CompileAssemblyFromSource(options, ModuleSource.Replace("jobmod", tag));
+                CompilerResults r = provider.CompileAssemblyFromSource(options, source.Replace("jobmod", tag));
                 Assert.False(r.Errors.HasErrors, string.Join("\n", r.Errors.Cast<CompilerError>().Select(e => e.ToString())));
             }
             return options.OutputAssembly;
@@ -197,6 +203,39 @@ namespace VelnoTro.Modules.Jobmod {
             new ModulesDispatcher();
             Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("jobmod"));
             return (CommonM) ModulesDispatcher.CurrentModule;
+        }
+
+        /// <summary>
+        /// The module again as "filemod", its datasets on a single-file selector (as livestock's)
+        /// and a custom-tables group in its tree.
+        /// </summary>
+        private CommonM SwitchToFileModule()
+        {
+            string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
+            using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "filemod.adam"))))
+            {
+                string source = ModuleSource.Replace(@"DataSources = ""HH IND""", @"DataSources = """", DataSourcesSingle = ""HH""");
+                Put(zip, "VelnoTro.Modules.filemod.dll", File.ReadAllBytes(CompileModule("filemod", source)));
+                Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes("[MODULE]\r\nNAME=File module\r\n"));
+                Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[filemod_TREE]\r\nROOT=t1 @CUSTOM\r\nCUSTOM=custom_table\r\n"));
+            }
+            ForgetLoadedModules();
+            new ModulesDispatcher();
+            Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("filemod"));
+            return (CommonM) ModulesDispatcher.CurrentModule;
+        }
+
+        /// <summary>
+        /// The module page in a window of the program's size.
+        /// </summary>
+        private Form ShowModulePage()
+        {
+            var form = new Form { Size = new Size(1200, 800) };
+            _modulesTabs.Dock = DockStyle.Fill;
+            form.Controls.Add(_modulesTabs);
+            form.Show();
+            Application.DoEvents();
+            return form;
         }
 
         private static IEnumerable<string> Messages(TablesController tc)
@@ -357,6 +396,107 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.Equal(TableStatus.TabStatusSuccess, tc.TableByTag(module.Tables, "t1").Status);
             Assert.Equal(TableStatus.TabStatusFailed, tc.TableByTag(module.Tables, "t2").Status);
             Assert.Contains("t1: no weights", Messages(tc));
+        }
+
+        [Fact]
+        public void FirstDatasetOfAProjectOnASingleFileSelectorUnlocksTheInputs()
+        {
+            CommonM module = SwitchToFileModule();
+            var area = (Control) InputsDispatcher.GetControlByTag("filemod", "AREA");
+            Assert.False(area.Enabled);
+            string project = Path.Combine(_root, "p.velnotro");
+            var ini = new cIni(project);
+            ini.WriteValue("FILES_HH", "value", UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(DataPaneTests.MakeDataset(_root, "hh.dta", "hhid")));
+            ini.Commit();
+
+            module.LoadFromIniFile(project);
+
+            Assert.True(area.Enabled);
+        }
+
+        [Fact]
+        public void AnInputBeyondTheInputsColumnScrollsIntoView()
+        {
+            SwitchToTestModule();
+            using (ShowModulePage())
+            {
+                var zone = (Control) InputsDispatcher.GetControlByTag("jobmod", "ZONE");
+                var page = (ScrollableControl) zone.Parent;
+                Assert.False(page.ClientRectangle.Contains(zone.Bounds));
+
+                page.ScrollControlIntoView(zone);
+
+                Assert.True(page.ClientRectangle.Contains(zone.Bounds));
+            }
+        }
+
+        [Fact]
+        public void TreeNodesTakeThePaletteColoursOfTheirState()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            var node = (TreeNode) tc.GetNodeForTable("t1").RepresentationNode;
+            Assert.Equal(AColor.Table_Feasible_FG, node.ForeColor);
+            Assert.Equal(AColor.Table_Feasible_BG, node.BackColor);
+
+            tc.SetTableStatusByTag("t1", TableStatus.TabStatusSuccess);
+
+            Assert.Equal(AColor.Table_OK_FG, node.ForeColor);
+        }
+
+        [Fact]
+        public void DoubleClickOnATableShowsItsPreviewPicture()
+        {
+            CommonM module = SwitchToTestModule();
+            var tc = (TablesController) module.TablesProcessor;
+            string previews = Path.Combine(VelnoTro_Session.SessionFolder, "ADAM", "jobmod", "png_previews");
+            Directory.CreateDirectory(previews);
+            using (var picture = new Bitmap(40, 30)) picture.Save(Path.Combine(previews, "t1.png"), ImageFormat.Png);
+            var node = (TreeNode) tc.GetNodeForTable("t1").RepresentationNode;
+            Size shown = Size.Empty;
+
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                // Closes the preview window, which waits for the user.
+                timer.Tick += (s, e) =>
+                {
+                    Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (window == null) return;
+                    PictureBox box = window.Controls.OfType<PictureBox>().FirstOrDefault();
+                    if (box != null) shown = box.Image.Size;
+                    window.Close();
+                };
+                timer.Start();
+                typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(node.TreeView, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+            }
+
+            Assert.Equal(new Size(40, 30), shown);
+        }
+
+        [Fact]
+        public void TabsShownFromTheMenu_TheMissingValuesGridFillsItsPage_TheCustomTableFieldsAddATable()
+        {
+            CommonM module = SwitchToFileModule();
+            // As the first dataset does.
+            module.EnableInputsTab(null);
+            using (ShowModulePage())
+            {
+                var tabs = (TabControl) ((Control) InputsDispatcher.GetControlByTag("filemod", "AREA")).Parent.Parent;
+                _customTabItems.Last(i => (string) i.Tag == "MENU_TLS_MISSPAGE").PerformClick();
+                Application.DoEvents();
+                TabPage missing = tabs.SelectedTab;
+                Assert.Equal(missing.Height - 30, missing.Controls.OfType<DataGridView>().Single().Bottom);
+
+                _customTabItems.Last(i => (string) i.Tag == "MENU_TLS_CUSTPAGE").PerformClick();
+                var title = (Control) InputsDispatcher.GetControlByTag("filemod", "CUSTTITLE");
+                Assert.True(title.Enabled);
+                ((IInputControl) title).SetStringValue("Households by zone");
+                tabs.SelectedTab.Controls.OfType<Button>().Single().PerformClick();
+            }
+
+            Assert.Contains(module.Tables, t => t.TableProperties.CustomTitle == "Households by zone");
         }
     }
 }
