@@ -49,7 +49,7 @@ namespace VelnoTro.Tests
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
 
-        private string MakeDataset(string name, params string[] vars)
+        internal static string MakeDataset(string folder, string name, params string[] vars)
         {
             var c = new Container();
             foreach (string v in vars) c.AddVariable(VariableType.Double, v);
@@ -58,7 +58,7 @@ namespace VelnoTro.Tests
                 c.AddRow();
                 foreach (string v in vars) c.SetValue(v, i, (double)i);
             }
-            string path = Path.Combine(_folder, name);
+            string path = Path.Combine(folder, name);
             ContainerFacade.Save(c, path);
             return path;
         }
@@ -114,8 +114,8 @@ namespace VelnoTro.Tests
         public void TwoDatasetsFromTheProjectFileListGiveTheirCommonVariablesAndWriteBackTheSameList()
         {
             SetUpModule();
-            string round1 = MakeDataset("round1.dta", "hhid", "age", "sex");
-            string round2 = MakeDataset("round2.dta", "hhid", "age", "income");
+            string round1 = MakeDataset(_folder, "round1.dta", "hhid", "age", "sex");
+            string round2 = MakeDataset(_folder, "round2.dta", "hhid", "age", "income");
             string project = Path.Combine(_folder, "project.velnotro");
             string list = FileList("HH", "Round 1", round1, "Round 2", round2);
             var ini = new cIni(project);
@@ -158,7 +158,7 @@ namespace VelnoTro.Tests
         public void AFileThatIsNoDatasetLeavesTheFileLineItsDataset()
         {
             SetUpModule();
-            string good = MakeDataset("hh.dta", "hhid", "age");
+            string good = MakeDataset(_folder, "hh.dta", "hhid", "age");
             string bad = Path.Combine(_folder, "notes.dta");
             File.WriteAllText(bad, "not a dataset");
             var line = new FileLineControl { LevelTag = "HH" };
@@ -175,7 +175,7 @@ namespace VelnoTro.Tests
         {
             SetUpModule();
             var dc = new DatasetsContainer();
-            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "hhid", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            dc.Add(new TVelnotroFile(MakeDataset(_folder, "hh.dta", "hhid", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
 
             Assert.EndsWith("(3 obs, 2 vars)", dc.FileDescription(0));
         }
@@ -185,7 +185,7 @@ namespace VelnoTro.Tests
         {
             SetUpModule();
             var dc = new DatasetsContainer();
-            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "sex"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            dc.Add(new TVelnotroFile(MakeDataset(_folder, "hh.dta", "sex"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
             // As the browser's label editor stores an edit, then the user closes the browser.
             OnceOpen<DataBrowser>(browser =>
             {
@@ -204,7 +204,7 @@ namespace VelnoTro.Tests
         {
             IModule module = SetUpModule();
             var dc = new DatasetsContainer();
-            dc.Add(new TVelnotroFile(MakeDataset("hh.dta", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
+            dc.Add(new TVelnotroFile(MakeDataset(_folder, "hh.dta", "age"), Path.Combine(_folder, "Work", "s.dta"), "HH", null));
             bool opened = false;
             OnceOpen<AddNewVar>(form => { opened = true; form.Close(); });
 
@@ -287,7 +287,7 @@ namespace VelnoTro.Tests
         public void AWebDatasetIsDownloadedBeforeItsWorkingCopyIsMade()
         {
             IModule module = SetUpModule();
-            MakeDataset("round1.dta", "hhid", "age");
+            MakeDataset(_folder, "round1.dta", "hhid", "age");
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
