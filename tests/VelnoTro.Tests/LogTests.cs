@@ -18,6 +18,9 @@ namespace VelnoTro.Tests
         {
             string logName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".log");
             int listeners = Trace.Listeners.Count;
+            // Sessions other tests left write to Trace from their finalizers: let those run first.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             try
             {
                 Log.SetLogName(logName);
