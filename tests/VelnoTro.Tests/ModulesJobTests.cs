@@ -333,6 +333,26 @@ namespace VelnoTro.Modules.Jobmod {
         }
 
         [Fact]
+        public void ARecodeEnteredInTheMissingValuesGridMarksTheProjectChangedAndGoesToTheJob()
+        {
+            CommonM module = SwitchToTestModule();
+            var recode = (Control) InputsDispatcher.GetControlByTag("jobmod", "RECMISS");
+            ((IInputControl) recode).SetStringValue("1");
+            DataGridView grid = recode.Parent.Controls.OfType<DataGridView>().Single();
+            module.ModuleInfo.ChangedSettings = false;
+
+            grid.Rows.Add("age", "");
+            grid.Rows[0].Cells[1].Value = "99";
+            Assert.True(module.ModuleInfo.ChangedSettings);
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+
+            var job = new cIni(module.ModuleInfo.FN_Job);
+            Assert.Equal("1", job.ReadValue("INPUTS", "RECMISS"));
+            Assert.Equal("YWdl,OTk=", job.ReadValue("INPUTS", "MV_GRID"));
+        }
+
+        [Fact]
         public void BatchJobLoadsTheProjectSelectsItsTablesAndGeneratesWithItsSettings()
         {
             CommonM module = SwitchToTestModule();

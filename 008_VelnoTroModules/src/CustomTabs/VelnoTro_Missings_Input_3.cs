@@ -2,25 +2,59 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
+using VelnoTro.Config;
+using VelnoTro.Controls;
+using VelnoTro.Core.Interfaces;
 using VelnoTro.Local;
+using VelnoTro.Utils;
 
 namespace VelnoTro.Modules.CustomTabs
 {
     /// <summary>
     /// The missing-values grid: rows of variables and the values to recode as missing. Its value
     /// (input MV_GRID) is rows joined by '\', each "variables,values" in Base64 UTF-8, as the
-    /// engine's MissRecode.do writer reads it.
+    /// engine's MissRecode.do writer reads it. A module input: saved to and loaded from the
+    /// project and job files as the other inputs are.
     /// </summary>
-    internal class VelnoTro_Missings_Input_3 : DataGridView
+    internal class VelnoTro_Missings_Input_3 : DataGridView, IInputControl
     {
-        public string TagVelnotro = "MV_GRID";
+        public string TagVelnotro { get; set; } = "MV_GRID";
 
         public VelnoTro_Missings_Input_3()
         {
             Columns.Add("VARS", "Variables");
             Columns.Add("VALUES", "Missing values");
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            CellValueChanged += (s, e) => InputsDispatcher.InputsChanged(this);
+            UserDeletedRow += (s, e) => InputsDispatcher.InputsChanged(this);
+            InputsDispatcher.RegisterInputAsSubscriber(this);
         }
+
+        public IModule AssignedParentModule { get; private set; }
+        public void SetParentModule(IModule m) { AssignedParentModule = m; }
+
+        public string StringValue { get { return GetStringValue(); } }
+
+        public string ProduceTags { get { return StringValue == "" ? "" : TagVelnotro; } }
+
+        /// <summary>
+        /// As the other inputs: an empty grid is not written, a missing key empties the grid.
+        /// </summary>
+        public void SaveToFile(cIni iniFile)
+        {
+            if (StringValue != "") iniFile.WriteValue(Configuration.Const_File_Inputs_Section, TagVelnotro, StringValue);
+        }
+
+        public void LoadFromFile(cIni iniFile)
+        {
+            SetStringValue(iniFile.ReadValue(Configuration.Const_File_Inputs_Section, TagVelnotro, ""));
+        }
+
+        public void AssignProperTexts() { }
+        public void ClearErrorCondition() { }
+        public void SetErrorCondition() { }
+        public void SetErrorCondition(string msg) { }
+        public void SetHilite(bool value) { }
 
         public void Localize()
         {
