@@ -328,7 +328,7 @@ namespace VelnoTro.Modules.Manager {
             if (moduleTag == null) {
                 return string.Empty;
             }
-            return TEXT.GetValue("velnotro", "MODULES_HINTS", moduleTag.ToLower());
+            return TEXT.GetGlobalValue("velnotro", "MODULES_HINTS", moduleTag.ToLower());
         }
 
         public static string ModuleGroupByTag(string moduleTag) {
@@ -359,7 +359,7 @@ namespace VelnoTro.Modules.Manager {
         public static string GroupHintByGroupTag(string groupTag) {
             return groupTag == string.Empty
                 ? string.Empty
-                : TEXT.GetValue("VelnoTro", "GROUPS_HINTS", groupTag);
+                : TEXT.GetGlobalValue("velnotro", "GROUPS_HINTS", groupTag);
         }
 
         public static bool ModuleIsEnabled(string moduleTag) {
