@@ -106,6 +106,7 @@ namespace VelnoTro.Modules.Jobmod {
                 Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes(
                     "[MODULE]\r\nNAME=Job module\r\n[jobmod_t1]\r\ntitle=Households by area\r\n[jobmod_t2]\r\ntitle=Weighted households\r\n"));
                 Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[jobmod_TREE]\r\nROOT=t1 t2\r\n"));
+                Put(zip, "INI/Fields_ENG.ini", Encoding.ASCII.GetBytes("[AREA]\r\nlabel=Area\r\n"));
             }
 
             // The program's host: splash (progress while modules load) and main form (the tab
@@ -227,6 +228,34 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.Equal(1, stats.Feasible);
             Assert.Equal(2, stats.Total);
             Assert.True(t1.Selected);
+        }
+
+        /// <summary>
+        /// With the shipped interface and field texts, no caption or label of the module page, of
+        /// the pages its Tools items show, or of those items is left as a "#key#" marker ("##" is
+        /// an unnamed control, which has no key).
+        /// </summary>
+        [Fact]
+        public void ModulePageAndItsToolsItemsHaveTheirEnglishTexts()
+        {
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "001_VelnoTro", "session", "INI");
+            foreach (string file in Directory.GetFiles(shipped))
+                File.Copy(file, Path.Combine(_root, "session", "INI", Path.GetFileName(file)), true);
+            var items = new List<ToolStripMenuItem>();
+            Mock.Get(Configuration.MainFormReference).Setup(f => f.IntegrateCustomTabMenuItem(It.IsAny<ToolStripMenuItem>()))
+                .Callback<ToolStripMenuItem>(items.Add);
+            ForgetTexts();
+            ForgetLoadedModules();
+
+            CommonM module = SwitchToTestModule();
+            items.ForEach(i => i.PerformClick());
+
+            Func<Control, IEnumerable<string>> texts = null;
+            texts = c => new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(texts));
+            var markers = items.Select(i => i.Text).Concat(texts(module.Page))
+                .Where(t => t.Length > 2 && !VelnoTro.Local.TEXT.IsValidTranslation(t));
+            Assert.Equal(4, items.Count);
+            Assert.Empty(markers);
         }
 
         [Fact]
