@@ -111,7 +111,7 @@ namespace VelnoTro.Modules.Jobmod {
                 Put(zip, "INI/tables_ENG.ini", Encoding.ASCII.GetBytes(
                     "[MODULE]\r\nNAME=Job module\r\n[jobmod_t1]\r\ntitle=Households by area\r\n[jobmod_t2]\r\ntitle=Weighted households\r\n"));
                 Put(zip, "INI/tree.ini", Encoding.ASCII.GetBytes("[jobmod_TREE]\r\nROOT=t1 t2\r\n"));
-                Put(zip, "INI/Fields_ENG.ini", Encoding.ASCII.GetBytes("[AREA]\r\nlabel=Area\r\n"));
+                Put(zip, "INI/Fields_ENG.ini", Encoding.ASCII.GetBytes("[AREA]\r\nlabel=Area\r\n[ZONE]\r\nlabel=Zone\r\n"));
             }
 
             // The program's host: splash (progress while modules load) and main form (the tab
