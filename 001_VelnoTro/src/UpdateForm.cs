@@ -201,7 +201,7 @@ namespace VelnoTro
             Configuration.WriteStringValue(RegStatus.reg_section, "Sent", "0");
         }
 
-        private static void RunNewInstallAndExit(string newInstallFileName)
+        private void RunNewInstallAndExit(string newInstallFileName)
         {
             string brokerPath = Configuration.FileInProgramDirectory("UpdateBroker.exe");
             if (File.Exists(brokerPath))
@@ -214,7 +214,7 @@ namespace VelnoTro
             RunNewInstallAndExitLegacy(newInstallFileName);
         }
 
-        private static void RunNewInstallAndExitLegacy(string newInstallFileName)
+        private void RunNewInstallAndExitLegacy(string newInstallFileName)
         {
             var process = new Process
             {
@@ -223,10 +223,10 @@ namespace VelnoTro
             process.StartInfo.Arguments = string.Format(" /S /D={0}", Configuration.ProgramDirectory);
             process.Start();
 
-            Application.Exit();
+            DialogResult = DialogResult.OK;
         }
 
-        private static void RunBrokerAndExit(string newInstallFileName)
+        private void RunBrokerAndExit(string newInstallFileName)
         {
             string brokerInProgram = Configuration.FileInProgramDirectory("UpdateBroker.exe");
             string brokerInTemp = UFile.MyGetTempFileName("BROKER");
@@ -256,7 +256,7 @@ namespace VelnoTro
             };
             process.Start();
 
-            Application.Exit();
+            DialogResult = DialogResult.OK;
         }
 
         public static void CheckForUpdates()
@@ -289,7 +289,7 @@ namespace VelnoTro
                 string message = string.Format(msgInvalidUpdateURL, updateLocation);
                 updateform.label1.Text = message;
             }
-            updateform.ShowDialog();
+            if (updateform.ShowDialog() == DialogResult.OK) Application.Exit();
         }
 
         private static string UpdateNotificationString()

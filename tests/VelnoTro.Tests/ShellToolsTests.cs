@@ -172,6 +172,40 @@ namespace VelnoTro.Tests
         }
 
         /// <summary>
+        /// The Updates dialog runs inside the main window's message loop, as Help - Check for
+        /// Updates shows it; that loop (and the program) ends once the installer is started.
+        /// </summary>
+        [Fact]
+        public void AnAcceptedUpdateEndsTheProgramOnceTheInstallerIsStarted()
+        {
+            OwnSettingsAndSession();
+            string installer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateSiteServer.InstallerName);
+            using (UpdateSiteServer site = StartSite("9.0.0.0", UFile.GetMD5HashFromFile(installer)))
+            {
+                File.Copy(installer, Path.Combine(_root, "site", UpdateSiteServer.InstallerName), true);
+                Configuration.WriteStringValue("UPDATES", "URL", site.Url);
+                var main = new Form();
+                var program = new ApplicationContext(main);
+                bool clicked = false, ended = true;
+                int ticks = 0;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<UpdateForm>().FirstOrDefault();
+                    if (form != null && !clicked) form.BeginInvoke((Action)(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick()));
+                    clicked |= form != null;
+                    // Still running after 30 s: a window of the test's own lets the loop end.
+                    if (++ticks >= 150) { ended = false; program.MainForm = new Form(); program.MainForm.Show(); Application.Exit(); }
+                };
+                main.Shown += (s, e) => { timer.Start(); UpdateForm.CheckForUpdates(); };
+                Application.Run(program);
+                timer.Dispose();
+
+                Assert.True(ended);
+            }
+        }
+
+        /// <summary>
         /// Mono's message box draws its text itself; the text is a field of the box.
         /// </summary>
         private static string MessageOf(Form box)
