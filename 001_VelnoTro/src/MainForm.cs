@@ -789,8 +789,7 @@ namespace VelnoTro
             try
             {
                 UFile.SafeDelete(tmpname);
-                wc.DownloadFileAsync(uriAsm, tmpname);
-                while (wc.IsBusy) ;
+                wc.DownloadFile(uriAsm, tmpname);
 
                 var fi = new FileInfo(tmpname);
                 // An empty download counts as a failure and is handled by the catch below.

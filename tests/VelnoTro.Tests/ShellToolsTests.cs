@@ -1,13 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DSContainer.Core;
+using ICSharpCode.SharpZipLib.Zip;
+using Moq;
 using UpdateSite;
 using VelnoTro.Config;
 using VelnoTro.Core.Config;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Modules.Manager;
 using VelnoTro.Utils;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace VelnoTro.Tests
 {
@@ -202,6 +209,44 @@ namespace VelnoTro.Tests
                 timer.Dispose();
 
                 Assert.True(ended);
+            }
+        }
+
+        /// <summary>
+        /// File - Open URL downloads on the window's thread, to which the download's completion is
+        /// posted (a WindowsFormsSynchronizationContext).
+        /// </summary>
+        [Fact]
+        public void OpenUrlOpensTheProjectAtTheAddress()
+        {
+            OwnSettingsAndSession();
+            using (UpdateSiteServer site = StartSite("9.0.0.0", null))
+            {
+                File.WriteAllText(Path.Combine(_root, "site", "herds.velnotro"), "[HEADER]\r\nmodule=livestock\r\n");
+                string loaded = null;
+                var module = new Mock<IModuleExt> { DefaultValue = DefaultValue.Mock };
+                module.As<IUserReadyModule>().Setup(m => m.UserLoadFromIniFile(It.IsAny<string>())).Callback<string>(p => loaded = File.ReadAllText(p));
+                // The module dispatcher, on first use, needs a module beside the program.
+                string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
+                Directory.CreateDirectory(adam);
+                using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "urltest.adam")))) zip.PutNextEntry(new ZipEntry("INI/tables_eng.ini"));
+                Configuration.SplashProgress = Mock.Of<ISplashForm>(f => f.Bar == new ProgressBar());
+                ModulesDispatcher.CurrentModule = module.Object;
+                var window = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    using (var main = new MainForm())
+                        typeof(MainForm).GetMethod("OpenWebProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { site.Url + "herds.velnotro" });
+                }) { IsBackground = true };
+                window.SetApartmentState(ApartmentState.STA);
+                window.Start();
+                bool done = window.Join(30000);
+                ModulesDispatcher.CurrentModule = null;
+                Configuration.MainFormReference = null;
+                Configuration.SplashProgress = null;
+
+                Assert.True(done);
+                Assert.Equal("[HEADER]\r\nmodule=livestock\r\n", loaded);
             }
         }
 
