@@ -1,13 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DSContainer.Core;
+using ICSharpCode.SharpZipLib.Zip;
+using Moq;
 using UpdateSite;
 using VelnoTro.Config;
 using VelnoTro.Core.Config;
+using VelnoTro.Core.Interfaces;
+using VelnoTro.Modules.Manager;
 using VelnoTro.Utils;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace VelnoTro.Tests
 {
@@ -168,6 +175,78 @@ namespace VelnoTro.Tests
                     Assert.Equal(version == "9.0.0.0" ? "Newer" : "Latest", label);
                     Assert.Equal(version == "9.0.0.0", boxShown);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The Updates dialog runs inside the main window's message loop, as Help - Check for
+        /// Updates shows it; that loop (and the program) ends once the installer is started.
+        /// </summary>
+        [Fact]
+        public void AnAcceptedUpdateEndsTheProgramOnceTheInstallerIsStarted()
+        {
+            OwnSettingsAndSession();
+            string installer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateSiteServer.InstallerName);
+            using (UpdateSiteServer site = StartSite("9.0.0.0", UFile.GetMD5HashFromFile(installer)))
+            {
+                File.Copy(installer, Path.Combine(_root, "site", UpdateSiteServer.InstallerName), true);
+                Configuration.WriteStringValue("UPDATES", "URL", site.Url);
+                var main = new Form();
+                var program = new ApplicationContext(main);
+                bool clicked = false, ended = true;
+                int ticks = 0;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<UpdateForm>().FirstOrDefault();
+                    if (form != null && !clicked) form.BeginInvoke((Action)(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick()));
+                    clicked |= form != null;
+                    // Still running after 30 s: a window of the test's own lets the loop end.
+                    if (++ticks >= 150) { ended = false; program.MainForm = new Form(); program.MainForm.Show(); Application.Exit(); }
+                };
+                main.Shown += (s, e) => { timer.Start(); UpdateForm.CheckForUpdates(); };
+                Application.Run(program);
+                timer.Dispose();
+
+                Assert.True(ended);
+            }
+        }
+
+        /// <summary>
+        /// File - Open URL downloads on the window's thread, to which the download's completion is
+        /// posted (a WindowsFormsSynchronizationContext).
+        /// </summary>
+        [Fact]
+        public void OpenUrlOpensTheProjectAtTheAddress()
+        {
+            OwnSettingsAndSession();
+            using (UpdateSiteServer site = StartSite("9.0.0.0", null))
+            {
+                File.WriteAllText(Path.Combine(_root, "site", "herds.velnotro"), "[HEADER]\r\nmodule=livestock\r\n");
+                string loaded = null;
+                var module = new Mock<IModuleExt> { DefaultValue = DefaultValue.Mock };
+                module.As<IUserReadyModule>().Setup(m => m.UserLoadFromIniFile(It.IsAny<string>())).Callback<string>(p => loaded = File.ReadAllText(p));
+                // The module dispatcher, on first use, needs a module beside the program.
+                string adam = Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar);
+                Directory.CreateDirectory(adam);
+                using (var zip = new ZipOutputStream(File.Create(Path.Combine(adam, "urltest.adam")))) zip.PutNextEntry(new ZipEntry("INI/tables_eng.ini"));
+                Configuration.SplashProgress = Mock.Of<ISplashForm>(f => f.Bar == new ProgressBar());
+                ModulesDispatcher.CurrentModule = module.Object;
+                var window = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    using (var main = new MainForm())
+                        typeof(MainForm).GetMethod("OpenWebProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { site.Url + "herds.velnotro" });
+                }) { IsBackground = true };
+                window.SetApartmentState(ApartmentState.STA);
+                window.Start();
+                bool done = window.Join(30000);
+                ModulesDispatcher.CurrentModule = null;
+                Configuration.MainFormReference = null;
+                Configuration.SplashProgress = null;
+
+                Assert.True(done);
+                Assert.Equal("[HEADER]\r\nmodule=livestock\r\n", loaded);
             }
         }
 
