@@ -51,7 +51,8 @@ public static class Measure
             double alpha = bearing.Radians;
             double phi1 = p.LatGeodetic.Radians;
             double dM = s * Math.Cos(alpha);
-            double phi2 = Wgs84.LatitudeFromMeridianArc(Wgs84.MeridianArc(phi1) + dM);
+            double m1 = Wgs84.MeridianArc(phi1);
+            double phi2 = Wgs84.LatitudeFromMeridianArc(m1 + dM);
             if (Math.Abs(phi2) >= Math.PI / 2)
             {
                 return GeoPoint.FromGeodetic(Math.Sign(phi2) * 90.0, p.Lon.Degrees);
@@ -59,7 +60,7 @@ public static class Measure
             // phi2 comes from the meridian-arc series, so dPsi is taken from the start latitude as
             // that series gives it; the series' small error would otherwise swamp a short dM. With
             // no meridian distance to speak of (an east/west course) the line runs along the parallel.
-            double dPsi = Wgs84.Meridional(phi2) - Wgs84.Meridional(Wgs84.LatitudeFromMeridianArc(Wgs84.MeridianArc(phi1)));
+            double dPsi = Wgs84.Meridional(phi2) - Wgs84.Meridional(Wgs84.LatitudeFromMeridianArc(m1));
             double q = Math.Abs(dM) > 0.1 ? dM / dPsi : Wgs84.PrimeVerticalRadius(phi1) * Math.Cos(phi1);
             double dLon = s * Math.Sin(alpha) / q;
             return GeoPoint.FromGeodetic(Wgs84.ToDegrees(phi2), Wgs84.WrapLonDegrees(p.Lon.Degrees + Wgs84.ToDegrees(dLon)));
