@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Moq;
 using VelnoTro.Config;
@@ -9,6 +11,7 @@ using VelnoTro.Core.Interfaces;
 using VelnoTro.Library;
 using VelnoTro.Local;
 using VelnoTro.Modules;
+using VelnoTro.Modules.Manager;
 using Xunit;
 
 namespace VelnoTro.Tests
@@ -99,6 +102,61 @@ namespace VelnoTro.Tests
                     Assert.True(v.IsTableFeasible("emp_vulnerable"));
                     Assert.False(v.IsTableFeasible("pov_sex_age"));
                 }
+            });
+        }
+
+        /// <summary>
+        /// With the shipped texts merged as the modules manager merges them, every label of the
+        /// module's page, every input's status-bar hint and every radio item's label and hint has
+        /// its text: none is a "#key#" marker.
+        /// </summary>
+        [Theory]
+        [InlineData("agro", typeof(VelnoTro.Modules.Agro.VelnotroModuleDefinitionSupplier), "009_VelnoTroModulesAgro")]
+        [InlineData("edu", typeof(VelnoTro.Modules.Edu.VelnotroModuleDefinitionSupplier), "010_VelnoTroModulesEdu")]
+        [InlineData("finhealth", typeof(VelnoTro.Modules.Finhealth.VelnotroModuleDefinitionSupplier), "011_VelnoTroModulesFinhealth")]
+        [InlineData("fssm", typeof(VelnoTro.Modules.FSSM.VelnotroModuleDefinitionSupplier), "012_VelnoTroModulesFSSM")]
+        [InlineData("gender", typeof(VelnoTro.Modules.Gender.VelnotroModuleDefinitionSupplier), "013_VelnoTroModulesGender")]
+        [InlineData("health", typeof(VelnoTro.Modules.Health.VelnotroModuleDefinitionSupplier), "014_VelnoTroModulesHealth")]
+        [InlineData("labor", typeof(VelnoTro.Modules.Labor.VelnotroModuleDefinitionSupplier), "015_VelnoTroModulesLabor")]
+        [InlineData("laborilo", typeof(VelnoTro.Modules.Laborilo.VelnotroModuleDefinitionSupplier), "016_VelnoTroModulesLaborilo")]
+        [InlineData("livestock", typeof(VelnoTro.Modules.Livestock.VelnotroModuleDefinitionSupplier), "017_VelnoTroModulesLivestock")]
+        [InlineData("poverty", typeof(VelnoTro.Modules.Poverty.VelnotroModuleDefinitionSupplier), "019_VelnoTroModulesPoverty")]
+        [InlineData("povineq", typeof(VelnoTro.Modules.Povineq.VelnotroModuleDefinitionSupplier), "020_VelnoTroModulesPovineq")]
+        [InlineData("rbf", typeof(VelnoTro.Modules.RBF.VelnotroModuleDefinitionSupplier), "021_VelnoTroModulesRBF")]
+        [InlineData("sp", typeof(VelnoTro.Modules.SP.VelnotroModuleDefinitionSupplier), "022_VelnoTroModulesSP")]
+        public void EveryLabelAndHintOfAModulePageHasItsText(string tag, Type supplier, string folder)
+        {
+            WithModuleSession(tag, () =>
+            {
+                var definition = ((IVelnotroModuleDefinitionSupplier) Activator.CreateInstance(supplier)).GetVelnotroModuleDefinition();
+                string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..");
+                foreach (string file in Directory.GetFiles(Path.Combine(source, "001_VelnoTro", "session", "INI")))
+                    File.Copy(file, VelnoTro_Session.FileInSessionFolder(Path.Combine("INI", Path.GetFileName(file))), true);
+                foreach (string file in Directory.GetFiles(Path.Combine(source, folder, "INI")))
+                    File.Copy(file, VelnoTro_Session.FileInAdamFolder(Path.Combine("INI", Path.GetFileName(file)), tag), true);
+                var modules = new Dictionary<string, IVelnotroModuleDefinition> { { tag, definition } };
+                var merger = new VelnotroModuleIniFilesMerger(VelnoTro_Session.FileInSessionFolder("ADAM" + Path.DirectorySeparatorChar), null, null, null);
+                merger.MergeLngFiles(modules, "fields_");
+                merger.CreateCommonFieldsNeu(modules);
+
+                var tabs = (IInputTabs) Activator.CreateInstance(definition.InputsType);
+                var module = new Mock<IModuleExt>();
+                module.Setup(m => m.ThisModuleProto.ModuleTag).Returns(tag);
+                tabs.SetParentModule(module.Object);
+                tabs.Localize();
+                Func<Control, IEnumerable<string>> texts = null;
+                texts = c =>
+                {
+                    // A radio group reads a label and a hint per item; one not given its items yet has a single empty item.
+                    var radio = c as RadioGroupControl;
+                    if (radio != null)
+                        return radio.GetItems().Where(i => i != "")
+                            .SelectMany(i => new[] { "label", "hint" }.Select(a => TEXT.GetProperFieldAttribute(radio.Tag_VelnoTro + "." + i, a, tag)));
+                    var input = c as InputContainer;
+                    return new[] { c.Text, input == null || string.IsNullOrEmpty(input.TagVelnotro) ? "" : input.HintText }
+                        .Concat(c.Controls.Cast<Control>().SelectMany(texts));
+                };
+                Assert.Empty(texts(tabs.InputPages).Where(t => t.Length > 2 && !TEXT.IsValidTranslation(t)));
             });
         }
 
