@@ -24,7 +24,7 @@ namespace StataStandIn
     /// variable of the datasets fails (ResultCode 111, Stata's "variable not found") with its
     /// message; the others still land.
     /// </summary>
-    internal class DataWork
+    internal partial class DataWork
     {
         private const string VariableNotFound = "111";
         private static readonly string[] Statistics = { "Count", "Mean", "Min", "Max" };
@@ -193,6 +193,7 @@ namespace StataStandIn
                 Summarize(v.Value, v.Key, by, byData, text);
             }
             File.WriteAllText(Path.Combine(_work, dataFile), text.ToString());
+            WriteGraphData(section);
 
             _list.WriteValue(section, "ResultCode", "0");
             _list.WriteValue(section, "type", "1");

@@ -1,0 +1,274 @@
+// Stand-in for Stata (see Program.cs): the data files the modules' Graphers draw a graph table
+// from, <MODULE>_<table>.dta (or <MODULE>_<table>_y1.dta where the Grapher counts years), written
+// through 034 with the variables the Grapher method reads.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DSContainer.Core;
+using DSContainer.Core.Variables;
+
+namespace StataStandIn
+{
+    internal partial class DataWork
+    {
+        /// <summary>
+        /// Per graph table: an optional `y` (one year's file, _y1.dta), the rows, and the variables
+        /// `name=expression`. Rows: `p:IN` the percentiles 0, .01, .., 1 of input IN's variable;
+        /// `g:IN` its categories; `qN:IN` its N quantile groups; `a:IN` its five-year groups (code
+        /// the group's upper age + 1); `t:IN` all rows in one. Expressions: `p`, `code`, `lbl`
+        /// (row label), `name` (label of the rows' variable), `cnt`, `share`, `mean:IN`, and on
+        /// percentile rows `conc:IN` (cumulative share of IN in the rows' order), `gl:IN` (cumulative
+        /// sum over all rows), `qv:IN` (IN's value at the percentile), `med:IN` (its median), `kd:IN`
+        /// (its normal kernel density at that value, Silverman's bandwidth) and `gap:IN`, `gap2:IN`
+        /// (mean shortfall below that value, and squared); then conditions
+        /// `@IN#k` (IN is its k-th category) or `@A<B`, and a factor `*F`. A share is the percent of
+        /// the rows meeting every condition among those meeting all but the last (without
+        /// conditions, of all rows). `{k}` repeats a variable over the categories of the input with
+        /// `#{k}`. A variable's label is that of its input with its conditions, else its conditions,
+        /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values.
+        /// </summary>
+        private static readonly Dictionary<string, string> Graphs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["FINHEALTH_g161"] = "p:TOTCONS p=p s1=conc:TAX",
+            ["FINHEALTH_g162"] = "p:TOTCONS p=p s1=conc:OOP",
+            ["FINHEALTH_g182"] = "p:TOTCONS p=p totexp=conc:OOP",
+            ["FINHEALTH_g16"] = "q5:TOTCONS over=code over_lbl=lbl val1=mean:OOP",
+            ["GENDER_glfp_agri_dec"] = "q10:WA dec=code s1_m=mean:AGRI@GENDER#1*100 s2_m=share@GENDER#1 s1_f=mean:AGRI@GENDER#2*100 s2_f=share@GENDER#2",
+            ["GENDER_gwomen_agri_dec"] = "q10:WA dec=code s1=mean:AGRI@GENDER#2*100 s2=share@GENDER#2",
+            ["GENDER_glfp_wcat_dec"] = "q10:WA dec=code s{k}_m=share@GENDER#1@WORKCAT#{k} s{k}_f=share@GENDER#2@WORKCAT#{k}",
+            ["GENDER_gwomen_wcat_dec"] = "q10:WA dec=code s{k}=share@GENDER#2@WORKCAT#{k}",
+            ["GENDER_glfp_type"] = "g:GENDER over_lbl=lbl val=mean:EMPLOYED*100",
+            ["GENDER_glfp_women"] = "g:EMPLOYED over_lbl=lbl val=share@GENDER#2",
+            ["GENDER_gemp_sctr"] = "g:SECTOR over_lbl=lbl val=share@GENDER#2",
+            ["GENDER_gemp_occ"] = "g:OCCUPATION over_lbl=lbl val=share@GENDER#2",
+            ["GENDER_gpyramid"] = "y a:AGE agegr=code left_t=cnt@GENDER#1 right_t=cnt@GENDER#2",
+            ["GENDER_gpop"] = "t:GENDER over_lbl1=name over_lbl2=lbl y1=share@GENDER#1 y2=share@GENDER#2",
+            ["GENDER_ghh_pov"] = "g:GENDER over_lbl1=name over_lbl2=lbl y1=share@HEAD#2@WA<PLINE y2=share@HEAD#2@PLINE<WA",
+            ["GENDER_ghh_distr"] = "g:GENDER over_lbl1=name over_lbl2=lbl y1=share@HEAD#2 y2=share@HEAD#1",
+            ["GENDER_ghh_distr1"] = "g:GENDER over_lbl1=name over_lbl2=lbl y1=share@HEAD#2 y2=share@HEAD#1",
+            ["GENDER_mf_conccurve"] = "p:WORKCAT p=p*100 y1=conc:WORKCAT@GENDER#1*100 y2=conc:WORKCAT@GENDER#2*100",
+            ["GENDER_gwage_oaxaca"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["GENDER_gwage_oaxaca_sel"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["GENDER_gwage_oaxaca_full"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["GENDER_gwage_oaxaca_sel_full"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["GENDER_gself_oaxaca"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["GENDER_gself_oaxaca_full"] = "g:GENDER over_lbl=lbl y1=mean:EARNINGS y2=mean:HOURS",
+            ["HEALTH_gcout"] = "p:WA p=p s1=conc:HEALTHOUTCOME",
+            ["HEALTH_gcutil"] = "p:WA p=p s1=conc:HEALTHUTIL",
+            ["HEALTH_gstdsia"] = "p:WA p=p s1=conc:WA",
+            ["HEALTH_gpropcst"] = "p:WA p=p s1=conc:WA",
+            ["HEALTH_glnrcst"] = "p:WA p=p s1=conc:WA",
+            ["HEALTH_g15a"] = "q5:WA over_lbl=lbl s1=mean:HEALTHOUTCOME",
+            ["HEALTH_g15b"] = "q5:WA over_lbl=lbl s1=mean:HEALTHOUTCOME",
+            ["HEALTH_g151a"] = "q5:WA over_lbl=lbl s1=mean:HEALTHUTIL",
+            ["HEALTH_g151b"] = "q5:WA over_lbl=lbl s1=mean:HEALTHUTIL",
+            ["LABOR_ginequality"] = "y g:EDUCAT over=code over_lbl=lbl s1=mean:WA",
+            ["LABOR_gearn_workcat"] = "y g:WORKCAT over=code over_lbl=lbl s1_ag=mean:EARNINGS",
+            ["LABOR_geduc_sector"] = "y g:SECTOR over=code over_lbl=lbl s{k}=share@EDUCAT#{k}",
+            ["LABOR_gempl_prmd"] = "y a:AGE agegr=code agegr_lbl=lbl div=1 left_t=cnt@URBAN#1 right_t=cnt@URBAN#2 left_p=cnt@URBAN#1@EMPLOYED#2 right_p=cnt@URBAN#2@EMPLOYED#2",
+            ["LABOR_gstat_pie"] = "g:EMPLOYED over_lbl=lbl y1=share",
+            ["LABOR_gpov_workcat_ur"] = "y g:WORKCAT over=code over_lbl=lbl s1=share@URBAN#2@WA<PLINE s2=share@URBAN#1@WA<PLINE",
+            ["LABOR_gpov_status_ur"] = "y g:EMPLOYED over=code over_lbl=lbl s1=share@URBAN#2@WA<PLINE s2=share@URBAN#1@WA<PLINE",
+            ["LABOR_gpov_hhstatus_ur"] = "y g:HEAD over=code over_lbl=lbl s1=share@URBAN#2@WA<PLINE s2=share@URBAN#1@WA<PLINE",
+            ["LABOR_gpov_status"] = "t:AGE over_lbl=lbl s{k}=share@EMPLOYED#{k}@WA<PLINE",
+            ["LABOR_gpov_hhstatus"] = "t:AGE over_lbl=lbl s{k}=share@HEAD#{k}@WA<PLINE",
+            ["LABOR_gpov_workcat"] = "t:AGE over_lbl=lbl s{k}=share@WORKCAT#{k}@WA<PLINE",
+            ["LABOR_gpoor_sector"] = "y g:SECTOR over=code over_lbl=lbl s1=share@WA<PLINE s2=share@PLINE<WA",
+            ["LABOR_gpoor_status"] = "y g:EMPLOYED over=code over_lbl=lbl s1=share@WA<PLINE s2=share@PLINE<WA",
+            ["LABOR_gemp_workcat"] = "y g:WORKCAT over=code over_lbl=lbl s1=share@WA<PLINE s2=share@PLINE<WA",
+            ["POVINEQ_glorenz"] = "p:WA p=p y1t=conc:WA y1u=conc:WA@URBAN#2 y1r=conc:WA@URBAN#1",
+            ["POVINEQ_gglorenz"] = "p:WA p=p div_y=1 y1t=gl:WA y1u=gl:WA@URBAN#2 y1r=gl:WA@URBAN#1",
+            ["POVINEQ_gquantiles"] = "p:WA q=p div_y=1 y1t=qv:WA y1u=qv:WA@URBAN#2 y1r=qv:WA@URBAN#1",
+            ["POVINEQ_gpovinc"] = "p:WA p=p div_x=1 x1t=qv:WA x1u=qv:WA@URBAN#2 x1r=qv:WA@URBAN#1",
+            ["POVINEQ_gpyramid"] = "y a:AGE agegr=code left_t=cnt@URBAN#1 right_t=cnt@URBAN#2 left_p=cnt@URBAN#1@WA<PLINE right_p=cnt@URBAN#2@WA<PLINE",
+            ["GENDER_earinigs_pdf1"] = "p:EARNINGS div_x=1 x1m=qv:EARNINGS@GENDER#1@WORKCAT#1 y1m=kd:EARNINGS@GENDER#1@WORKCAT#1 m1m=med:EARNINGS@GENDER#1@WORKCAT#1 x2m=qv:EARNINGS@GENDER#1@WORKCAT#2 y2m=kd:EARNINGS@GENDER#1@WORKCAT#2 m2m=med:EARNINGS@GENDER#1@WORKCAT#2 x1f=qv:EARNINGS@GENDER#2@WORKCAT#1 y1f=kd:EARNINGS@GENDER#2@WORKCAT#1 m1f=med:EARNINGS@GENDER#2@WORKCAT#1 x2f=qv:EARNINGS@GENDER#2@WORKCAT#2 y2f=kd:EARNINGS@GENDER#2@WORKCAT#2 m2f=med:EARNINGS@GENDER#2@WORKCAT#2",
+            ["GENDER_earinigs_pdf2"] = "p:EARNINGS div_x=1 x1m=qv:EARNINGS@GENDER#1@WORKCAT#1 y1m=kd:EARNINGS@GENDER#1@WORKCAT#1 m1m=med:EARNINGS@GENDER#1@WORKCAT#1 x2m=qv:EARNINGS@GENDER#1@WORKCAT#2 y2m=kd:EARNINGS@GENDER#1@WORKCAT#2 m2m=med:EARNINGS@GENDER#1@WORKCAT#2 x1f=qv:EARNINGS@GENDER#2@WORKCAT#1 y1f=kd:EARNINGS@GENDER#2@WORKCAT#1 m1f=med:EARNINGS@GENDER#2@WORKCAT#1 x2f=qv:EARNINGS@GENDER#2@WORKCAT#2 y2f=kd:EARNINGS@GENDER#2@WORKCAT#2 m2f=med:EARNINGS@GENDER#2@WORKCAT#2",
+            ["POVINEQ_gdensity"] = "p:WA div_x=1 x1t=qv:WA y1t=kd:WA m1t=med:WA x1u=qv:WA@URBAN#2 y1u=kd:WA@URBAN#2 m1u=med:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=kd:WA@URBAN#1 m1r=med:WA@URBAN#1",
+            ["POVINEQ_gpovdef"] = "p:WA div_x=1 div_y=1 x1t=qv:WA y1t=gap:WA x1u=qv:WA@URBAN#2 y1u=gap:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=gap:WA@URBAN#1",
+            ["POVINEQ_gpovsev"] = "p:WA div_x=1 div_y=1 x1t=qv:WA y1t=gap2:WA x1u=qv:WA@URBAN#2 y1u=gap2:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=gap2:WA@URBAN#1",
+            ["SP_graph1"] = "p:WELAGG p=p wa=conc:WELAGG",
+        };
+
+        private void WriteGraphData(string section)
+        {
+            string spec;
+            if (!Graphs.TryGetValue(section, out spec)) return;
+            string[] words = spec.Split(' ');
+            int w = words[0] == "y" ? 1 : 0;
+            string[] frame = words[w].Split(':');
+            string by = Variables(frame[1]).FirstOrDefault();
+            Container data = by != null ? Holding(by, frame[1]) : null;
+            if (data == null) return;
+            var rows = new Rows(this, data, frame[0], frame[1]);
+
+            var graph = new Container();
+            for (int r = 0; r < rows.Codes.Count; r++) graph.AddRow();
+            foreach (string word in words.Skip(w + 1))
+            {
+                Match k = Regex.Match(word, @"@(\w+)#\{k\}");
+                int repeat = k.Success ? rows.Categories(k.Groups[1].Value).Count : 1;
+                for (int i = 1; i <= repeat; i++)
+                {
+                    string[] column = word.Replace("{k}", i.ToString(CultureInfo.InvariantCulture)).Split(new[] { '=' }, 2);
+                    string label;
+                    object[] values = rows.Evaluate(column[1], out label);
+                    graph.AddVariable(values[0] is string ? VariableType.String : VariableType.Double, column[0]);
+                    graph.SetVarLabel(column[0], label);
+                    for (int r = 0; r < values.Length; r++) graph.SetValue(column[0], r, values[r]);
+                }
+            }
+            ContainerFacade.Save(graph, Path.Combine(_work, section + (w == 1 ? "_y1" : "") + ".dta"));
+        }
+
+        private class Rows
+        {
+            private readonly DataWork _job;
+            private readonly Container _data;
+            private readonly string _kind;
+            private readonly string _input;
+            private readonly double[] _x;
+            private readonly List<int>[] _members;
+            public readonly List<double> Codes = new List<double>();
+            private readonly List<string> _labels = new List<string>();
+
+            public Rows(DataWork job, Container data, string kind, string input)
+            {
+                _job = job;
+                _data = data;
+                _kind = kind;
+                _input = input;
+                _x = Values(input);
+                int[] valid = Enumerable.Range(0, data.Count).Where(i => _x[i] < Missing).OrderBy(i => _x[i]).ToArray();
+                if (kind == "p")
+                    for (int j = 0; j <= 100; j++) Add(j / 100.0, null);
+                else if (kind == "g")
+                    foreach (var c in Categories(input)) Add(c.Key, c.Value);
+                else if (kind == "t")
+                    Add(1, "Total");
+                int n = kind.StartsWith("q") ? int.Parse(kind.Substring(1), CultureInfo.InvariantCulture) : 0;
+                for (int j = 1; j <= n; j++) Add(j, "Q" + j);
+                Func<int, double> age = i => Math.Floor(_x[i] / 5) * 5 + 5;
+                if (kind == "a")
+                    foreach (double a in new SortedSet<double>(valid.Select(age))) Add(a, (a - 5) + "-" + (a - 1));
+                _members = Codes.Select(c => new List<int>()).ToArray();
+                for (int r = 0; r < valid.Length && kind != "p"; r++)
+                    _members[kind == "g" ? Codes.IndexOf(_x[valid[r]]) : kind == "a" ? Codes.IndexOf(age(valid[r])) : kind == "t" ? 0 : r * n / valid.Length].Add(valid[r]);
+            }
+
+            private void Add(double code, string label)
+            {
+                Codes.Add(code);
+                _labels.Add(label ?? Number(code));
+            }
+
+            /// <summary>
+            /// The input's variable in the rows' dataset, missing where absent.
+            /// </summary>
+            private double[] Values(string input)
+            {
+                string v = _job.Variables(input).FirstOrDefault();
+                bool found = v != null && _data.DoesVarExist(v) && _data.GetVarType(v) != VariableType.String;
+                return Enumerable.Range(0, _data.Count).Select(i => found ? _data.GetValueAsNumeric(v, i) : Missing).ToArray();
+            }
+
+            private string VarLabel(string input)
+            {
+                string v = _job.Variables(input).FirstOrDefault() ?? input;
+                return _data.DoesVarExist(v) && !string.IsNullOrEmpty(_data.GetVarLabel(v)) ? _data.GetVarLabel(v) : v;
+            }
+
+            /// <summary>
+            /// The input's values in order, with their value labels (else the number).
+            /// </summary>
+            public List<KeyValuePair<double, string>> Categories(string input)
+            {
+                string v = _job.Variables(input).FirstOrDefault();
+                double[] x = Values(input);
+                var found = new SortedDictionary<double, string>();
+                for (int i = 0; i < x.Length; i++)
+                    if (x[i] < Missing && !found.ContainsKey(x[i]))
+                        found[x[i]] = string.IsNullOrEmpty(_data.GetValueLabelsName(v)) ? Number(x[i]) : _data.GetValueAsString(v, i);
+                return found.ToList();
+            }
+
+            public object[] Evaluate(string expression, out string label)
+            {
+                string[] factor = expression.Split('*');
+                string[] conditions = factor[0].Split('@');
+                string[] head = conditions[0].Split(':');
+                string kind = head[0];
+                label = VarLabel(head.Length > 1 ? head[1] : _input);
+                var said = new List<string>();
+                var keep = new List<bool[]>();
+                foreach (string c in conditions.Skip(1))
+                {
+                    string[] less = c.Split('<');
+                    string[] cat = c.Split('#');
+                    bool[] pass = new bool[_data.Count];
+                    if (less.Length == 2)
+                    {
+                        double[] a = Values(less[0]), b = Values(less[1]);
+                        for (int i = 0; i < pass.Length; i++) pass[i] = a[i] < Missing && b[i] < Missing && a[i] < b[i];
+                        said.Add(VarLabel(less[0]) + " < " + VarLabel(less[1]));
+                    }
+                    else
+                    {
+                        var cats = Categories(cat[0]);
+                        int k = int.Parse(cat[1], CultureInfo.InvariantCulture);
+                        double[] x = Values(cat[0]);
+                        if (k > cats.Count) return Codes.Select(r => (object)Missing).ToArray();
+                        for (int i = 0; i < pass.Length; i++) pass[i] = x[i] == cats[k - 1].Key;
+                        said.Add(VarLabel(cat[0]) + "=" + cats[k - 1].Value);
+                    }
+                    keep.Add(pass);
+                }
+                if (said.Count > 0) label = head.Length > 1 ? label + " (" + string.Join(", ", said.ToArray()) + ")" : string.Join(", ", said.ToArray());
+                double scale = factor.Length > 1 ? double.Parse(factor[1], CultureInfo.InvariantCulture) : 1;
+                double[] y = head.Length > 1 ? Values(head[1]) : null;
+                Func<int, bool> all = i => keep.All(m => m[i]);
+                Func<int, bool> prior = i => keep.Take(keep.Count - 1).All(m => m[i]);
+                double[] z = _kind != "p" || y == null ? null : Enumerable.Range(0, _x.Length)
+                    .Where(i => _x[i] < Missing && y[i] < Missing && all(i)).OrderBy(i => _x[i]).Select(i => y[i]).ToArray();
+                double mu = z != null && z.Length > 0 ? z.Average() : 0;
+                double h = z != null && z.Length > 0 ? 1.06 * Math.Sqrt(z.Average(v => (v - mu) * (v - mu))) * Math.Pow(z.Length, -0.2) : 0;
+                var result = new object[Codes.Count];
+                double constant;
+                for (int r = 0; r < Codes.Count; r++)
+                {
+                    List<int> inRow = _members[r];
+                    double value = Missing;
+                    if (kind == "lbl") result[r] = _labels[r];
+                    else if (kind == "name") result[r] = VarLabel(_input);
+                    else if (kind == "p" || kind == "code") value = Codes[r];
+                    else if (kind == "cnt") value = inRow.Count(all);
+                    else if (kind == "share")
+                    {
+                        double part = inRow.Count(all), whole = keep.Count > 0 ? inRow.Count(prior) : _members.Sum(g => g.Count);
+                        value = whole > 0 ? 100 * part / whole : Missing;
+                    }
+                    else if (kind == "mean")
+                    {
+                        double[] mean = inRow.Where(all).Select(i => y[i]).Where(v => v < Missing).ToArray();
+                        value = mean.Length > 0 ? mean.Average() : Missing;
+                    }
+                    else if (z != null && z.Length > 0)
+                    {
+                        int m = (int)Math.Round(Codes[r] * z.Length);
+                        double at = z[Math.Max(0, m - 1)];
+                        if (kind == "qv") value = at;
+                        else if (kind == "med") value = z[(z.Length - 1) / 2];
+                        else if (kind == "gap" || kind == "gap2") value = z.Average(v => Math.Pow(Math.Max(at - v, 0), kind == "gap" ? 1 : 2));
+                        else if (kind == "kd" && h > 0) value = z.Average(v => Math.Exp(-(at - v) * (at - v) / (2 * h * h))) / (h * Math.Sqrt(2 * Math.PI));
+                        else if (kind == "conc" || kind == "gl") value = z.Take(m).Sum() / (kind == "gl" ? z.Length : z.Sum());
+                    }
+                    else if (double.TryParse(kind, NumberStyles.Float, CultureInfo.InvariantCulture, out constant)) value = constant;
+                    if (result[r] == null) result[r] = value < Missing ? value * scale : value;
+                }
+                return result;
+            }
+        }
+    }
+}
