@@ -172,6 +172,43 @@ namespace VelnoTro.Tests
             Assert.Null(VelnotroBatchJob.GetJobFromFile(new[] { stranger }));
         }
 
+        /// <summary>
+        /// A graph table in a batch run with the Stata stand-in: the stand-in writes the data file
+        /// the module's Grapher reads, so the report holds the chart with its data sheet (the
+        /// cumulative share of the tax by rank of consumption).
+        /// </summary>
+        [Fact]
+        public void BatchRunWithTheStataStandInDrawsAGraphTableFromTheComputedData()
+        {
+            string data = Path.Combine(_root, "hh.dta");
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            ContainerTypeBuilder.SetSessionFolder(_root);
+            WriteDta(data, new[] { "cons", "tax" }, new double[] { 300, 20 }, new double[] { 100, 10 }, new double[] { 400, 40 }, new double[] { 200, 30 });
+            string project = Path.Combine(_root, "fin.velnotro");
+            File.WriteAllText(project, "[HEADER]\r\nmodule=finhealth\r\n[INPUTS]\r\nTOTCONS=cons\r\nTAX=tax\r\n"
+                + "[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
+            string output = Path.Combine(_root, "fin.xlsx");
+            string batch = Path.Combine(_root, "job.ini");
+            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=g161\r\n");
+            File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"), "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
+                + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
+            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process program = Process.Start(start))
+                Assert.True(program.WaitForExit(180000) && program.ExitCode == 0);
+
+            Assert.True(File.Exists(output), "no report");
+            using (var report = new ExcelPackage(new FileInfo(output)))
+            {
+                var sheets = report.Workbook.Worksheets;
+                Assert.Single(sheets["g161"].Drawings.OfType<OfficeOpenXml.Drawing.Chart.ExcelChart>());
+                // p = 0.5 in row 52: the two lowest consumers (100 and 200) pay 10 + 30 of 100.
+                Assert.Equal(0.5, Convert.ToDouble(sheets["g161_DATA"].Cells["B52"].Value));
+                Assert.Equal(0.4, Convert.ToDouble(sheets["g161_DATA"].Cells["C52"].Value), 12);
+            }
+        }
+
         private static void WriteDta(string file, string[] names, params double[][] rows)
         {
             var data = new Container();
