@@ -15,15 +15,19 @@ namespace StataStandIn
     internal partial class DataWork
     {
         /// <summary>
-        /// Per graph table: an optional `y` (one year's file, _y1.dta), the rows, and the variables
+        /// Per graph table: an optional `y` (one year's file, _y1.dta) or `c` (changes: a variable
+        /// whose expression names an input is the percent growth of its value from the dataset the
+        /// job's CHNG1 names to the one CHNG2 names), the rows, and the variables
         /// `name=expression`. Rows: `p:IN` the percentiles 0, .01, .., 1 of input IN's variable;
+        /// `e:IN` the exponents -5, -4.9, .., 5;
         /// `g:IN` its categories; `qN:IN` its N quantile groups; `a:IN` its five-year groups (code
         /// the group's upper age + 1); `t:IN` all rows in one. Expressions: `p`, `code`, `lbl`
         /// (row label), `name` (label of the rows' variable), `cnt`, `share`, `mean:IN`, and on
         /// percentile rows `conc:IN` (cumulative share of IN in the rows' order), `gl:IN` (cumulative
         /// sum over all rows), `qv:IN` (IN's value at the percentile), `med:IN` (its median), `kd:IN`
         /// (its normal kernel density at that value, Silverman's bandwidth) and `gap:IN`, `gap2:IN`
-        /// (mean shortfall below that value, and squared); then conditions
+        /// (mean shortfall below that value, and squared), on exponent rows `gm:IN` (generalized
+        /// mean of IN's positive values) and `sgm:IN` (the same over their mean); then conditions
         /// `@IN#k` (IN is its k-th category) or `@A<B`, and a factor `*F`. A share is the percent of
         /// the rows meeting every condition among those meeting all but the last (without
         /// conditions, of all rows). `{k}` repeats a variable over the categories of the input with
@@ -83,6 +87,11 @@ namespace StataStandIn
             ["POVINEQ_gglorenz"] = "p:WA p=p div_y=1 y1t=gl:WA y1u=gl:WA@URBAN#2 y1r=gl:WA@URBAN#1",
             ["POVINEQ_gquantiles"] = "p:WA q=p div_y=1 y1t=qv:WA y1u=qv:WA@URBAN#2 y1r=qv:WA@URBAN#1",
             ["POVINEQ_gpovinc"] = "p:WA p=p div_x=1 x1t=qv:WA x1u=qv:WA@URBAN#2 x1r=qv:WA@URBAN#1",
+            ["POVINEQ_ggenmean"] = "e:WA a=code div_y=1 y1t=gm:WA y1u=gm:WA@URBAN#2 y1r=gm:WA@URBAN#1",
+            ["POVINEQ_gstdgenmean"] = "e:WA a=code y1t=sgm:WA y1u=sgm:WA@URBAN#2 y1r=sgm:WA@URBAN#1",
+            ["POVINEQ_ggenmean_growth"] = "c e:WA a=code yt=gm:WA yu=gm:WA@URBAN#2 yr=gm:WA@URBAN#1",
+            ["POVINEQ_glorenz_growth"] = "c p:WA p=p yt=gl:WA yu=gl:WA@URBAN#2 yr=gl:WA@URBAN#1",
+            ["POVINEQ_ggicurve"] = "c p:WA q=p cil_yt=qv:WA del_yt=0 yu=qv:WA@URBAN#2 cil_yu=qv:WA@URBAN#2 del_yu=0 yr=qv:WA@URBAN#1 cil_yr=qv:WA@URBAN#1 del_yr=0",
             ["POVINEQ_gpyramid"] = "y a:AGE agegr=code left_t=cnt@URBAN#1 right_t=cnt@URBAN#2 left_p=cnt@URBAN#1@WA<PLINE right_p=cnt@URBAN#2@WA<PLINE",
             ["GENDER_earinigs_pdf1"] = "p:EARNINGS div_x=1 x1m=qv:EARNINGS@GENDER#1@WORKCAT#1 y1m=kd:EARNINGS@GENDER#1@WORKCAT#1 m1m=med:EARNINGS@GENDER#1@WORKCAT#1 x2m=qv:EARNINGS@GENDER#1@WORKCAT#2 y2m=kd:EARNINGS@GENDER#1@WORKCAT#2 m2m=med:EARNINGS@GENDER#1@WORKCAT#2 x1f=qv:EARNINGS@GENDER#2@WORKCAT#1 y1f=kd:EARNINGS@GENDER#2@WORKCAT#1 m1f=med:EARNINGS@GENDER#2@WORKCAT#1 x2f=qv:EARNINGS@GENDER#2@WORKCAT#2 y2f=kd:EARNINGS@GENDER#2@WORKCAT#2 m2f=med:EARNINGS@GENDER#2@WORKCAT#2",
             ["GENDER_earinigs_pdf2"] = "p:EARNINGS div_x=1 x1m=qv:EARNINGS@GENDER#1@WORKCAT#1 y1m=kd:EARNINGS@GENDER#1@WORKCAT#1 m1m=med:EARNINGS@GENDER#1@WORKCAT#1 x2m=qv:EARNINGS@GENDER#1@WORKCAT#2 y2m=kd:EARNINGS@GENDER#1@WORKCAT#2 m2m=med:EARNINGS@GENDER#1@WORKCAT#2 x1f=qv:EARNINGS@GENDER#2@WORKCAT#1 y1f=kd:EARNINGS@GENDER#2@WORKCAT#1 m1f=med:EARNINGS@GENDER#2@WORKCAT#1 x2f=qv:EARNINGS@GENDER#2@WORKCAT#2 y2f=kd:EARNINGS@GENDER#2@WORKCAT#2 m2f=med:EARNINGS@GENDER#2@WORKCAT#2",
@@ -97,12 +106,20 @@ namespace StataStandIn
             string spec;
             if (!Graphs.TryGetValue(section, out spec)) return;
             string[] words = spec.Split(' ');
-            int w = words[0] == "y" ? 1 : 0;
+            int w = words[0] == "y" || words[0] == "c" ? 1 : 0;
             string[] frame = words[w].Split(':');
             string by = Variables(frame[1]).FirstOrDefault();
             Container data = by != null ? Holding(by, frame[1]) : null;
+            Container later = null;
+            if (words[0] == "c")
+            {
+                data = Period("CHNG1", by);
+                later = Period("CHNG2", by);
+                if (later == null) return;
+            }
             if (data == null) return;
             var rows = new Rows(this, data, frame[0], frame[1]);
+            Rows rows2 = later != null ? new Rows(this, later, frame[0], frame[1]) : null;
 
             var graph = new Container();
             for (int r = 0; r < rows.Codes.Count; r++) graph.AddRow();
@@ -115,12 +132,25 @@ namespace StataStandIn
                     string[] column = word.Replace("{k}", i.ToString(CultureInfo.InvariantCulture)).Split(new[] { '=' }, 2);
                     string label;
                     object[] values = rows.Evaluate(column[1], out label);
+                    if (rows2 != null && column[1].Contains(":"))
+                        values = values.Zip(rows2.Evaluate(column[1], out label), (a, b) => (object)((double)a < Missing && (double)b < Missing && (double)a != 0 ? 100 * ((double)b / (double)a - 1) : Missing)).ToArray();
                     graph.AddVariable(values[0] is string ? VariableType.String : VariableType.Double, column[0]);
                     graph.SetVarLabel(column[0], label);
                     for (int r = 0; r < values.Length; r++) graph.SetValue(column[0], r, values[r]);
                 }
             }
-            ContainerFacade.Save(graph, Path.Combine(_work, section + (w == 1 ? "_y1" : "") + ".dta"));
+            ContainerFacade.Save(graph, Path.Combine(_work, section + (words[0] == "y" ? "_y1" : "") + ".dta"));
+        }
+
+        /// <summary>
+        /// The dataset of the job's file item that CHNG1 or CHNG2 names, if it holds the variable.
+        /// </summary>
+        private Container Period(string key, string variable)
+        {
+            int k;
+            var files = _data.Where(d => d.Key.Length == 0).ToList();
+            return int.TryParse(_job.ReadValue("INPUTS", key, string.Empty), out k) && k >= 1 && k <= files.Count && files[k - 1].Value.DoesVarExist(variable)
+                ? files[k - 1].Value : null;
         }
 
         private class Rows
@@ -142,8 +172,8 @@ namespace StataStandIn
                 _input = input;
                 _x = Values(input);
                 int[] valid = Enumerable.Range(0, data.Count).Where(i => _x[i] < Missing).OrderBy(i => _x[i]).ToArray();
-                if (kind == "p")
-                    for (int j = 0; j <= 100; j++) Add(j / 100.0, null);
+                if (kind == "p" || kind == "e")
+                    for (int j = 0; j <= 100; j++) Add(kind == "p" ? j / 100.0 : j / 10.0 - 5, null);
                 else if (kind == "g")
                     foreach (var c in Categories(input)) Add(c.Key, c.Value);
                 else if (kind == "t")
@@ -230,7 +260,7 @@ namespace StataStandIn
                 double[] y = head.Length > 1 ? Values(head[1]) : null;
                 Func<int, bool> all = i => keep.All(m => m[i]);
                 Func<int, bool> prior = i => keep.Take(keep.Count - 1).All(m => m[i]);
-                double[] z = _kind != "p" || y == null ? null : Enumerable.Range(0, _x.Length)
+                double[] z = (_kind != "p" && _kind != "e") || y == null ? null : Enumerable.Range(0, _x.Length)
                     .Where(i => _x[i] < Missing && y[i] < Missing && all(i)).OrderBy(i => _x[i]).Select(i => y[i]).ToArray();
                 double mu = z != null && z.Length > 0 ? z.Average() : 0;
                 double h = z != null && z.Length > 0 ? 1.06 * Math.Sqrt(z.Average(v => (v - mu) * (v - mu))) * Math.Pow(z.Length, -0.2) : 0;
@@ -257,12 +287,19 @@ namespace StataStandIn
                     else if (z != null && z.Length > 0)
                     {
                         int m = (int)Math.Round(Codes[r] * z.Length);
-                        double at = z[Math.Max(0, m - 1)];
+                        double at = z[Math.Min(z.Length, Math.Max(1, m)) - 1];
                         if (kind == "qv") value = at;
                         else if (kind == "med") value = z[(z.Length - 1) / 2];
                         else if (kind == "gap" || kind == "gap2") value = z.Average(v => Math.Pow(Math.Max(at - v, 0), kind == "gap" ? 1 : 2));
                         else if (kind == "kd" && h > 0) value = z.Average(v => Math.Exp(-(at - v) * (at - v) / (2 * h * h))) / (h * Math.Sqrt(2 * Math.PI));
                         else if (kind == "conc" || kind == "gl") value = z.Take(m).Sum() / (kind == "gl" ? z.Length : z.Sum());
+                        else if ((kind == "gm" || kind == "sgm") && z.Any(v => v > 0))
+                        {
+                            double a = Codes[r];
+                            double[] pos = z.Where(v => v > 0).ToArray();
+                            value = Math.Abs(a) < 1e-9 ? Math.Exp(pos.Average(v => Math.Log(v))) : Math.Pow(pos.Average(v => Math.Pow(v, a)), 1 / a);
+                            if (kind == "sgm") value /= pos.Average();
+                        }
                     }
                     else if (double.TryParse(kind, NumberStyles.Float, CultureInfo.InvariantCulture, out constant)) value = constant;
                     if (result[r] == null) result[r] = value < Missing ? value * scale : value;
