@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
 using DSContainer.Core;
 using DSContainer.Core.Variables;
@@ -33,6 +34,7 @@ namespace StataStandIn
         /// conditions, of all rows). `{k}` repeats a variable over the categories of the input with
         /// `#{k}`. A variable's label is that of its input with its conditions, else its conditions,
         /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values.
+        /// A series graph `s:INDICATORS:YEAR:PERIOD/d STAT [band=B]` (rbf) is written by WriteSeries.
         /// </summary>
         private static readonly Dictionary<string, string> Graphs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -101,6 +103,30 @@ namespace StataStandIn
             ["POVINEQ_gdensity"] = "p:WA div_x=1 x1t=qv:WA y1t=kd:WA m1t=med:WA x1u=qv:WA@URBAN#2 y1u=kd:WA@URBAN#2 m1u=med:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=kd:WA@URBAN#1 m1r=med:WA@URBAN#1",
             ["POVINEQ_gpovdef"] = "p:WA div_x=1 div_y=1 x1t=qv:WA y1t=gap:WA x1u=qv:WA@URBAN#2 y1u=gap:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=gap:WA@URBAN#1",
             ["POVINEQ_gpovsev"] = "p:WA div_x=1 div_y=1 x1t=qv:WA y1t=gap2:WA x1u=qv:WA@URBAN#2 y1u=gap2:WA@URBAN#2 x1r=qv:WA@URBAN#1 y1r=gap2:WA@URBAN#1",
+            ["RBF_GRQNA"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 mean",
+            ["RBF_GRQNC"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 base",
+            ["RBF_GRQND"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 prev",
+            ["RBF_GRQNE"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 prev band=10",
+            ["RBF_GRQNF"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 cover",
+            ["RBF_GRQNG"] = "s:NDCTRS:DATAYEAR:DATAMONTH/3 mean",
+            ["RBF_GRQLA"] = "s:SCORE_TECH,SCORE_SUBJ,SCORE_QTOTAL:QDATAYEAR:QDATAQTR/1 mean",
+            ["RBF_GRQLC"] = "s:SCORE_TECH,SCORE_SUBJ,SCORE_QTOTAL:QDATAYEAR:QDATAQTR/1 base",
+            ["RBF_GRQLD"] = "s:SCORE_TECH,SCORE_SUBJ,SCORE_QTOTAL:QDATAYEAR:QDATAQTR/1 prev",
+            ["RBF_GRQLE"] = "s:SCORE_TECH,SCORE_SUBJ,SCORE_QTOTAL:QDATAYEAR:QDATAQTR/1 prev band=10",
+            ["RBF_GRQLFA"] = "s:SCORE_TECH:QDATAYEAR:QDATAQTR/1 cover",
+            ["RBF_GRQLFB"] = "s:SCORE_SUBJ:QDATAYEAR:QDATAQTR/1 cover",
+            ["RBF_GRQLFC"] = "s:SCORE_QTOTAL:QDATAYEAR:QDATAQTR/1 cover",
+            ["RBF_GRQLGA"] = "s:TECH:QDATAYEAR:QDATAQTR/1 mean",
+            ["RBF_GRQLGB"] = "s:SUBJ:QDATAYEAR:QDATAQTR/1 mean",
+            ["RBF_GRPAYA"] = "s:PAYTOTAL,PAYQUANT,PAYQUALITY,PAYEQUITY:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYS"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYF"] = "s:PAYTOTAL,PAYQUANT,PAYQUALITY,PAYEQUITY:PDATAYEAR:PDATAPER/3 cover",
+            ["RBF_GRPAYDA1"] = "s:PAYTOTAL,PAYQUANT,PAYQUALITY,PAYEQUITY:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYDA2"] = "s:PAYTOTAL,PAYQUANT,PAYQUALITY,PAYEQUITY:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYDA3"] = "s:PAYTOTAL,PAYQUANT,PAYQUALITY,PAYEQUITY:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYDA4"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYDA5"] = "s:PAYTOTAL:PDATAYEAR:PDATAPER/3 mean",
+            ["RBF_GRPAYDF"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 cover",
             ["SP_graph1"] = "p:WELAGG p=p wa=conc:WELAGG",
         };
 
@@ -109,6 +135,11 @@ namespace StataStandIn
             string spec;
             if (!Graphs.TryGetValue(section, out spec)) return;
             string[] words = spec.Split(' ');
+            if (words[0].StartsWith("s:", StringComparison.Ordinal))
+            {
+                WriteSeries(section, words);
+                return;
+            }
             int w = words[0] == "y" || words[0] == "c" ? 1 : 0;
             string[] frame = words[w].Split(':');
             string by = Variables(frame[1]).FirstOrDefault();
@@ -143,6 +174,101 @@ namespace StataStandIn
                 }
             }
             ContainerFacade.Save(graph, Path.Combine(_work, section + (words[0] == "y" ? "_y1" : "") + ".dta"));
+        }
+
+        /// <summary>
+        /// The facility grouping each GROUPAGG choice names (none: all facilities in one row).
+        /// </summary>
+        private static readonly Dictionary<string, string> SeriesGroups = new Dictionary<string, string>
+        {
+            ["REGN"] = "REGION", ["DIST"] = "DISTRICT", ["IEGR"] = "IEGROUP", ["PUBL"] = "FACPUB", ["URBN"] = "FACURB",
+        };
+
+        /// <summary>
+        /// A series graph: one row (`over_lbl`) per facility group of the GROUPAGG choice, and
+        /// `y_i_g` for indicator i and period g, labelled `indicator_year_Qn`. Indicators are the
+        /// inputs named (a grid input gives each row's variable and label); periods are the years
+        /// and sub-periods (PERIOD divided by d, rounded up) of the indicators' dataset. STAT is
+        /// `mean`, `base` or `prev` (percent change of the mean to the first or the previous
+        /// period) or `cover` (percent of values above zero); `band=B` adds rows at +B and -B.
+        /// </summary>
+        private void WriteSeries(string section, string[] words)
+        {
+            string[] f = words[0].Split(':');
+            string[] sub = f[3].Split('/');
+            var indicators = new List<string[]>();
+            foreach (string input in f[1].Split(','))
+            {
+                string value = _job.ReadValue("INPUTS", input, string.Empty).Trim();
+                foreach (string row in value.Split('\\').Where(r => r.Length > 0))
+                {
+                    string[] cells = value.Contains(",") ? row.Split(',').Select(c => Encoding.UTF8.GetString(Convert.FromBase64String(c))).ToArray() : new[] { row };
+                    if (cells[0].Length > 0) indicators.Add(new[] { cells[0], input, cells.Length > 1 && cells[1].Length > 0 ? cells[1] : cells[0] });
+                }
+            }
+            string year = Variables(f[2]).FirstOrDefault(), period = Variables(sub[0]).FirstOrDefault();
+            Container data = indicators.Count > 0 ? Holding(indicators[0][0], indicators[0][1]) : null;
+            if (data == null || year == null || period == null || !data.DoesVarExist(year) || !data.DoesVarExist(period)) return;
+            indicators.RemoveAll(i => !data.DoesVarExist(i[0]) || data.GetVarType(i[0]) == VariableType.String);
+            double d = double.Parse(sub[1], CultureInfo.InvariantCulture);
+
+            string groupInput;
+            SeriesGroups.TryGetValue(_job.ReadValue("INPUTS", "GROUPAGG", string.Empty), out groupInput);
+            string by = groupInput != null ? Variables(groupInput).FirstOrDefault() : null;
+            Container byData = by != null ? Holding(by, groupInput) : null;
+            Func<int, double> group = byData != null ? Grouping(data, by, byData) : null;
+            var groups = new SortedDictionary<double, string>();
+            for (int i = 0; group != null && i < byData.Count; i++)
+            {
+                double g = byData.GetValueAsNumeric(by, i);
+                if (g < Missing) groups[g] = string.IsNullOrEmpty(byData.GetValueLabelsName(by)) ? Number(g) : byData.GetValueAsString(by, i);
+            }
+            if (group == null) groups[0] = "Total";
+            var periods = new SortedSet<Tuple<double, double>>();
+            Func<int, Tuple<double, double>> when = i => Tuple.Create(data.GetValueAsNumeric(year, i), Math.Ceiling(data.GetValueAsNumeric(period, i) / d));
+            for (int i = 0; i < data.Count; i++)
+                if (when(i).Item1 < Missing && data.GetValueAsNumeric(period, i) < Missing) periods.Add(when(i));
+
+            string stat = words[1];
+            double band = words.Length > 2 ? double.Parse(words[2].Substring(5), CultureInfo.InvariantCulture) : 0;
+            var graph = new Container();
+            var codes = groups.Keys.ToList();
+            for (int r = 0; r < codes.Count + (band > 0 ? 2 : 0); r++) graph.AddRow();
+            graph.AddVariable(VariableType.String, "over_lbl");
+            for (int r = 0; r < codes.Count; r++) graph.SetValue("over_lbl", r, groups[codes[r]]);
+            if (band > 0)
+            {
+                graph.SetValue("over_lbl", codes.Count, "+" + Number(band) + "%");
+                graph.SetValue("over_lbl", codes.Count + 1, "-" + Number(band) + "%");
+            }
+            for (int k = 0; k < indicators.Count; k++)
+            {
+                var means = new double[codes.Count, periods.Count];
+                int g = 0;
+                foreach (var p in periods)
+                {
+                    string name = string.Format(CultureInfo.InvariantCulture, "y_{0}_{1}", k + 1, g + 1);
+                    graph.AddVariable(VariableType.Double, name);
+                    graph.SetVarLabel(name, indicators[k][2].Replace('_', ' ') + "_" + Number(p.Item1) + "_Q" + Number(p.Item2));
+                    for (int r = 0; r < codes.Count; r++)
+                    {
+                        double[] v = Enumerable.Range(0, data.Count).Where(i => (group == null || group(i) == codes[r]) && when(i).Equals(p))
+                            .Select(i => data.GetValueAsNumeric(indicators[k][0], i)).Where(x => x < Missing).ToArray();
+                        means[r, g] = v.Length > 0 ? v.Average() : Missing;
+                        double previous = stat == "base" ? means[r, 0] : g > 0 ? means[r, g - 1] : Missing;
+                        graph.SetValue(name, r, stat == "mean" ? means[r, g]
+                            : stat == "cover" ? (v.Length > 0 ? 100.0 * v.Count(x => x > 0) / v.Length : Missing)
+                            : previous < Missing && means[r, g] < Missing && previous != 0 ? 100 * (means[r, g] / previous - 1) : Missing);
+                    }
+                    if (band > 0)
+                    {
+                        graph.SetValue(name, codes.Count, band);
+                        graph.SetValue(name, codes.Count + 1, -band);
+                    }
+                    g++;
+                }
+            }
+            ContainerFacade.Save(graph, Path.Combine(_work, section + ".dta"));
         }
 
         /// <summary>
