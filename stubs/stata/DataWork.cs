@@ -139,11 +139,26 @@ namespace StataStandIn
         }
 
         /// <summary>
-        /// The variables an input names: its value in [INPUTS], a name or a list of names.
+        /// The variables an input names: its value in [INPUTS], a name or a list of names; for a
+        /// grid input, the cells of its rows that name a variable of the datasets.
         /// </summary>
         private string[] Variables(string inputTag)
         {
+            string[][] grid = Grid(inputTag);
+            if (grid != null)
+                return grid.SelectMany(r => r).Where(v => _data.Any(d => d.Value.DoesVarExist(v))).Distinct().ToArray();
             return _job.ReadValue("INPUTS", inputTag, string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
+        /// The rows of a grid input (one whose field has columns, tag0.., in velnotro_fields.ini;
+        /// rows split on '\', cells on ',', each Base64 of UTF-8 text), null for another input.
+        /// </summary>
+        private string[][] Grid(string inputTag)
+        {
+            if (_fields.ReadValue(inputTag, "tag0", string.Empty).Length == 0) return null;
+            return _job.ReadValue("INPUTS", inputTag, string.Empty).Split('\\').Where(r => r.Length > 0)
+                .Select(r => r.Split(',').Select(c => Encoding.UTF8.GetString(Convert.FromBase64String(c))).ToArray()).ToArray();
         }
 
         #endregion

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using DSContainer.Core;
 using DSContainer.Core.Variables;
@@ -22,7 +21,7 @@ namespace StataStandIn
         /// `name=expression`. Rows: `p:IN` the percentiles 0, .01, .., 1 of input IN's variable;
         /// `e:IN` the exponents -5, -4.9, .., 5;
         /// `g:IN` its categories; `qN:IN` its N quantile groups; `a:IN` its five-year groups (code
-        /// the group's upper age + 1); `t:IN` all rows in one. Expressions: `p`, `code`, `lbl`
+        /// the group's upper age + 1); `t:IN` all rows in one; `v:IN` one row per variable of a grid input (each over all rows). Expressions: `p`, `code`, `lbl`
         /// (row label), `name` (label of the rows' variable), `cnt`, `share`, `mean:IN`, and on
         /// percentile rows `conc:IN` (cumulative share of IN in the rows' order), `gl:IN` (cumulative
         /// sum over all rows), `qv:IN` (IN's value at the percentile), `med:IN` (its median), `kd:IN`
@@ -33,7 +32,8 @@ namespace StataStandIn
         /// the rows meeting every condition among those meeting all but the last (without
         /// conditions, of all rows). `{k}` repeats a variable over the categories of the input with
         /// `#{k}`. A variable's label is that of its input with its conditions, else its conditions,
-        /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values.
+        /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values;
+        /// a variable whose name ends in `?` is then left out.
         /// A series graph `s:INDICATORS:YEAR:PERIOD/d STAT [band=B]` (rbf) is written by WriteSeries.
         /// </summary>
         private static readonly Dictionary<string, string> Graphs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -127,7 +127,8 @@ namespace StataStandIn
             ["RBF_GRPAYDA4"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 mean",
             ["RBF_GRPAYDA5"] = "s:PAYTOTAL:PDATAYEAR:PDATAPER/3 mean",
             ["RBF_GRPAYDF"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 cover",
-            ["SP_graph1"] = "p:WELAGG p=p wa=conc:WELAGG",
+            ["SP_graph1"] = "p:WELAGG p=p wa=conc:WELAGG y1t?=conc:LBFT",
+            ["SP_graph3"] = "v:LBFT lbl1=lbl val1=cut:WELAGG:PLINE",
         };
 
         private void WriteGraphData(string section)
@@ -168,6 +169,8 @@ namespace StataStandIn
                     object[] values = rows.Evaluate(column[1], out label);
                     if (rows2 != null && column[1].Contains(":"))
                         values = values.Zip(rows2.Evaluate(column[1], out label), (a, b) => (object)((double)a < Missing && (double)b < Missing && (double)a != 0 ? 100 * ((double)b / (double)a - 1) : Missing)).ToArray();
+                    if (column[0].EndsWith("?", StringComparison.Ordinal) && values.All(v => Missing.Equals(v))) continue;
+                    column[0] = column[0].TrimEnd('?');
                     graph.AddVariable(values[0] is string ? VariableType.String : VariableType.Double, column[0]);
                     graph.SetVarLabel(column[0], label);
                     for (int r = 0; r < values.Length; r++) graph.SetValue(column[0], r, values[r]);
@@ -199,12 +202,8 @@ namespace StataStandIn
             var indicators = new List<string[]>();
             foreach (string input in f[1].Split(','))
             {
-                string value = _job.ReadValue("INPUTS", input, string.Empty).Trim();
-                foreach (string row in value.Split('\\').Where(r => r.Length > 0))
-                {
-                    string[] cells = value.Contains(",") ? row.Split(',').Select(c => Encoding.UTF8.GetString(Convert.FromBase64String(c))).ToArray() : new[] { row };
+                foreach (string[] cells in Grid(input) ?? Variables(input).Select(v => new[] { v }).ToArray())
                     if (cells[0].Length > 0) indicators.Add(new[] { cells[0], input, cells.Length > 1 && cells[1].Length > 0 ? cells[1] : cells[0] });
-                }
             }
             string year = Variables(f[2]).FirstOrDefault(), period = Variables(sub[0]).FirstOrDefault();
             Container data = indicators.Count > 0 ? Holding(indicators[0][0], indicators[0][1]) : null;
@@ -307,6 +306,8 @@ namespace StataStandIn
                     foreach (var c in Categories(input)) Add(c.Key, c.Value);
                 else if (kind == "t")
                     Add(1, "Total");
+                else if (kind == "v")
+                    foreach (string v in _job.Variables(input)) Add(Codes.Count + 1, Label(v));
                 int n = kind.StartsWith("q") ? int.Parse(kind.Substring(1), CultureInfo.InvariantCulture) : 0;
                 for (int j = 1; j <= n; j++) Add(j, "Q" + j);
                 Func<int, double> age = i => Math.Floor(_x[i] / 5) * 5 + 5;
@@ -314,7 +315,8 @@ namespace StataStandIn
                     foreach (double a in new SortedSet<double>(valid.Select(age))) Add(a, (a - 5) + "-" + (a - 1));
                 _members = Codes.Select(c => new List<int>()).ToArray();
                 for (int r = 0; r < valid.Length && kind != "p"; r++)
-                    _members[kind == "g" ? Codes.IndexOf(_x[valid[r]]) : kind == "a" ? Codes.IndexOf(age(valid[r])) : kind == "t" ? 0 : r * n / valid.Length].Add(valid[r]);
+                    _members[kind == "g" ? Codes.IndexOf(_x[valid[r]]) : kind == "a" ? Codes.IndexOf(age(valid[r])) : kind == "t" || kind == "v" ? 0 : r * n / valid.Length].Add(valid[r]);
+                for (int r = 1; r < Codes.Count && kind == "v"; r++) _members[r] = _members[0];
             }
 
             private void Add(double code, string label)
@@ -324,19 +326,30 @@ namespace StataStandIn
             }
 
             /// <summary>
-            /// The input's variable in the rows' dataset, missing where absent.
+            /// The input's variable in the rows' dataset (a grid input's variables added up), missing
+            /// where absent.
             /// </summary>
             private double[] Values(string input)
             {
-                string v = _job.Variables(input).FirstOrDefault();
-                bool found = v != null && _data.DoesVarExist(v) && _data.GetVarType(v) != VariableType.String;
-                return Enumerable.Range(0, _data.Count).Select(i => found ? _data.GetValueAsNumeric(v, i) : Missing).ToArray();
+                return Sum(_job.Grid(input) != null ? _job.Variables(input) : _job.Variables(input).Take(1));
+            }
+
+            private double[] Sum(IEnumerable<string> names)
+            {
+                string[] found = names.Where(v => _data.DoesVarExist(v) && _data.GetVarType(v) != VariableType.String).ToArray();
+                return Enumerable.Range(0, _data.Count).Select(i => found.Select(v => _data.GetValueAsNumeric(v, i)).Where(x => x < Missing)
+                    .DefaultIfEmpty(Missing).Aggregate((a, b) => a + b)).ToArray();
             }
 
             private string VarLabel(string input)
             {
-                string v = _job.Variables(input).FirstOrDefault() ?? input;
-                return _data.DoesVarExist(v) && !string.IsNullOrEmpty(_data.GetVarLabel(v)) ? _data.GetVarLabel(v) : v;
+                string[] v = _job.Grid(input) != null ? _job.Variables(input) : new[] { _job.Variables(input).FirstOrDefault() ?? input };
+                return v.Length > 0 ? string.Join(" + ", v.Select(Label).ToArray()) : input;
+            }
+
+            private string Label(string variable)
+            {
+                return _data.DoesVarExist(variable) && !string.IsNullOrEmpty(_data.GetVarLabel(variable)) ? _data.GetVarLabel(variable) : variable;
             }
 
             /// <summary>
@@ -403,6 +416,12 @@ namespace StataStandIn
                     else if (kind == "name") result[r] = VarLabel(_input);
                     else if (kind == "p" || kind == "code") value = Codes[r];
                     else if (kind == "cnt") value = inRow.Count(all);
+                    else if (kind == "cut")
+                    {
+                        double[] line = Values(head[2]), benefit = Sum(new[] { _job.Variables(_input)[r] });
+                        int[] valid = inRow.Where(i => y[i] < Missing && line[i] < Missing).ToArray();
+                        value = valid.Length > 0 ? 100.0 * valid.Count(i => y[i] - (benefit[i] < Missing ? benefit[i] : 0) < line[i] && y[i] >= line[i]) / valid.Length : Missing;
+                    }
                     else if (kind == "share")
                     {
                         double part = inRow.Count(all), whole = keep.Count > 0 ? inRow.Count(prior) : _members.Sum(g => g.Count);
