@@ -19,21 +19,22 @@ namespace StataStandIn
         /// whose expression names an input is the percent growth of its value from the dataset the
         /// job's CHNG1 names to the one CHNG2 names), the rows, and the variables
         /// `name=expression`. Rows: `p:IN` the percentiles 0, .01, .., 1 of input IN's variable;
-        /// `e:IN` the exponents -5, -4.9, .., 5;
-        /// `g:IN` its categories; `qN:IN` its N quantile groups; `a:IN` its five-year groups (code
-        /// the group's upper age + 1); `t:IN` all rows in one; `v:IN` one row per variable of a grid input (each over all rows). Expressions: `p`, `code`, `lbl`
+        /// `e:IN` the exponents -5, -4.9, .., 5; `g:IN` its categories; `qN:IN` its N quantile
+        /// groups; `a:IN` its five-year groups (code the group's upper age + 1); `t:IN` all rows in
+        /// one; `v:IN` one row per variable of a grid input, each of all rows. Expressions: `p`, `code`, `lbl`
         /// (row label), `name` (label of the rows' variable), `cnt`, `share`, `mean:IN`, and on
         /// percentile rows `conc:IN` (cumulative share of IN in the rows' order), `gl:IN` (cumulative
         /// sum over all rows), `qv:IN` (IN's value at the percentile), `med:IN` (its median), `kd:IN`
         /// (its normal kernel density at that value, Silverman's bandwidth) and `gap:IN`, `gap2:IN`
         /// (mean shortfall below that value, and squared), on exponent rows `gm:IN` (generalized
-        /// mean of IN's positive values) and `sgm:IN` (the same over their mean); then conditions
+        /// mean of IN's positive values) and `sgm:IN` (the same over their mean), on variable rows
+        /// `cut:W:L` (percent of rows whose W, not below L, would be without the row's variable); then conditions
         /// `@IN#k` (IN is its k-th category) or `@A<B`, and a factor `*F`. A share is the percent of
         /// the rows meeting every condition among those meeting all but the last (without
         /// conditions, of all rows). `{k}` repeats a variable over the categories of the input with
         /// `#{k}`. A variable's label is that of its input with its conditions, else its conditions,
-        /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values;
-        /// a variable whose name ends in `?` is then left out.
+        /// else the rows' variable's. An input the job does not name, or not in the rows' dataset, gives missing values
+        /// (a variable whose name ends in `?` is then left out).
         /// A series graph `s:INDICATORS:YEAR:PERIOD/d STAT [band=B]` (rbf) is written by WriteSeries.
         /// </summary>
         private static readonly Dictionary<string, string> Graphs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
