@@ -24,7 +24,7 @@ namespace StataStandIn
     /// variable of the datasets fails (ResultCode 111, Stata's "variable not found") with its
     /// message; the others still land.
     /// </summary>
-    internal class DataWork
+    internal partial class DataWork
     {
         private const string VariableNotFound = "111";
         private static readonly string[] Statistics = { "Count", "Mean", "Min", "Max" };
@@ -139,11 +139,26 @@ namespace StataStandIn
         }
 
         /// <summary>
-        /// The variables an input names: its value in [INPUTS], a name or a list of names.
+        /// The variables an input names: its value in [INPUTS], a name or a list of names; for a
+        /// grid input, the cells of its rows that name a variable of the datasets.
         /// </summary>
         private string[] Variables(string inputTag)
         {
+            string[][] grid = Grid(inputTag);
+            if (grid != null)
+                return grid.SelectMany(r => r).Where(v => _data.Any(d => d.Value.DoesVarExist(v))).Distinct().ToArray();
             return _job.ReadValue("INPUTS", inputTag, string.Empty).Split(Blanks, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
+        /// The rows of a grid input (one whose field has columns, tag0.., in velnotro_fields.ini;
+        /// rows split on '\', cells on ',', each Base64 of UTF-8 text), null for another input.
+        /// </summary>
+        private string[][] Grid(string inputTag)
+        {
+            if (_fields.ReadValue(inputTag, "tag0", string.Empty).Length == 0) return null;
+            return _job.ReadValue("INPUTS", inputTag, string.Empty).Split('\\').Where(r => r.Length > 0)
+                .Select(r => r.Split(',').Select(c => Encoding.UTF8.GetString(Convert.FromBase64String(c))).ToArray()).ToArray();
         }
 
         #endregion
@@ -193,6 +208,7 @@ namespace StataStandIn
                 Summarize(v.Value, v.Key, by, byData, text);
             }
             File.WriteAllText(Path.Combine(_work, dataFile), text.ToString());
+            WriteGraphData(section);
 
             _list.WriteValue(section, "ResultCode", "0");
             _list.WriteValue(section, "type", "1");
