@@ -41,7 +41,10 @@ namespace GridInput
 		public override void InitializeEditingControl(
 			int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Mono's text-box cell puts its own text box in place of the grid's editing control (the
+			// template control); there the base of all cells only checks that an editing control exists.
+			if (Type.GetType("Mono.Runtime") == null)
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			TemplateControl templCtrl = DataGridView.EditingControl as TemplateControl;
 			if (templCtrl == null)
 			{

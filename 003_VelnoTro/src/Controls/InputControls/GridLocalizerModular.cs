@@ -26,7 +26,7 @@ namespace VelnoTro.Controls.InputControls
             if (TaggedCntrl == null) return "#ERR#";
             // Texts are read from the module's "fields" section under the key "GRID_" followed by
             // the control's tag.
-            String res = TEXT.GetModularValue(_moduleTag, "fields", "GRID_" + TaggedCntrl.TagVelnotro, tag);
+            String res = TEXT.GetModularValue(_moduleTag, "Fields", "GRID_" + TaggedCntrl.TagVelnotro, tag);
             return res;
         }
 
