@@ -88,6 +88,8 @@ namespace VelnoTro.Modules.CustomTabs
             CreateCoreElements(value);
 
             UseVisualStyleBackColor = true;
+            // Scrolls to inputs beyond the inputs column, as the module's input pages do.
+            AutoScroll = true;
             CreateTabControls();
         }
 
