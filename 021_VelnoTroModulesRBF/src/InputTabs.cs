@@ -225,12 +225,10 @@ namespace VelnoTro.Modules.RBF
 
         private void WidthBtnClick(object sender, EventArgs e)
         {
-            
-            // The cast throws if the tab control's parent is not a TableLayoutPanel. The click
-            // then does nothing.
             try
             {
-                var x = InputPages.Parent;          //Tab control
+                // The pages stand in the module's inputs tab control, in the first column of its layout.
+                var x = tab_QUANTIND.Parent;          //Tab control
                 var parent = (TableLayoutPanel)x.Parent;
                 float newWidth;
                 // Toggles between two widths. A column at 700 (within 50 of 700) widens to 900 and
