@@ -239,6 +239,20 @@ namespace VelnoTro.Modules.Jobmod {
             return form;
         }
 
+        /// <summary>
+        /// The session's INI files as the program ships them, in place of the test's empty ones.
+        /// </summary>
+        private void UseShippedSessionFiles()
+        {
+            foreach (string file in Directory.GetFiles(GenerateTests.Built("001_VelnoTro", "session", "INI")))
+                File.Copy(file, Path.Combine(_root, "session", "INI", Path.GetFileName(file)), true);
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+        }
+
         private static IEnumerable<string> Messages(TablesController tc)
         {
             return tc.Model.Messages.Messages.Select(m => m.ToString());
@@ -277,9 +291,7 @@ namespace VelnoTro.Modules.Jobmod {
         [Fact]
         public void ModulePageAndItsToolsItemsHaveTheirEnglishTexts()
         {
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "001_VelnoTro", "session", "INI");
-            foreach (string file in Directory.GetFiles(shipped))
-                File.Copy(file, Path.Combine(_root, "session", "INI", Path.GetFileName(file)), true);
+            UseShippedSessionFiles();
             var items = new List<ToolStripMenuItem>();
             Mock.Get(Configuration.MainFormReference).Setup(f => f.IntegrateCustomTabMenuItem(It.IsAny<ToolStripMenuItem>()))
                 .Callback<ToolStripMenuItem>(items.Add);
@@ -565,6 +577,60 @@ namespace VelnoTro.Modules.Jobmod {
             }
 
             Assert.Contains(module.Tables, t => t.TableProperties.CustomTitle == "Households by zone");
+        }
+
+        /// <summary>
+        /// The survey page's stages grid has the shipped columns, and the setting a module hands
+        /// it (edu's DHS button: units hv021, strata hv022, no finite population) goes to the job.
+        /// </summary>
+        [Fact]
+        public void TheSurveySettingOfAModuleFillsTheSamplingStagesAndReachesTheJob()
+        {
+            UseShippedSessionFiles();
+            ForgetTexts();
+            ForgetLoadedModules();
+            CommonM module = SwitchToTestModule();
+
+            ((IModuleExt) module).SetSurveySettings(new VelnoTro.Core.StataSurveySetting
+                { UnitsVars = new[] { "aHYwMjE=" }, StrataVars = new[] { "aHYwMjI=" }, FinpopVars = new[] { "" } });
+
+            var stages = (Control) InputsDispatcher.GetControlByTag("jobmod", "SVYSTRAT");
+            Assert.Equal(new[] { "Sampling units", "Strata", "Finite population" },
+                Descendants(stages).OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+            var job = new cIni(module.ModuleInfo.FN_Job);
+            Assert.Equal("1", job.ReadValue("INPUTS", "UseSVY"));
+            Assert.Equal("aHYwMjE=,aHYwMjI=,", job.ReadValue("INPUTS", "SVYSTRAT"));
+        }
+
+        /// <summary>
+        /// RBF as built: its width button widens the inputs column by 200 and narrows it again.
+        /// </summary>
+        [Fact]
+        public void RbfWidthButtonTogglesTheInputsColumnWidth()
+        {
+            UseShippedSessionFiles();
+            File.Copy(GenerateTests.Built("001_VelnoTro", "bin", "Debug", "ADAM", "rbf.adam"),
+                Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar + "rbf.adam"));
+            ForgetTexts();
+            ForgetLoadedModules();
+            new ModulesDispatcher();
+            Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("rbf"));
+            var module = (CommonM) ModulesDispatcher.CurrentModule;
+            module.EnableInputsTab(null);
+            using (ShowModulePage())
+            {
+                Button width = Descendants(module).OfType<Button>().Single(b => b.Name == "widthBtn");
+                ((TabControl) width.Parent.Parent.Parent).SelectedTab = (TabPage) width.Parent.Parent;
+                ColumnStyle inputs = module.Controls.OfType<TableLayoutPanel>().Single().ColumnStyles[0];
+                Assert.Equal(700, inputs.Width);
+
+                width.PerformClick();
+                Assert.Equal(900, inputs.Width);
+                width.PerformClick();
+                Assert.Equal(700, inputs.Width);
+            }
         }
     }
 }
