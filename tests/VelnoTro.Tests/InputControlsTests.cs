@@ -162,15 +162,16 @@ namespace VelnoTro.Tests
             {
                 Assert.Equal("WEEK", combo.StringValue);
                 Assert.Equal("0", binary.StringValue);
-                Assert.Equal("PERIOD LINES", InputsDispatcher.AvailableTags("cbn"));
+                Assert.Equal("PERIOD PERIOD.WEEK LINES", InputsDispatcher.AvailableTags("cbn"));
 
                 combo.SetStringValue("YEAR");
                 binary.SetStringValue("1");
                 numeric.SetStringValue("12");
                 Func<string, string> cell = v => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(v));
-                grid.SetStringValue(cell("north") + "," + cell("0.4") + "\\" + cell("south") + "," + cell("0.6"));
+                grid.SetStringValue(cell("north") + "," + "\\" + cell("south") + ",");
                 Assert.Equal(2, grid.RowCount);
-                Assert.Equal("PERIOD WEIGHTED LINES STRATA", InputsDispatcher.AvailableTags("cbn"));
+                // A choice gives its item; a grid with rows SOME_LIST and each column that holds a value.
+                Assert.Equal("PERIOD PERIOD.YEAR WEIGHTED LINES STRATA STRATA.SOME_LIST STRATA.REGION", InputsDispatcher.AvailableTags("cbn"));
                 string rows = grid.StringValue;
 
                 string fn = Path.Combine(Path.GetTempPath(), "cbn_" + Guid.NewGuid().ToString("N") + ".velnotro");

@@ -46,6 +46,19 @@ namespace VelnoTro.Controls
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// Its tag and "TAG.item" of the chosen item; the "-1" of no choice gives no item.
+        /// </summary>
+        public override string ProduceTags
+        {
+            get
+            {
+                string tags = base.ProduceTags;
+                if (tags == string.Empty || StringValue == "-1") return tags;
+                return tags + " " + TagVelnotro + "." + StringValue;
+            }
+        }
     }
 
     /// <summary>

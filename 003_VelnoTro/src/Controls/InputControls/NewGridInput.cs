@@ -44,8 +44,32 @@ namespace VelnoTro.Controls.InputControls
         {
             Grid.TagVelnotro = TagVelnotro;
             if (string.IsNullOrEmpty(TagVelnotro)) return;
-            Grid.InitializeGrid(new IniColumnBuilder(TagVelnotro, ParentModule),
-                                new GridLocalizerModular(this, ParentModuleTag()));
+            _columns = new IniColumnBuilder(TagVelnotro, ParentModule);
+            Grid.InitializeGrid(_columns, new GridLocalizerModular(this, ParentModuleTag()));
+        }
+
+        private IniColumnBuilder _columns;
+
+        /// <summary>
+        /// Its tag, "GRID.SOME_LIST" while it holds a row, and "GRID.COLUMN" for each column that
+        /// holds a value in some row.
+        /// </summary>
+        public override string ProduceTags
+        {
+            get
+            {
+                string tags = base.ProduceTags;
+                if (RowCount == 0) return tags;
+                tags += " " + TagVelnotro + ".SOME_LIST";
+                foreach (string column in _columns.Columns.Keys)
+                    for (int i = 0; i < RowCount; i++)
+                        if (Convert.ToString(GetValueAt(i, column)).Trim() != string.Empty)
+                        {
+                            tags += " " + TagVelnotro + "." + column;
+                            break;
+                        }
+                return tags.Trim();
+            }
         }
 
         public event EventHandler<GridValueChangedArgs> GridValuesChanged;
