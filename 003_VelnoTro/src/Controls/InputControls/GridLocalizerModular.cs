@@ -24,9 +24,9 @@ namespace VelnoTro.Controls.InputControls
             // Without a tagged control there is no grid tag, so a marker string is returned in
             // place of a lookup.
             if (TaggedCntrl == null) return "#ERR#";
-            // Texts are read from the module's "fields" section under the key "GRID_" followed by
-            // the control's tag.
-            String res = TEXT.GetModularValue(_moduleTag, "fields", "GRID_" + TaggedCntrl.TagVelnotro, tag);
+            // Texts are read from the module's Fields file, section "GRID_" followed by the
+            // control's tag.
+            String res = TEXT.GetModularValue(_moduleTag, "Fields", "GRID_" + TaggedCntrl.TagVelnotro, tag);
             return res;
         }
 
