@@ -155,6 +155,23 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void AValueTypedIntoTheNewRowJoinsTheValue()
+        {
+            WithGrid(new OptionsColumnBuilder().Add("NAME", false, true, ""), grid =>
+            {
+                DataGridView dgv = CoreGrid(grid);
+                dgv.CurrentCell = dgv.Rows[0].Cells[0];
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = "cash";
+                dgv.NotifyCurrentCellDirty(true);
+                dgv.EndEdit();
+
+                Assert.Equal(1, grid.RowCount);
+                Assert.Equal(Stored(new[] { "cash" }), grid.StringValue);
+            });
+        }
+
+        [Fact]
         public void RowsPastedFromTheClipboardLandBelowTheOthersUpToTheRowLimit()
         {
             WithGrid(new OptionsColumnBuilder().Add("NAME", false, true, "").Add("AMOUNT", false, true, "number"), grid =>

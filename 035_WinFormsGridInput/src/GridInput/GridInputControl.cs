@@ -48,6 +48,7 @@ namespace GridInput
 			Controls.Add(_title);
 
 			_grid.CellValueChanged += Grid_CellValueChanged;
+			_grid.CellEndEdit += Grid_CellEndEdit;
 			_grid.CellFormatting += Grid_CellFormatting;
 			_grid.KeyDown += Grid_KeyDown;
 			_grid.MouseDown += Grid_MouseDown;
@@ -335,6 +336,17 @@ namespace GridInput
 			if (e.RowIndex < _dataTable.Rows.Count || e.ColumnIndex < 0)
 				return;
 			OnGridValuesChanged(new GridValueChangedArgs(_grid.Columns[e.ColumnIndex].Name, e.RowIndex, true));
+		}
+
+		/// <summary>
+		/// A row the user adds joins the model's table with its first edited cell; Mono's grid
+		/// would leave it pending.
+		/// </summary>
+		private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			var source = _grid.DataSource as BindingSource;
+			if (source != null)
+				source.EndEdit();
 		}
 
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -41,7 +41,10 @@ namespace GridInput
 		public override void InitializeEditingControl(
 			int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Under Mono the grid holds the editing control itself, and the text-box cell's set-up
+			// would put a text box of its own in its place.
+			if (DataGridView.EditingControl.Parent != DataGridView)
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			TemplateControl templCtrl = DataGridView.EditingControl as TemplateControl;
 			if (templCtrl == null)
 			{
