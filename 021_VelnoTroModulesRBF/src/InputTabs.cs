@@ -131,15 +131,15 @@ namespace VelnoTro.Modules.RBF
             newGridInput1.TagVelnotro = "NDCTRS";
             // The empty catch lets the call go on to hook GenerateTags even if the grid has no
             // inner DataGridView or has fewer columns than widths given.
-            try { SetGridColumnWidths(newGridInput1, new[] {85, 70, 140, 140, 50, 70}); }
+            try { SetGridColumnWidths(newGridInput1, new[] {85, 140, 70}); }
             catch { }
 
             GridTech.TagVelnotro = "TECH";
-            try { SetGridColumnWidths(GridTech, new[] { 70, 140, 50, 90 }); }
+            try { SetGridColumnWidths(GridTech, new[] { 70, 140 }); }
             catch { }
 
             GridSubj.TagVelnotro = "SUBJ";
-            try { SetGridColumnWidths(GridSubj, new[] { 70, 140, 50, 90 }); }
+            try { SetGridColumnWidths(GridSubj, new[] { 70, 140 }); }
             catch { }
 
             ParentModule.GenerateTags += ParentModule_GenerateTags;
