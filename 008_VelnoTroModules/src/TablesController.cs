@@ -280,7 +280,8 @@ namespace VelnoTro.Modules
 			bool feasibility;
 			foreach (IVelnotroTable table in Model.Tables)
 			{
-				feasibility = v.IsTableFeasible(table.TableProperties.Name);
+				// An added custom table is decided as the module's custom_table.
+				feasibility = v.IsTableFeasible(table.TableProperties.CustomFlag ? "custom_table" : table.TableProperties.Name);
 				SetTableFeasible(table, feasibility);
 			}
 
@@ -704,9 +705,9 @@ namespace VelnoTro.Modules
 			tabProps.CustomFlag = true;
 
 			// A custom table without a name gets a 32-character hex GUID, so that GetNodeForTable
-			// can tell it apart from the others.
+			// can tell it apart from the others, followed by "custom_table".
 			if (string.IsNullOrEmpty(tabProps.Name))
-				tabProps.Name = Guid.NewGuid().ToString("N");
+				tabProps.Name = Guid.NewGuid().ToString("N") + "custom_table";
 
 			string tag = tabProps.Name;
 			var child = new LogicalNode { ModuleName = ModuleName, ParentNode = customGroup };

@@ -56,6 +56,7 @@ namespace VelnoTro.Modules.Jobmod {
         public override bool IsTableFeasible(string tableName) {
             if (tableName == ""t1"") return Val(""AREA"");
             if (tableName == ""t2"") return Val(""AREA"") && Val(""WEIGHT"");
+            if (tableName == ""custom_table"") return Val(""CUSTOMT"");
             return false;
         }
     }
@@ -564,7 +565,10 @@ namespace VelnoTro.Modules.Jobmod {
                 tabs.SelectedTab.Controls.OfType<Button>().Single().PerformClick();
             }
 
-            Assert.Contains(module.Tables, t => t.TableProperties.CustomTitle == "Households by zone");
+            IVelnotroTable added = module.Tables.Single(t => t.TableProperties.CustomTitle == "Households by zone");
+            // Decided as the module's custom_table, on the CUSTOMT its presence gives.
+            Assert.EndsWith("custom_table", added.TableProperties.Name);
+            Assert.True(added.Feasible);
         }
     }
 }

@@ -175,6 +175,14 @@ namespace VelnoTro.Modules.Common {
             _validator = validator;
         }
 
+        /// <summary>
+        /// Also CUSTOMT while the tree holds a custom table added on the Custom table page.
+        /// </summary>
+        public override string GetModuleTags() {
+            string tags = base.GetModuleTags();
+            return TC.Model.Tables.Exists(t => t.TableProperties.CustomFlag) ? (tags + " CUSTOMT").Trim() : tags;
+        }
+
         protected override void ValidationNeeded(string tags) {
             TC.ValidateTables(_validator, tags);
         }
