@@ -41,9 +41,9 @@ namespace GridInput
 		public override void InitializeEditingControl(
 			int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			// Mono's text-box cell puts its own text box in place of the grid's editing control (the
-			// template control); there the base of all cells only checks that an editing control exists.
-			if (Type.GetType("Mono.Runtime") == null)
+			// Under Mono the grid holds the editing control itself, and the text-box cell's set-up
+			// would put a text box of its own in its place.
+			if (DataGridView.EditingControl.Parent != DataGridView)
 				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			TemplateControl templCtrl = DataGridView.EditingControl as TemplateControl;
 			if (templCtrl == null)
