@@ -841,6 +841,7 @@ namespace VelnoTro.Modules
 						// still in the list the display was built from.
 						TreeDisplay.RemoveNode(nextNode);
 						l.RemoveAt(i);
+						Model.Tables.Remove(nextNode.Table);
 					}
 			}
 			ChildrenSelectionChanged(customGroup);
@@ -882,6 +883,8 @@ namespace VelnoTro.Modules
 
 		public void LoadCustomTablesList(string iniFileName)
 		{
+			// A project brings its own custom tables in place of those shown before.
+			RemoveAllCustomNodes();
 			cIni ini = new cIni(iniFileName);
 			string moduleInIni = ini.ReadValue("HEADER", "module", string.Empty);
 			// A file saved by another module is ignored entirely, so its custom tables never enter

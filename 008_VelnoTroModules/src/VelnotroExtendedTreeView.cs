@@ -59,8 +59,6 @@ namespace VelnoTro.Modules
         public void RemoveNode(object node)
         {
             T(node).Remove();
-            var d = AfterNodeDelete;
-            if (d != null) d(node);
         }
 
         public void ExpandNode(object node) { if (T(node) != null) T(node).Expand(); }

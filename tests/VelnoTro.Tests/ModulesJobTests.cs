@@ -345,6 +345,24 @@ namespace VelnoTro.Modules.Jobmod {
         }
 
         [Fact]
+        public void OpeningAProjectShowsOnlyItsOwnCustomTables()
+        {
+            CommonM module = SwitchToFileModule();
+            string with = Path.Combine(_root, "with.velnotro"), without = Path.Combine(_root, "without.velnotro");
+            module.SaveToProjectIniFile(without);
+            module.AddCustomTable("Households by zone", "");
+            module.SaveToProjectIniFile(with);
+
+            foreach (string project in new[] { with, without, with, with })
+                module.LoadFromIniFile(project);
+            int shown = module.Tables.Count(t => t.TableProperties.CustomFlag);
+            module.LoadFromIniFile(without);
+
+            Assert.Equal(1, shown);
+            Assert.DoesNotContain(module.Tables, t => t.TableProperties.CustomFlag);
+        }
+
+        [Fact]
         public void AChangedInputSendsAComputedTableToTheNextJobAgain()
         {
             CommonM module = SwitchToTestModule();
