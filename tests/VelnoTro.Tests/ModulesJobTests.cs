@@ -62,11 +62,17 @@ namespace VelnoTro.Modules.Jobmod {
 
     public class InputTabs : BaseInputTabs, IInputTabs {
         private readonly TabControl _tabs = new TabControl();
+        private readonly TextboxInput _area = new TextboxInput { TagVelnotro = ""AREA"" };
+        private readonly TextboxInput _zone = new TextboxInput { TagVelnotro = ""ZONE"", Location = new System.Drawing.Point(600, 300) };
         public InputTabs() {
             var page = new TabPage(""Inputs"");
-            page.Controls.Add(new TextboxInput { TagVelnotro = ""AREA"" });
-            page.Controls.Add(new TextboxInput { TagVelnotro = ""ZONE"", Location = new System.Drawing.Point(600, 300) });
+            page.Controls.Add(_area);
+            page.Controls.Add(_zone);
             _tabs.TabPages.Add(page);
+        }
+        // As the modules switch an input by another: a zone is of an area.
+        protected override void ParentModule_AfterLoad(object sender, System.EventArgs e) {
+            _zone.Enabled = _area.StringValue != """";
         }
         public TabControl InputPages { get { return _tabs; } }
         public void Localize() { }
@@ -342,6 +348,33 @@ namespace VelnoTro.Modules.Jobmod {
             // Save then writes to it without asking a name, and the title shows it.
             Assert.Equal(project, module.ModuleInfo.FN_Project);
             Assert.True(((TablesController) module.TablesProcessor).TableByTag(module.Tables, "t1").Feasible);
+        }
+
+        [Fact]
+        public void AModuleShownFreshStartsAsItsControlsSay()
+        {
+            CommonM module = SwitchToTestModule();
+            module.EnableInputsTab(null);
+
+            Assert.False(((Control) InputsDispatcher.GetControlByTag("jobmod", "ZONE")).Enabled);
+        }
+
+        [Fact]
+        public void ResetGivesEachInputItsDefault_DropsTheCustomTables_LeavesTheProjectUnchanged()
+        {
+            CommonM module = SwitchToFileModule();
+            InputsDispatcher.GetControlByTag("filemod", "AREA").SetStringValue("north");
+            InputsDispatcher.GetControlByTag("filemod", "RECMISS").SetStringValue("1");
+            InputsDispatcher.GetControlByTag("filemod", "MV_GRID").SetStringValue("YWdl,OTk=");
+            module.AddCustomTable("Households by zone", "");
+
+            module.ResetModule();
+
+            Assert.Equal("", InputsDispatcher.GetControlByTag("filemod", "AREA").StringValue);
+            Assert.Equal("0", InputsDispatcher.GetControlByTag("filemod", "RECMISS").StringValue);
+            Assert.Equal("", InputsDispatcher.GetControlByTag("filemod", "MV_GRID").StringValue);
+            Assert.DoesNotContain(module.Tables, t => t.TableProperties.CustomFlag);
+            Assert.False(module.ModuleInfo.ChangedSettings);
         }
 
         [Fact]

@@ -319,7 +319,7 @@ namespace VelnoTro.Lib.FileControls
             HideVariablesPage();
         }
 
-        private void TryFireLevelChangedEvent()
+        public void TryFireLevelChangedEvent()
         {
             if (!AllowLevels)
                 return;

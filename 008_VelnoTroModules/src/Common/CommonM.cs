@@ -191,12 +191,17 @@ namespace VelnoTro.Modules.Common {
 
         protected virtual void ResetResponseExt() { }
 
+        /// <summary>
+        /// The inputs as a project that names none of them loads them (each takes its default),
+        /// with no custom tables, as a fresh module starts.
+        /// </summary>
         public void ResetModule() {
             ResetResponseExt();
             TC.ResetControl(ThisModuleProto);
+            TC.RemoveAllCustomNodes();
             ClearMessagesGrid();
-            UpdateFeasibility("RESET");
-            ModuleInfo.ChangedSettings = false;
+            // A file never written reads as empty.
+            LoadInputs(new cIni(Path.Combine(ModuleInfo.WorkFolder, "no_inputs.ini")), true, "RESET");
         }
 
         public void UserResetModule() {
@@ -225,13 +230,21 @@ namespace VelnoTro.Modules.Common {
         public void LoadFromIniFile(string iniFileName) {
             ModuleInfo.FN_Project = iniFileName;
             ModuleInfo.ModuleIsLoading = true;
-            bool ok = LoadStage1(iniFileName);
-            InputsDispatcher.LoadModuleInputsFromFile(ThisModuleProto.ModuleTag, new cIni(iniFileName));
+            LoadInputs(new cIni(iniFileName), LoadStage1(iniFileName), "LOAD");
+        }
+
+        /// <summary>
+        /// A missing key gives the input its default. Then AfterLoad, whose handlers set the
+        /// inputs that another control switches on or off.
+        /// </summary>
+        private void LoadInputs(cIni ini, bool ok, string reasonTag) {
+            ModuleInfo.ModuleIsLoading = true;
+            InputsDispatcher.LoadModuleInputsFromFile(ThisModuleProto.ModuleTag, ini);
             ModuleInfo.ModuleIsLoading = false;
             // Unchanged as loaded; the title shows the project's name.
             ModuleInfo.ChangedSettings = false;
             if (!ok) return;
-            UpdateFeasibility("LOAD");
+            UpdateFeasibility(reasonTag);
             var a = AfterLoad;
             if (a != null) a(this, EventArgs.Empty);
         }

@@ -377,6 +377,15 @@ namespace VelnoTro.Modules.Common {
             }
         }
 
+        /// <summary>
+        /// As a project's datasets do when loaded, the level is told to the inputs it switches.
+        /// </summary>
+        protected override void ResetResponseExt() {
+            base.ResetResponseExt();
+            var list = FileSelectors.Count > 0 ? FileSelectors[0] as FileListControl : null;
+            if (list != null) list.TryFireLevelChangedEvent();
+        }
+
         private void FileListControl1ChangesChanged() {
             UpdateFeasibility("FileListControl1ChangesChanged");
 

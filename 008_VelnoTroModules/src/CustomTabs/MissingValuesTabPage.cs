@@ -61,7 +61,7 @@ namespace VelnoTro.Modules.CustomTabs
         }
         public override void ResetStatus()
         {
-            // Only the checkbox is reset; codes already entered in the grid remain.
+            // The grid is an input: a reset empties it with the others.
             _missCheckBox.StringValue = "0";
         }
     }
