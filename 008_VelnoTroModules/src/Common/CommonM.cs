@@ -122,8 +122,10 @@ namespace VelnoTro.Modules.Common {
             while (inputPages.TabPages.Count > 0) {
                 TabPage p = inputPages.TabPages[0];
                 inputPages.TabPages.Remove(p);
-                // A page wider or taller than the inputs column scrolls to its inputs.
+                // A page wider or taller than the inputs column scrolls to its inputs; docked
+                // layouts keep the size they were designed at.
                 p.AutoScroll = true;
+                p.AutoScrollMinSize = p.Size;
                 ModuleInputTabs.TabPages.Add(p);
             }
         }
