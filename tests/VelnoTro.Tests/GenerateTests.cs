@@ -209,6 +209,38 @@ namespace VelnoTro.Tests
             }
         }
 
+        /// <summary>
+        /// A custom table of a poverty project in a batch run with the Stata stand-in: its report
+        /// sheet is the module's custom_table sheet, headed by the title the user gave it.
+        /// </summary>
+        [Fact]
+        public void BatchRunWritesACustomTableUnderItsTitle()
+        {
+            string data = Path.Combine(_root, "hh.dta");
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            ContainerTypeBuilder.SetSessionFolder(_root);
+            WriteDta(data, new[] { "wa", "region" }, new double[] { 100, 1 }, new double[] { 300, 2 });
+            var table = new VelnoTro.Core.Tables.VelnotroTableProperties
+                { Name = "1custom_table", CustomFlag = true, CustomTitle = "Welfare by region", CustomSettings = "CUSTROW=region|CUSTFUNC=mean" };
+            string project = Path.Combine(_root, "pov.velnotro");
+            File.WriteAllText(project, "[HEADER]\r\nmodule=poverty\r\n[INPUTS]\r\nCUSTOUT=wa\r\nCUSTMEAN=1\r\n[CUSTOM_TABS]\r\nnItems=1\r\ntable0=" + table.ToString64()
+                + "\r\n[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
+            string output = Path.Combine(_root, "pov.xlsx");
+            string batch = Path.Combine(_root, "job.ini");
+            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=1custom_table\r\n");
+            File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"), "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
+                + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
+            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process program = Process.Start(start))
+                Assert.True(program.WaitForExit(180000) && program.ExitCode == 0);
+
+            Assert.True(File.Exists(output), "no report");
+            using (var report = new ExcelPackage(new FileInfo(output)))
+                Assert.Equal("Welfare by region", report.Workbook.Worksheets["custom_table"].Cells["A1"].Text);
+        }
+
         private static void WriteDta(string file, string[] names, params double[][] rows)
         {
             var data = new Container();

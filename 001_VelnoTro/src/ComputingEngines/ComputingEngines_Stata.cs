@@ -174,7 +174,7 @@ namespace VelnoTro.ComputingEngines
       string modName = ModuleInfo.ModuleName;
       string velnotroLang = Configuration.GetVelnoTroLanguage();
 
-      string locFile = VelnoTro_Session.FileInSessionFolder(string.Format("Modules{0}{1}{0}VelnoTro_{2}.ini",
+      string locFile = VelnoTro_Session.FileInSessionFolder(string.Format("Modules{0}{1}{0}velnotro_{2}.ini",
       Path.DirectorySeparatorChar, modName, velnotroLang));
       return locFile;
     }
@@ -182,7 +182,7 @@ namespace VelnoTro.ComputingEngines
     private string GetCustomTablesFile()
     {
       string modName = ModuleInfo.ModuleName;
-      string tabFile = VelnoTro_Session.FileInSessionFolder(string.Format("Modules{0}{1}{0}VelnoTro_Tables.ini",
+      string tabFile = VelnoTro_Session.FileInSessionFolder(string.Format("Modules{0}{1}{0}velnotro_tables.ini",
         Path.DirectorySeparatorChar, modName));
       return tabFile;
     }

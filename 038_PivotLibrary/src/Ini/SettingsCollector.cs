@@ -96,8 +96,9 @@ namespace PivotLibrary.Ini
                         // The part after the first '_' names the table; with no '_', IndexOf gives
                         // -1 and the whole code is used.
                         string parsedName = tableCode.Substring(tableCode.IndexOf('_') + 1);
-                        result.TableTitle = TEXT.GetProperTableNameLong(pivotSettings.ModuleName, parsedName);
-                        result.TableName = TEXT.GetModularValue(pivotSettings.ModuleName, "velnotro", tableCode, "sheet");
+                        // The job's texts file (the module's with the custom tables' texts) comes first.
+                        result.TableTitle = optionsIni[tableCode, "title", TEXT.GetProperTableNameLong(pivotSettings.ModuleName, parsedName)];
+                        result.TableName = optionsIni[tableCode, "sheet", TEXT.GetModularValue(pivotSettings.ModuleName, "velnotro", tableCode, "sheet")];
                         result.IsInsertEmptyRows = Utils.ParseBool(templateIni[tableCode, "InsertEmptyRows", bool.TrueString], true);
                         result.IsInsertEmptyCols = Utils.ParseBool(templateIni[tableCode, "InsertEmptyCols", bool.TrueString], true);
                         string table = templateIni[tableCode, "content", string.Empty];

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using VelnoTro.Local;
 using VelnoTro.Utils;
 
 namespace VelnoTro.Core.Tables
@@ -37,8 +38,9 @@ namespace VelnoTro.Core.Tables
         }
 
         /// <summary>
-        /// Writes the custom table's settings to the module's tables file and its title to the
-        /// names file, both under [MODULE_name], and returns that table name.
+        /// Writes the custom table's settings to the module's tables file and its title, with the
+        /// sheet name of the module's custom_table, to the names file, both under [MODULE_name],
+        /// and returns that table name.
         /// </summary>
         public string WriteCustomTable(cIni tablesIni, cIni namesIni, string moduleTag)
         {
@@ -50,6 +52,7 @@ namespace VelnoTro.Core.Tables
                     tablesIni.WriteValue(table, item.Substring(0, eq).Trim(), item.Substring(eq + 1).Trim());
             }
             namesIni.WriteValue(table, "title", CustomTitle ?? "");
+            namesIni.WriteValue(table, "sheet", TEXT.GetModularValue(moduleTag, "velnotro", moduleTag + "_custom_table", "sheet"));
             tablesIni.Commit();
             namesIni.Commit();
             return table;
