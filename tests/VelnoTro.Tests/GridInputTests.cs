@@ -167,7 +167,27 @@ namespace VelnoTro.Tests
                 dgv.EndEdit();
 
                 Assert.Equal(1, grid.RowCount);
+                Assert.Equal(2, dgv.Rows.Count);
                 Assert.Equal(Stored(new[] { "cash" }), grid.StringValue);
+            });
+        }
+
+        [Fact]
+        public void RowsSetByCodeShowInTheGridAndAreEditedThere()
+        {
+            WithGrid(new OptionsColumnBuilder().Add("NAME", false, true, "").Add("AMOUNT", false, true, ""), grid =>
+            {
+                grid.SetStringValue(Stored(new[] { "cash", "1" }));
+                DataGridView dgv = CoreGrid(grid);
+                Assert.Equal(2, dgv.Rows.Count);
+                Assert.Equal("cash", dgv.Rows[0].Cells["NAME"].Value);
+
+                dgv.CurrentCell = dgv.Rows[0].Cells["AMOUNT"];
+                dgv.BeginEdit(true);
+                dgv.EditingControl.Text = "2";
+                dgv.NotifyCurrentCellDirty(true);
+                dgv.EndEdit();
+                Assert.Equal(Stored(new[] { "cash", "2" }), grid.StringValue);
             });
         }
 

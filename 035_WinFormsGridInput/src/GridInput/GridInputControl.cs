@@ -286,11 +286,17 @@ namespace GridInput
 
 		#region Helper Methods
 
+		/// <summary>
+		/// The rows go in with the grid unbound and it is bound again after them: Mono's grid,
+		/// bound to an empty list, moves into its new row as the first row comes and loses that row.
+		/// </summary>
 		private void AddContent(IParser parser, string content)
 		{
+			_grid.DataSource = null;
 			_model.AddContent(parser, content);
 			while (_maxRowCount > 0 && _dataTable.Rows.Count > _maxRowCount)
 				_dataTable.Rows.RemoveAt(_dataTable.Rows.Count - 1);
+			_model.BindToGrid(_grid);
 		}
 
 		private void UpdateRowLimit()
@@ -340,13 +346,18 @@ namespace GridInput
 
 		/// <summary>
 		/// A row the user adds joins the model's table with its first edited cell; Mono's grid
-		/// would leave it pending.
+		/// would leave it pending. The grid is not told, as it already shows the row and would
+		/// add an empty one below it.
 		/// </summary>
 		private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
 			var source = _grid.DataSource as BindingSource;
 			if (source != null)
+			{
+				source.RaiseListChangedEvents = false;
 				source.EndEdit();
+				source.RaiseListChangedEvents = true;
+			}
 		}
 
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -357,7 +368,9 @@ namespace GridInput
 			e.CellStyle.BackColor = active ? ActiveLineColor : CurrentActiveLineColor;
 			e.CellStyle.ForeColor = active ? ActiveLineTextColor : CurrentActiveLineTextColor;
 			e.CellStyle.SelectionBackColor = active ? ActiveCellColor : CurrentActiveCellColor;
-			e.CellStyle.SelectionForeColor = active ? ActiveCellTextColor : CurrentActiveCellTextColor;
+			// Without the focus the grid paints no selection, so the current cell's text takes the
+			// line's colour.
+			e.CellStyle.SelectionForeColor = active ? ActiveCellTextColor : CurrentActiveLineTextColor;
 		}
 
 		private void Grid_KeyDown(object sender, KeyEventArgs e)
