@@ -39,6 +39,8 @@ namespace VelnoTro.Modules.CustomTabs
             _svyCheckBox.AutoSize = false;
             // Stretches the checkbox to the tab width minus 10, keeping its own height.
             _svyCheckBox.Size = new Size(base.Width - 10, _svyCheckBox.Height);
+            // A check box needs no wider input column, so the label keeps the rest.
+            _svyCheckBox.InputWidth = 15;
             _svyCheckBox.TagVelnotro = "UseSVY";
             _svyCheckBox.InputTextChanged += new EventHandler(this.ActiveStatusChanged);
 
