@@ -54,6 +54,8 @@ namespace VelnoTro.Tests
             {
                 PivotReportTests.ForgetSettingsAndSession();
                 Directory.Delete(root, true);
+                // The list is kept for the process; a later first use of the dispatcher would look for these archives.
+                typeof(ModulesListProvider).GetField("_cache", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             }
         }
     }
