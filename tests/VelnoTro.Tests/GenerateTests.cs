@@ -188,17 +188,7 @@ namespace VelnoTro.Tests
             File.WriteAllText(project, "[HEADER]\r\nmodule=finhealth\r\n[INPUTS]\r\nTOTCONS=cons\r\nTAX=tax\r\n"
                 + "[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
             string output = Path.Combine(_root, "fin.xlsx");
-            string batch = Path.Combine(_root, "job.ini");
-            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=g161\r\n");
-            File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"), "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
-                + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
-            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
-            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process program = Process.Start(start))
-                Assert.True(program.WaitForExit(180000) && program.ExitCode == 0);
-
-            Assert.True(File.Exists(output), "no report");
+            RunBatch(project, output, "g161");
             using (var report = new ExcelPackage(new FileInfo(output)))
             {
                 var sheets = report.Workbook.Worksheets;
@@ -226,8 +216,19 @@ namespace VelnoTro.Tests
             File.WriteAllText(project, "[HEADER]\r\nmodule=poverty\r\n[INPUTS]\r\nCUSTOUT=wa\r\nCUSTMEAN=1\r\n[CUSTOM_TABS]\r\nnItems=1\r\ntable0=" + table.ToString64()
                 + "\r\n[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
             string output = Path.Combine(_root, "pov.xlsx");
+            RunBatch(project, output, "1custom_table");
+            using (var report = new ExcelPackage(new FileInfo(output)))
+                Assert.Equal("Welfare by region", report.Workbook.Worksheets["custom_table"].Cells["A1"].Text);
+        }
+
+        /// <summary>
+        /// The program run as a user starts a batch job (VelnoTro.exe job.ini) with the Stata
+        /// stand-in as its engine; it must exit with 0 and leave the report.
+        /// </summary>
+        private void RunBatch(string project, string output, string tables)
+        {
             string batch = Path.Combine(_root, "job.ini");
-            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=1custom_table\r\n");
+            File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=" + tables + "\r\n");
             File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"), "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
                 + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
             var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
@@ -237,8 +238,6 @@ namespace VelnoTro.Tests
                 Assert.True(program.WaitForExit(180000) && program.ExitCode == 0);
 
             Assert.True(File.Exists(output), "no report");
-            using (var report = new ExcelPackage(new FileInfo(output)))
-                Assert.Equal("Welfare by region", report.Workbook.Worksheets["custom_table"].Cells["A1"].Text);
         }
 
         private static void WriteDta(string file, string[] names, params double[][] rows)
