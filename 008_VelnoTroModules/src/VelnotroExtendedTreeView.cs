@@ -103,6 +103,16 @@ namespace VelnoTro.Modules
             if (s != null) s(e.Node.Tag, e.Node.Checked);
         }
 
+        /// <summary>
+        /// Delete on a node asks the controller to remove it.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            var d = AfterNodeDelete;
+            if (e.KeyCode == Keys.Delete && SelectedNode != null && d != null) d(SelectedNode.Tag);
+        }
+
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
         {
             base.OnNodeMouseClick(e);
