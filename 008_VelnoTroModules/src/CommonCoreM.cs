@@ -132,7 +132,8 @@ namespace VelnoTro.Modules
 
         /// <summary>
         /// Recomputes the tags and calls ValidationNeeded only when they differ from the cached
-        /// set, or when the reason is CUSTOM_T_ADDED.
+        /// set, or when the reason is CUSTOM_T_ADDED or LOAD (both add custom tables, which start
+        /// undecided).
         /// </summary>
         public void UpdateFeasibility(string reason)
         {
@@ -142,7 +143,7 @@ namespace VelnoTro.Modules
                 return;
             string newTags = PrepareTags();
             // inserting new variables doesn't affect existing modules, so we don't revalidate
-            if (newTags == TagsCache && reason != "CUSTOM_T_ADDED") return;
+            if (newTags == TagsCache && reason != "CUSTOM_T_ADDED" && reason != "LOAD") return;
             Trace.WriteLine("    Recomputing");
             ValidationNeeded(newTags);
             // The cache is updated after validation, so HasTag reflects the old tags while
