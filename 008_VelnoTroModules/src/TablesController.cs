@@ -254,6 +254,9 @@ namespace VelnoTro.Modules
 			SelectNoneTables(tables);
 
 			_isResetting = false;
+			// The bulk change is counted once, every node of the tree from its tables up.
+			RecountTree(Model.TablesHierarchy);
+			DisplayFreshStats();
 
 			Model.Messages.RemoveAllMessages();
 
@@ -787,6 +790,18 @@ namespace VelnoTro.Modules
 			dec.ChildrenSelectionChanged(node, TreeDisplay);
 			// Recurses up to the root so every ancestor's counts and decoration match the change.
 			if (node.ParentNode != null) ChildrenSelectionChanged(node.ParentNode);
+		}
+
+		/// <summary>
+		/// ChildrenSelectionChanged for each node below and at node, children first, without the
+		/// walk up.
+		/// </summary>
+		private void RecountTree(ILogicalNode node)
+		{
+			foreach (ILogicalNode c in node.ChildNodes) RecountTree(c);
+			node.RecalculateChildrenStats();
+			if (node.IsAGroup) RefreshVisibleText(node);
+			new NodeDecorator().ChildrenSelectionChanged(node, TreeDisplay);
 		}
 
 		public void RefreshVisibleText(ILogicalNode node)
@@ -1424,7 +1439,7 @@ namespace VelnoTro.Modules
 			if (TreeDisplay != null) TreeDisplay.SetNodeChecked(node, c.Selected);
 
 			// While ResetControl clears the selection in bulk, the per-table walk to the root and
-			// the stats refresh are skipped.
+			// the stats refresh are skipped; it counts the tree once afterwards.
 			if (!_isResetting)
 			{
 				ChildrenSelectionChanged(node);
