@@ -408,6 +408,48 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.DoesNotContain(module.Tables, t => t.TableProperties.CustomFlag);
         }
 
+        /// <summary>
+        /// A project's custom table opened over the same one is decided and takes its tick; Delete
+        /// on a custom table removes it once the user confirms; with the ticked tables computed,
+        /// Generate goes on again (the report is made from them).
+        /// </summary>
+        [Fact]
+        public void AReopenedCustomTableIsTicked_DeleteRemovesACustomTable_ComputedTicksGenerateAgain()
+        {
+            CommonM module = SwitchToFileModule();
+            var tc = (TablesController) module.TablesProcessor;
+            string project = Path.Combine(_root, "custom.velnotro");
+            module.AddCustomTable("Households by zone", "");
+            module.SaveToProjectIniFile(project);
+            module.LoadFromIniFile(project);
+            string kept = module.Tables.Single(t => t.TableProperties.CustomFlag).TableProperties.Name;
+            tc.TrySelectNode(tc.GetNodeForTable(kept), true);
+            module.AddCustomTable("Households by area", "");
+            var node = (TreeNode) tc.GetNodeForTable(module.Tables.Last().TableProperties.Name).RepresentationNode;
+            node.TreeView.SelectedNode = node;
+
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                // The user confirms the removal.
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (box != null) box.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(node.TreeView, new object[] { new KeyEventArgs(Keys.Delete) });
+            }
+            tc.SetTableStatusByTag(kept, TableStatus.TabStatusSuccess);
+            module.ModuleInfo.PrepareJobFile();
+            module.SaveToJobIniFile();
+
+            IVelnotroTable custom = module.Tables.Single(t => t.TableProperties.CustomFlag);
+            Assert.Equal(kept, custom.TableProperties.Name);
+            Assert.True(custom.Selected);
+            Assert.True(module.InspectJobFile());
+        }
+
         [Fact]
         public void AChangedInputSendsAComputedTableToTheNextJobAgain()
         {

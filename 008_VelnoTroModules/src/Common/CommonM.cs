@@ -294,12 +294,11 @@ namespace VelnoTro.Modules.Common {
         }
 
         /// <summary>
-        /// A job with no selected table is refused with a message.
+        /// A job with no selected table is refused with a message; selected tables computed before
+        /// are not in the job but go to the report again.
         /// </summary>
         public bool InspectJobFile() {
-            cIni job = new cIni(ModuleInfo.FN_Job);
-            string n = job.ReadValue("SELECTED_TABLES", "n_items", "0");
-            if (n == "0" || n == "") {
+            if (TC.GiveStats(TC.Model.Tables).Selected == 0) {
                 AddMessage(TEXT.GetString("ZZZNO_TABLES_SELECTED", ThisModuleProto.ModuleTag), VelnotroColorItem.velnotroRed);
                 return false;
             }
