@@ -128,7 +128,8 @@ namespace StataStandIn
             ["RBF_GRPAYDA4"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 mean",
             ["RBF_GRPAYDA5"] = "s:PAYTOTAL:PDATAYEAR:PDATAPER/3 mean",
             ["RBF_GRPAYDF"] = "s:PAYQUANT:PDATAYEAR:PDATAPER/3 cover",
-            ["SP_graph1"] = "p:WELAGG p=p wa=conc:WELAGG y1t?=conc:LBFT",
+            ["SP_graph1"] = "b:LBFT:WELAGG curves",
+            ["SP_graph2"] = "b:LBFT:WELAGG overlaps",
             ["SP_graph3"] = "v:LBFT lbl1=lbl val1=cut:WELAGG:PLINE",
         };
 
@@ -140,6 +141,11 @@ namespace StataStandIn
             if (words[0].StartsWith("s:", StringComparison.Ordinal))
             {
                 WriteSeries(section, words);
+                return;
+            }
+            if (words[0].StartsWith("b:", StringComparison.Ordinal))
+            {
+                WritePrograms(section, words);
                 return;
             }
             int w = words[0] == "y" || words[0] == "c" ? 1 : 0;
@@ -267,6 +273,69 @@ namespace StataStandIn
                     }
                     g++;
                 }
+            }
+            ContainerFacade.Save(graph, Path.Combine(_work, section + ".dta"));
+        }
+
+        /// <summary>
+        /// A programme graph `b:GRID:WELFARE curves|overlaps` (sp). Each GRID row names a programme's
+        /// kind (its first cell, an item ending in SI, LM or SA: social insurance, labour market,
+        /// social assistance) and its benefit variable (its second cell), read in the dataset holding
+        /// WELFARE with a missing value as no benefit. `curves`: `p` (0, .01, .., 1), `wa` (WELFARE's
+        /// concentration curve) and the benefits' concentration curves in the order of WELFARE:
+        /// `y<i>t` for each kind present (its programmes' benefits added up, labelled by the
+        /// Grapher's string ZZZALL_<kind>) and `y<i><kind>` for each programme of that kind
+        /// (labelled by its variable). `overlaps`: `shares`, the percent of rows covered by SI only,
+        /// LM only, SA only, SI and LM, SI and SA, LM and SA, all three, and none; a row is covered by
+        /// a kind when one of its programmes pays the row a benefit above zero.
+        /// </summary>
+        private void WritePrograms(string section, string[] words)
+        {
+            string[] f = words[0].Split(':');
+            string welfare = Variables(f[2]).FirstOrDefault();
+            Container data = welfare != null ? Holding(welfare, f[2]) : null;
+            if (data == null) return;
+            string[] kinds = { "SI", "LM", "SA" };
+            Func<string[], string> kindOf = cells => kinds.FirstOrDefault(k => cells[0].EndsWith(k, StringComparison.Ordinal));
+            string[][] programs = (Grid(f[1]) ?? new string[0][]).Where(c => c.Length > 1 && kindOf(c) != null && data.DoesVarExist(c[1])
+                && data.GetVarType(c[1]) != VariableType.String).ToArray();
+            Func<string, int, double> paid = (v, i) => data.GetValueAsNumeric(v, i) < Missing ? data.GetValueAsNumeric(v, i) : 0;
+            Func<string, string> label = v => string.IsNullOrEmpty(data.GetVarLabel(v)) ? v : data.GetVarLabel(v);
+
+            var graph = new Container();
+            Action<string, string, double[]> add = (name, text, values) =>
+            {
+                while (graph.Count < values.Length) graph.AddRow();
+                graph.AddVariable(VariableType.Double, name);
+                graph.SetVarLabel(name, text);
+                for (int r = 0; r < values.Length; r++) graph.SetValue(name, r, values[r]);
+            };
+            if (words[1] == "curves")
+            {
+                int[] order = Enumerable.Range(0, data.Count).Where(i => data.GetValueAsNumeric(welfare, i) < Missing)
+                    .OrderBy(i => data.GetValueAsNumeric(welfare, i)).ToArray();
+                Func<Func<int, double>, double[]> curve = v => Enumerable.Range(0, 101)
+                    .Select(j => order.Sum(v) != 0 ? order.Take((int)Math.Round(j / 100.0 * order.Length)).Sum(v) / order.Sum(v) : Missing).ToArray();
+                add("p", "p", Enumerable.Range(0, 101).Select(j => j / 100.0).ToArray());
+                add("wa", label(welfare), curve(i => data.GetValueAsNumeric(welfare, i)));
+                int total = 0;
+                foreach (string k in kinds)
+                {
+                    string[] benefits = programs.Where(c => kindOf(c) == k).Select(c => c[1]).ToArray();
+                    if (benefits.Length == 0) continue;
+                    add("y" + ++total + "t", "ZZZALL_" + k, curve(i => benefits.Sum(v => paid(v, i))));
+                    int n = 0;
+                    foreach (string v in benefits) add("y" + ++n + k.ToLowerInvariant(), label(v), curve(i => paid(v, i)));
+                }
+            }
+            else
+            {
+                // The region of each set of kinds covering a row (SI 1, LM 2, SA 4), in the order above.
+                int[] region = { 7, 0, 1, 3, 2, 4, 5, 6 };
+                var count = new double[8];
+                for (int i = 0; i < data.Count; i++)
+                    count[region[Enumerable.Range(0, kinds.Length).Where(k => programs.Any(c => kindOf(c) == kinds[k] && paid(c[1], i) > 0)).Sum(k => 1 << k)]]++;
+                add("shares", "Percent of rows", count.Select(c => data.Count > 0 ? 100 * c / data.Count : Missing).ToArray());
             }
             ContainerFacade.Save(graph, Path.Combine(_work, section + ".dta"));
         }

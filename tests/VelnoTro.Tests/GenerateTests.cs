@@ -200,6 +200,35 @@ namespace VelnoTro.Tests
         }
 
         /// <summary>
+        /// Social protection's overlap diagram in a batch run with the Stata stand-in: the programme
+        /// rows name their kind and benefit variable, and the circles show the shares of households
+        /// each set of kinds pays, computed from the dataset.
+        /// </summary>
+        [Fact]
+        public void BatchRunDrawsTheProgrammeOverlapsOfSocialProtectionFromTheDataset()
+        {
+            string data = Path.Combine(_root, "hh.dta");
+            Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
+            ContainerTypeBuilder.SetSessionFolder(_root);
+            // A pension (social insurance) and cash aid (social assistance): one household gets
+            // both, two the pension only, one neither.
+            WriteDta(data, new[] { "hhid", "urban", "welfare", "line", "size", "pension", "cash" }, new double[] { 1, 1, 100, 150, 4, 20, 10 },
+                new double[] { 2, 0, 200, 150, 3, 30, 0 }, new double[] { 3, 1, 120, 150, 5, 25, 0 }, new double[] { 4, 0, 300, 150, 2, 0, 0 });
+            string project = Path.Combine(_root, "sp.velnotro");
+            File.WriteAllText(project, "[HEADER]\r\nmodule=sp\r\n[INPUTS]\r\nHHID=hhid\r\nURBAN=urban\r\nWATYPE=NMONWA\r\nWELAGG=welfare\r\n"
+                + "RG_PLINETYP=ABS\r\nPLINE=line\r\nHHSZ=size\r\nLBFT=" + B64("INDSI") + "," + B64("pension") + "\\" + B64("HHSA") + "," + B64("cash") + "\r\n"
+                + "[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
+            string output = Path.Combine(_root, "sp.xlsx");
+            RunBatch(project, output, "graph2");
+            using (var report = new ExcelPackage(new FileInfo(output)))
+            {
+                // In drawing order: SI and SA, LM and SA, SI and LM, all three, SA only, SI only, LM only, none.
+                Assert.Equal(new[] { "25.00%", "0.00%", "0.00%", "0.00%", "0.00%", "50.00%", "0.00%", "25.00%" },
+                    report.Workbook.Worksheets["graph2"].Drawings.OfType<OfficeOpenXml.Drawing.ExcelShape>().Select(d => d.Text).Where(t => t.EndsWith("%")).ToArray());
+            }
+        }
+
+        /// <summary>
         /// A custom table of a poverty project in a batch run with the Stata stand-in: its report
         /// sheet is the module's custom_table sheet, headed by the title the user gave it.
         /// </summary>
