@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Moq;
 using VelnoTro.Config;
@@ -108,7 +109,9 @@ namespace VelnoTro.Tests
         /// <summary>
         /// With the shipped texts merged as the modules manager merges them, every label of the
         /// module's page, every input's status-bar hint and every radio item's label and hint has
-        /// its text: none is a "#key#" marker.
+        /// its text: none is a "#key#" marker. So has every "ZZZ" key the module's Grapher reads,
+        /// with the keys it builds: MULT and the divisor the engine writes, sp's TITLE_ and its
+        /// channels.
         /// </summary>
         [Theory]
         [InlineData("agro", typeof(VelnoTro.Modules.Agro.VelnotroModuleDefinitionSupplier), "009_VelnoTroModulesAgro")]
@@ -157,6 +160,12 @@ namespace VelnoTro.Tests
                         .Concat(c.Controls.Cast<Control>().SelectMany(texts));
                 };
                 Assert.Empty(texts(tabs.InputPages).Where(t => t.Length > 2 && !TEXT.IsValidTranslation(t)));
+
+                var built = new Dictionary<string, string[]> { { "MULT", new[] { "1" } }, { "TITLE_", new[] { "t", "sa", "lm", "si" } } };
+                string grapher = Path.Combine(source, folder, "src", "Grapher.cs");
+                var keys = File.Exists(grapher) ? Regex.Matches(File.ReadAllText(grapher), "\"ZZZ(\\w*)\"(\\s*\\+)?").Cast<System.Text.RegularExpressions.Match>()
+                    .SelectMany(m => m.Groups[2].Success ? built[m.Groups[1].Value].Select(s => m.Groups[1].Value + s) : new[] { m.Groups[1].Value }) : new string[0];
+                Assert.Empty(keys.Where(k => !TEXT.IsValidTranslation(TEXT.GetString("ZZZ" + k, tag))));
             });
         }
 
