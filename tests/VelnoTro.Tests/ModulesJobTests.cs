@@ -18,6 +18,7 @@ using VelnoTro.Controls;
 using VelnoTro.Core.Config;
 using VelnoTro.Core.Interfaces;
 using VelnoTro.Core.Tables;
+using VelnoTro.Library;
 using VelnoTro.Modules;
 using VelnoTro.Modules.Common;
 using VelnoTro.Modules.Manager;
@@ -230,6 +231,21 @@ namespace VelnoTro.Modules.Jobmod {
             ForgetLoadedModules();
             new ModulesDispatcher();
             Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("filemod"));
+            return (CommonM) ModulesDispatcher.CurrentModule;
+        }
+
+        /// <summary>
+        /// RBF as the build packs it, with the session's INI files as shipped.
+        /// </summary>
+        private CommonM SwitchToBuiltRbf()
+        {
+            UseShippedSessionFiles();
+            File.Copy(GenerateTests.Built("001_VelnoTro", "bin", "Debug", "ADAM", "rbf.adam"),
+                Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar + "rbf.adam"));
+            ForgetTexts();
+            ForgetLoadedModules();
+            new ModulesDispatcher();
+            Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("rbf"));
             return (CommonM) ModulesDispatcher.CurrentModule;
         }
 
@@ -665,14 +681,7 @@ namespace VelnoTro.Modules.Jobmod {
         [Fact]
         public void RbfWidthButtonTogglesTheInputsColumnWidth()
         {
-            UseShippedSessionFiles();
-            File.Copy(GenerateTests.Built("001_VelnoTro", "bin", "Debug", "ADAM", "rbf.adam"),
-                Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar + "rbf.adam"));
-            ForgetTexts();
-            ForgetLoadedModules();
-            new ModulesDispatcher();
-            Assert.True(ModulesDispatcher.SwitchToModuleByModuleTag("rbf"));
-            var module = (CommonM) ModulesDispatcher.CurrentModule;
+            CommonM module = SwitchToBuiltRbf();
             module.EnableInputsTab(null);
             using (ShowModulePage())
             {
@@ -686,6 +695,26 @@ namespace VelnoTro.Modules.Jobmod {
                 width.PerformClick();
                 Assert.Equal(700, inputs.Width);
             }
+        }
+
+        /// <summary>
+        /// RBF as built, with a dataset on each of two of its lines: the facility ID of the
+        /// facilities page lists the variables of the facility data, not those of the quantity data.
+        /// </summary>
+        [Fact]
+        public void RbfVariableInputListsTheVariablesOfTheDatasetOfItsPage()
+        {
+            CommonM module = SwitchToBuiltRbf();
+            string project = Path.Combine(_root, "rbf.velnotro");
+            var ini = new cIni(project);
+            ini.WriteValue("FILES_FACIL", "value", UFormat.UUEncode("Facilities") + "\t" + UFormat.UUEncode(DataPaneTests.MakeDataset(_root, "facil.dta", "facid", "region")));
+            ini.WriteValue("FILES_INDIC", "value", UFormat.UUEncode("Quantities") + "\t" + UFormat.UUEncode(DataPaneTests.MakeDataset(_root, "indic.dta", "ifacid", "visits")));
+            ini.Commit();
+
+            module.LoadFromIniFile(project);
+
+            InputVarCombo facid = Descendants(module).OfType<InputVarCombo>().Single(c => c.TagVelnotro == "FACID");
+            Assert.Equal(new[] { "facid", "region" }, Descendants(facid).OfType<VarComponent>().Single().Vlist.GiveVariablesList());
         }
     }
 }
