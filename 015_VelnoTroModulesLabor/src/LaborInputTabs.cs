@@ -157,7 +157,8 @@ namespace VelnoTro.Modules.Labor
 		}
 
 		/// <summary>
-		/// A page with one group box whose table holds the inputs in two columns.
+		/// A page of the tab control's size with one group box whose table holds the inputs in two
+		/// columns; in a narrower inputs column it keeps that size and scrolls.
 		/// </summary>
 		private static TabPage NewPage(string name, string text, out GroupBox box, params Control[] inputs)
 		{
@@ -184,6 +185,7 @@ namespace VelnoTro.Modules.Labor
 			page.Controls.Add(box);
 			page.Name = name;
 			page.Padding = new System.Windows.Forms.Padding(3);
+			page.Size = new System.Drawing.Size(592, 324);
 			page.Text = text;
 			page.UseVisualStyleBackColor = true;
 			return page;
