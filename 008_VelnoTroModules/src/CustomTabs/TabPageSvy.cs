@@ -47,7 +47,9 @@ namespace VelnoTro.Modules.CustomTabs
             _svy1 = new SVY_Inputs();
             _svy1.Parent = this;
             _svy1.Location = new Point(0, 30);
-            _svy1.Size = new Size(590, 285);
+            // No narrower than it was scaled to for the font (wider under Mono), as its inputs keep
+            // their widths: a narrower page cuts the post-stratification labels.
+            _svy1.Size = new Size(Math.Max(590, _svy1.Width), 285);
            
             // Applies the checkbox's initial state right away, so the survey inputs start enabled
             // or disabled to match it instead of waiting for the first change.
