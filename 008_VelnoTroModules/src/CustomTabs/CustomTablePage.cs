@@ -54,9 +54,12 @@ namespace VelnoTro.Modules.CustomTabs
 
         private BinaryInput AddCheck(string tag, ref int y)
         {
-            var b = new BinaryInput { TagVelnotro = tag, AutoSize = true };
+            var b = new BinaryInput { TagVelnotro = tag };
             Controls.Add(b);
             b.Location = new System.Drawing.Point(6, y);
+            // As wide as the text inputs, so the label keeps the room its text needs.
+            b.Width = Width - 12;
+            b.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             y += 30;
             return b;
         }
