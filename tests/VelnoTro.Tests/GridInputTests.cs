@@ -191,6 +191,47 @@ namespace VelnoTro.Tests
             });
         }
 
+        /// <summary>
+        /// A column editor as the module grids' variable and number editors are: a control the
+        /// grid's template cell hosts.
+        /// </summary>
+        private class TextEditor : TextBox, VelnoTro.Core.Interfaces.IGridEditor
+        {
+            public string StringValue { get { return Text; } set { Text = value; } }
+            public string DisplayValue { get { return Text; } }
+            public void InitializeControl(object arg) { }
+            public void PrepareControl() { }
+            public void OnKeyPressed(KeyPressEventArgs e) { }
+            public void OnAltDown() { }
+        }
+
+        /// <summary>
+        /// A row typed into the new row and then cleared, as a user removes a row.
+        /// </summary>
+        [Fact]
+        public void ARowWhoseCellsAreClearedInTheGridLeavesTheValue()
+        {
+            var columns = new OptionsColumnBuilder().Add("NAME", false, true, "").Add("AMOUNT", false, true, "");
+            columns.Columns["NAME"].EditorType = typeof(TextEditor);
+            WithGrid(columns, grid =>
+            {
+                grid.SetStringValue(Stored(new[] { "food", "2" }));
+                DataGridView dgv = CoreGrid(grid);
+                foreach (string name in new[] { "cash", "" })
+                {
+                    dgv.CurrentCell = dgv.Rows[1].Cells["NAME"];
+                    dgv.BeginEdit(true);
+                    ((VelnoTro.Core.Interfaces.IGridEditor)dgv.EditingControl.Controls[0]).StringValue = name;
+                    dgv.NotifyCurrentCellDirty(true);
+                    dgv.EndEdit();
+                    Application.DoEvents();
+                }
+
+                Assert.Equal(1, grid.RowCount);
+                Assert.Equal(Stored(new[] { "food", "2" }), grid.StringValue);
+            });
+        }
+
         [Fact]
         public void RowsPastedFromTheClipboardLandBelowTheOthersUpToTheRowLimit()
         {

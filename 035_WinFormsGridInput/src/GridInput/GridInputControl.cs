@@ -31,6 +31,7 @@ namespace GridInput
 		private int _maxRowCount;
 		private bool _allowDuplicates = true;
 		private int _dragSourceIndex = -1;
+		private bool _rowAdded;
 
 		#endregion Fields
 
@@ -48,7 +49,9 @@ namespace GridInput
 			Controls.Add(_title);
 
 			_grid.CellValueChanged += Grid_CellValueChanged;
+			_grid.CellBeginEdit += (s, e) => _model.KeepEmptyRows = true;
 			_grid.CellEndEdit += Grid_CellEndEdit;
+			_grid.CurrentCellChanged += Grid_CurrentCellChanged;
 			_grid.CellFormatting += Grid_CellFormatting;
 			_grid.KeyDown += Grid_KeyDown;
 			_grid.MouseDown += Grid_MouseDown;
@@ -123,6 +126,7 @@ namespace GridInput
 
 		public void SetStringValue(string value)
 		{
+			RebindGrid();
 			_model.Clear();
 			AddContent(_valueParser, value);
 		}
@@ -304,6 +308,24 @@ namespace GridInput
 			_grid.AllowUserToAddRows = _maxRowCount <= 0 || _model.RowCount < _maxRowCount;
 		}
 
+		/// <summary>
+		/// Mono's grid goes on adding a typed row after it joined the value (Grid_CellEndEdit),
+		/// or a new row it was left in, and then offers no new row that takes a value. The grid is
+		/// bound again with its current cell on its last row, put there while it offers no new
+		/// row: binding ends that add. The cell is set twice, as the first move can send the grid
+		/// to the last row of the value instead.
+		/// </summary>
+		private void RebindGrid()
+		{
+			if (_grid.CurrentCell == null)
+				return;
+			_grid.AllowUserToAddRows = false;
+			for (int i = 0; i < 2 && _grid.Rows.Count > 0; i++)
+				_grid.CurrentCell = _grid[0, _grid.Rows.Count - 1];
+			UpdateRowLimit();
+			_grid.BindingContext = new BindingContext();
+		}
+
 		private void OnGridValuesChanged(GridValueChangedArgs e)
 		{
 			EventHandler<GridValueChangedArgs> handler = GridValuesChanged;
@@ -347,17 +369,52 @@ namespace GridInput
 		/// <summary>
 		/// A row the user adds joins the model's table with its first edited cell; Mono's grid
 		/// would leave it pending. The grid is not told, as it already shows the row and would
-		/// add an empty one below it.
+		/// add an empty one below it. The rest waits until the grid has ended its edit.
 		/// </summary>
 		private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
 			var source = _grid.DataSource as BindingSource;
 			if (source != null)
 			{
+				int rowCount = _dataTable.Rows.Count;
 				source.RaiseListChangedEvents = false;
 				source.EndEdit();
 				source.RaiseListChangedEvents = true;
+				_rowAdded |= _dataTable.Rows.Count > rowCount;
+				BeginInvoke((MethodInvoker)SettleRows);
 			}
+		}
+
+		/// <summary>
+		/// A new row Mono's grid began and the user left unedited stays in the grid with no row
+		/// of the value behind it, and a click on it edits another row.
+		/// </summary>
+		private void Grid_CurrentCellChanged(object sender, EventArgs e)
+		{
+			if (IsHandleCreated)
+				BeginInvoke((MethodInvoker)SettleRows);
+		}
+
+		/// <summary>
+		/// Once the grid has ended its edit, the rows the edit emptied go; when a row went or came,
+		/// or the grid shows rows the value does not hold, the grid (which loses its current row as
+		/// a row goes) is bound again and its current cell put back.
+		/// </summary>
+		private void SettleRows()
+		{
+			if (_grid.IsCurrentCellInEditMode)
+				return;
+			Point cell = _grid.CurrentCellAddress;
+			int rowCount = _dataTable.Rows.Count;
+			_model.KeepEmptyRows = false;
+			_model.DeleteEmptyRows();
+			var source = _grid.DataSource as BindingSource;
+			if (!_rowAdded && _dataTable.Rows.Count == rowCount && (source == null || _grid.Rows.Count <= source.Count + 1))
+				return;
+			_rowAdded = false;
+			RebindGrid();
+			if (cell.X >= 0)
+				_grid.CurrentCell = _grid[cell.X, Math.Min(cell.Y, _grid.Rows.Count - 1)];
 		}
 
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

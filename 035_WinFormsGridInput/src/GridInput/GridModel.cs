@@ -115,8 +115,10 @@ namespace GridInput
 
 		private void dataTable_RowChanged(object sender, DataRowChangeEventArgs e)
 		{
-			// A change that leaves every cell empty removes the row, so blank rows never persist.
-			DeleteRowIfEmpty(e.Row);
+			// A change that leaves every cell empty removes the row, so blank rows never persist;
+			// while KeepEmptyRows is set, DeleteEmptyRows removes it later.
+			if (!KeepEmptyRows)
+				DeleteRowIfEmpty(e.Row);
 			IElementValidator rowValidator = Validator.Get(e.Row);
 			if( rowValidator != null )
 			{
@@ -182,6 +184,15 @@ namespace GridInput
 			}
 		}
 
+		/// <summary>
+		/// Removes the rows emptied while KeepEmptyRows was set.
+		/// </summary>
+		public void DeleteEmptyRows()
+		{
+			for (int i = _dataTable.Rows.Count - 1; i >= 0; --i)
+				DeleteRowIfEmpty(_dataTable.Rows[i]);
+		}
+
 		private void OnGridValueChanged(int rowIndex)
 		{
 			EventHandler<GridValueChangedArgs> handler = GridValuesChanged;
@@ -200,6 +211,11 @@ namespace GridInput
 		#region Properties
 
 		public IColumnBuilder ColumnBuilder { get; set; }
+
+		/// <summary>
+		/// While set, a row emptied by an edit stays until DeleteEmptyRows.
+		/// </summary>
+		public bool KeepEmptyRows { get; set; }
 		public ILocalizer Localizer { get; private set; }
 
 		/// <summary>
