@@ -76,7 +76,7 @@ namespace StataStandIn
             ["HEALTH_g151a"] = "q5:WA over_lbl=lbl s1=mean:HEALTHUTIL",
             ["HEALTH_g151b"] = "q5:WA over_lbl=lbl s1=mean:HEALTHUTIL",
             ["LABOR_ginequality"] = "y g:EDUCAT over=code over_lbl=lbl s1=mean:WA",
-            ["LABOR_gearn_workcat"] = "y g:WORKCAT over=code over_lbl=lbl s1_ag=mean:EARNINGS",
+            ["LABOR_gearn_workcat"] = "y g:WORKCAT over=code over_lbl=lbl s1_ag=mean:EARNINGS@AGRI#2 s1_nag=mean:EARNINGS@AGRI#1",
             ["LABOR_geduc_sector"] = "y g:SECTOR over=code over_lbl=lbl s{k}=share@EDUCAT#{k}",
             ["LABOR_gempl_prmd"] = "y a:AGE agegr=code agegr_lbl=lbl div=1 left_t=cnt@URBAN#1 right_t=cnt@URBAN#2 left_p=cnt@URBAN#1@EMPLOYED#2 right_p=cnt@URBAN#2@EMPLOYED#2",
             ["LABOR_gstat_pie"] = "g:EMPLOYED over_lbl=lbl y1=share",
