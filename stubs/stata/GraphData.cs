@@ -369,7 +369,7 @@ namespace StataStandIn
                 _kind = kind;
                 _input = input;
                 _x = Values(input);
-                int[] valid = Enumerable.Range(0, data.Count).Where(i => _x[i] < Missing).OrderBy(i => _x[i]).ToArray();
+                int[] valid = Enumerable.Range(0, data.Count).Where(i => _x[i] < Missing || kind == "v").OrderBy(i => _x[i]).ToArray();
                 if (kind == "p" || kind == "e")
                     for (int j = 0; j <= 100; j++) Add(kind == "p" ? j / 100.0 : j / 10.0 - 5, null);
                 else if (kind == "g")

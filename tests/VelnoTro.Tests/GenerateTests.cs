@@ -202,7 +202,8 @@ namespace VelnoTro.Tests
         /// <summary>
         /// Social protection's overlap diagram in a batch run with the Stata stand-in: the programme
         /// rows name their kind and benefit variable, and the circles show the shares of households
-        /// each set of kinds pays, computed from the dataset.
+        /// each set of kinds pays, computed from the dataset; the poverty reduction counts a
+        /// household without any benefit too.
         /// </summary>
         [Fact]
         public void BatchRunDrawsTheProgrammeOverlapsOfSocialProtectionFromTheDataset()
@@ -211,20 +212,24 @@ namespace VelnoTro.Tests
             Directory.CreateDirectory(Path.Combine(_root, "config", "VELNOTRO"));
             ContainerTypeBuilder.SetSessionFolder(_root);
             // A pension (social insurance) and cash aid (social assistance): one household gets
-            // both, two the pension only, one neither.
+            // both, two the pension only (one of them, at 200, would be poor without it), one
+            // neither (both missing).
+            double none = DSContainer.Calculators.StataDouble.MissingValue;
             WriteDta(data, new[] { "hhid", "urban", "welfare", "line", "size", "pension", "cash" }, new double[] { 1, 1, 100, 150, 4, 20, 10 },
-                new double[] { 2, 0, 200, 150, 3, 30, 0 }, new double[] { 3, 1, 120, 150, 5, 25, 0 }, new double[] { 4, 0, 300, 150, 2, 0, 0 });
+                new double[] { 2, 0, 200, 150, 3, 60, 0 }, new double[] { 3, 1, 120, 150, 5, 25, 0 }, new double[] { 4, 0, 300, 150, 2, none, none });
             string project = Path.Combine(_root, "sp.velnotro");
             File.WriteAllText(project, "[HEADER]\r\nmodule=sp\r\n[INPUTS]\r\nHHID=hhid\r\nURBAN=urban\r\nWATYPE=NMONWA\r\nWELAGG=welfare\r\n"
                 + "RG_PLINETYP=ABS\r\nPLINE=line\r\nHHSZ=size\r\nLBFT=" + B64("INDSI") + "," + B64("pension") + "\\" + B64("HHSA") + "," + B64("cash") + "\r\n"
                 + "[FILES]\r\nvalue=" + UFormat.UUEncode("Households") + "\t" + UFormat.UUEncode(data) + "\r\n");
             string output = Path.Combine(_root, "sp.xlsx");
-            RunBatch(project, output, "graph2");
+            RunBatch(project, output, "graph2 graph3");
             using (var report = new ExcelPackage(new FileInfo(output)))
             {
                 // In drawing order: SI and SA, LM and SA, SI and LM, all three, SA only, SI only, LM only, none.
                 Assert.Equal(new[] { "25.00%", "0.00%", "0.00%", "0.00%", "0.00%", "50.00%", "0.00%", "25.00%" },
                     report.Workbook.Worksheets["graph2"].Drawings.OfType<OfficeOpenXml.Drawing.ExcelShape>().Select(d => d.Text).Where(t => t.EndsWith("%")).ToArray());
+                // One household of four would be poor without the pension, none without the cash.
+                Assert.Equal(new[] { 25.0, 0 }, new[] { "B2", "B3" }.Select(c => Convert.ToDouble(report.Workbook.Worksheets["graph3_DATA"].Cells[c].Value)));
             }
         }
 
