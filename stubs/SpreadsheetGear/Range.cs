@@ -54,12 +54,24 @@ namespace SpreadsheetGear
         }
 
         /// <summary>
-        /// The value of the top left cell; a set fills every cell of the range.
+        /// The value of the top left cell; a set fills every cell of the range. A text beginning
+        /// with = is the cells' formula, worked out at once so the cells hold its result.
         /// </summary>
         public object Value
         {
             get { return _sheet.Sheet.Cells[_row1 + 1, _column1 + 1].Value; }
-            set { Excel.Value = value; }
+            set
+            {
+                var text = value as string;
+                if (text == null || !text.StartsWith("="))
+                {
+                    Excel.Value = value;
+                    return;
+                }
+
+                Excel.Formula = text.Substring(1);
+                Excel.Calculate();
+            }
         }
 
         /// <summary>

@@ -208,6 +208,15 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void Labor_WorkCategoryGraphNamesItsStacksByTheCategoryLabels()
+        {
+            Data("LABOR_gemp_workcat_y1", 2, "over_lbl", "", new[] { "Wage worker", "0-4" },
+                "s1", "Urban", Share(20), "s2", "Rural", Share(30));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Labor.LaborValidator), "LABOR_gemp_workcat").Single();
+            Assert.Equal(new[] { "Wage worker", "0-4" }, new[] { chart.Series[0].Header, chart.Series[1].Header });
+        }
+
+        [Fact]
         public void Povineq_LorenzCurveNeedsIndividualLevelOrHouseholdSize()
         {
             var v = new VelnoTro.Modules.PovIneq.PovIneqValidator();
