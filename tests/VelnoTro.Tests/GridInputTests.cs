@@ -206,29 +206,34 @@ namespace VelnoTro.Tests
         }
 
         /// <summary>
-        /// A row typed into the new row and then cleared, as a user removes a row.
+        /// A row typed into the new row and then cleared, as a user removes a row, below a stored
+        /// row or as the only row; each edit ends as the user moves to the new row (Return from the
+        /// cell or a click there), and a row typed there again joins the value.
         /// </summary>
-        [Fact]
-        public void ARowWhoseCellsAreClearedInTheGridLeavesTheValue()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(0)]
+        public void ARowWhoseCellsAreClearedInTheGridLeavesTheValue(int storedRows)
         {
             var columns = new OptionsColumnBuilder().Add("NAME", false, true, "").Add("AMOUNT", false, true, "");
             columns.Columns["NAME"].EditorType = typeof(TextEditor);
             WithGrid(columns, grid =>
             {
-                grid.SetStringValue(Stored(new[] { "food", "2" }));
+                string[][] rows = new[] { new[] { "food", "2" } }.Take(storedRows).ToArray();
+                grid.SetStringValue(Stored(rows));
                 DataGridView dgv = CoreGrid(grid);
-                foreach (string name in new[] { "cash", "" })
+                foreach (string name in new[] { "cash", "", "fuel" })
                 {
-                    dgv.CurrentCell = dgv.Rows[1].Cells["NAME"];
+                    dgv.CurrentCell = dgv.Rows[storedRows].Cells["NAME"];
+                    Application.DoEvents();
                     dgv.BeginEdit(true);
                     ((VelnoTro.Core.Interfaces.IGridEditor)dgv.EditingControl.Controls[0]).StringValue = name;
                     dgv.NotifyCurrentCellDirty(true);
-                    dgv.EndEdit();
+                    dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells["NAME"];
                     Application.DoEvents();
+                    string[][] value = name == "" ? rows : rows.Concat(new[] { new[] { name, "" } }).ToArray();
+                    Assert.Equal(Stored(value), grid.StringValue);
                 }
-
-                Assert.Equal(1, grid.RowCount);
-                Assert.Equal(Stored(new[] { "food", "2" }), grid.StringValue);
             });
         }
 

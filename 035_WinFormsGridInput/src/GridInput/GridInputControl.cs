@@ -412,6 +412,10 @@ namespace GridInput
 			if (!_rowAdded && _dataTable.Rows.Count == rowCount && (source == null || _grid.Rows.Count <= source.Count + 1))
 				return;
 			_rowAdded = false;
+			// The only row went with the current cell: Mono's grid keeps the add it had begun and
+			// ends it only from its new row, so the cell goes there before the grid is bound again.
+			if (_grid.CurrentCell == null && cell.X >= 0)
+				_grid.CurrentCell = _grid[cell.X, _grid.Rows.Count - 1];
 			RebindGrid();
 			if (cell.X >= 0)
 				_grid.CurrentCell = _grid[cell.X, Math.Min(cell.Y, _grid.Rows.Count - 1)];
