@@ -314,8 +314,11 @@ namespace StataStandIn
             {
                 int[] order = Enumerable.Range(0, data.Count).Where(i => data.GetValueAsNumeric(welfare, i) < Missing)
                     .OrderBy(i => data.GetValueAsNumeric(welfare, i)).ToArray();
-                Func<Func<int, double>, double[]> curve = v => Enumerable.Range(0, 101)
-                    .Select(j => order.Sum(v) != 0 ? order.Take((int)Math.Round(j / 100.0 * order.Length)).Sum(v) / order.Sum(v) : Missing).ToArray();
+                Func<Func<int, double>, double[]> curve = v =>
+                {
+                    double all = order.Sum(v);
+                    return Enumerable.Range(0, 101).Select(j => all != 0 ? order.Take((int)Math.Round(j / 100.0 * order.Length)).Sum(v) / all : Missing).ToArray();
+                };
                 add("p", "p", Enumerable.Range(0, 101).Select(j => j / 100.0).ToArray());
                 add("wa", label(welfare), curve(i => data.GetValueAsNumeric(welfare, i)));
                 int total = 0;
