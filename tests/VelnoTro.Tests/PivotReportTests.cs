@@ -152,6 +152,7 @@ namespace VelnoTro.Tests
 
                 var contents = package.Workbook.Worksheets["Contents"];
                 Assert.Equal("Contents", contents.Cells["A1"].Text);
+                Assert.Null(contents.Cells["A1"].Comment); // the module has no CMT_TOC_POV string
                 Assert.Equal("T1", contents.Cells["A4"].Text);
                 Assert.Equal("Poverty by region", contents.Cells["B4"].Text);
                 Assert.Equal("'T1'!A1", ((ExcelHyperLink)contents.Cells["B4"].Hyperlink).ReferenceAddress);
@@ -163,6 +164,7 @@ namespace VelnoTro.Tests
         public void TableWithNonZeroResultCodeIsLeftOut()
         {
             TableList("[POV_t1]\r\nResultCode=0\r\nfile1=POV_t1.txt\r\n[POV_t2]\r\nResultCode=2\r\nfile1=POV_t2.txt\r\n");
+            File.AppendAllText(Path.Combine(_adam, "INI", "Strings_ENG.ini"), "CMT_TOC_POV=Poverty tables\r\n");
 
             using (var package = RunPivot())
             {
@@ -170,6 +172,7 @@ namespace VelnoTro.Tests
                 var contents = package.Workbook.Worksheets["Contents"];
                 Assert.Equal("T1", contents.Cells["A4"].Text);
                 Assert.Null(contents.Cells["A5"].Value);
+                Assert.Equal("Poverty tables", contents.Cells["A1"].Comment.Text);
             }
         }
 

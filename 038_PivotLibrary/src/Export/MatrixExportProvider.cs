@@ -289,8 +289,8 @@ namespace PivotLibrary.Export
             // Module "abc" gives the code "ZZZCMT_TOC_ABC". ToUpper uses the current culture.
             string codeTocComment = "ZZZCMT_TOC_" + _settings.ModuleName.ToUpper();
             string tocComment = Label(codeTocComment);
-            // An unknown code decodes to itself, so an equal result means no comment is defined.
-            if (tocComment != codeTocComment)
+            // An unknown code decodes to its key wrapped in the translation markers: no comment is defined.
+            if (VelnoTro.Local.TEXT.IsValidTranslation(tocComment))
             {
                 title.Comment = tocComment;
                 matrix.CommentStyle = Style("CONTENTS", "comment");
@@ -424,8 +424,6 @@ namespace PivotLibrary.Export
         /// <returns>Label from manager.</returns>
         private string Label(string variable)
         {
-            // Returns the code itself when no label is defined, as the check on the contents
-            // comment relies on.
             return GlobalOptionManager.Instance.LabelsManager.Decode(variable);
         }
 
