@@ -107,6 +107,7 @@ namespace VelnoTro.ComputingEngines
       // The first run has no reference copy, so the new job file becomes the reference and the run
       // reports zero differences.
       if (!File.Exists(oldJobInFile)) {
+        Directory.CreateDirectory(Path.GetDirectoryName(oldJobInFile));
         File.Copy(jobFileName, oldJobInFile);
         return 0;
       }
