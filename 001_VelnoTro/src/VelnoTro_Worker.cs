@@ -126,6 +126,8 @@ namespace VelnoTro
 		/// </summary>
 		private static void ExecuteJobFile()
 		{
+			try
+			{
 			ModuleInfo.WorkFolderSetDirty();	// Even if nothing generated, the dirt stain indicates a report was generated
 			
 			CombineCustomFiles(ModuleInfo.ModuleName.ToLower());
@@ -165,9 +167,17 @@ namespace VelnoTro
 					AddMessage(noResults, VelnotroColorItem.velnotroRed);
 				}
 			}
-			// Sent on every path, including stop and failure, so the listener waiting on the pipe
-			// can return.
-			_thisModule.SendTerminalMessageToPipe();
+			}
+			catch (Exception ex)
+			{
+				Log.WriteException(ex);
+			}
+			finally
+			{
+				// Sent on every path, including stop and failure, so the listener waiting on the pipe
+				// can return.
+				_thisModule.SendTerminalMessageToPipe();
+			}
 		}
 
 		private static void WriteJobFile()
@@ -286,12 +296,14 @@ namespace VelnoTro
 			_thisModule.SetStatusText(TEXT.GetInterface(IniSection, "const_computing"));		
 			DebugMessage("VELNOTRO: Computational engine is running. Listening for clients.");
 			// Blocks until the listener returns; the engine thread may still be alive afterwards,
-			// which is reported below.
+			// which is reported below and waited for before the module slot is cleared.
 			_thisModule.ListenForClients(StataMain);
 
 			if (StataMain.IsAlive)
 			{
 				AddMessage(" > > > > > Terminated while Stata is still running", VelnotroColorItem.velnotroRed);
+				// The engine thread posts to the window, so the wait keeps pumping messages (and Stop).
+				while (StataMain.IsAlive) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(50); }
 			}
 
 			KillCurrentTable();
