@@ -325,7 +325,7 @@ namespace VelnoTro.Controls
             {
                 p = p.Parent;
             }
-            return (InputContainer)p;
+            return IsVelnotroInputControl(p) ? (InputContainer)p : null;
         }
 
         #endregion
