@@ -294,7 +294,7 @@ namespace VelnoTro.Controls.InputControls
 				
 					double dResult;
 					// Unparsable cells become 0 instead of failing the whole load.
-					if (!double.TryParse(matrix[rowIndex, colIndex], out dResult))
+					if (!double.TryParse(matrix[rowIndex, colIndex], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dResult))
 						dResult = 0;
 				
 					_dataHolder[colIndex, rowIndex] = dResult;
@@ -421,10 +421,12 @@ namespace VelnoTro.Controls.InputControls
 		/// </summary>
 		public void CopyToClipboard()
 		{
-			Clipboard.SetText(ComposeStringValue(
+			string text = ComposeStringValue(
 				                                 new string(CLIPBOARD_ROW_SPLITTERS), 
 				                                 CLIPBOARD_COLUMN_SPLITTER
-				                              ));
+				                              );
+			if (text.Length > 0)
+				Clipboard.SetText(text);
 		}
 		
 		public void PasteFromClipboard()
@@ -455,7 +457,7 @@ namespace VelnoTro.Controls.InputControls
 				for (int iCol = 0; iCol < iMaxCol; ++iCol) {
 					double result;
 					// Non-numeric clipboard cells are stored as 0.
-					if (!double.TryParse(colsData[iCol], out result))
+					if (!double.TryParse(colsData[iCol], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result))
 						result = 0;
 					_dataHolder[iCol, iRow] = result;
 					
