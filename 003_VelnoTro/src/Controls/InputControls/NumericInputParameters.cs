@@ -16,11 +16,12 @@ namespace VelnoTro.Controls.InputControls
         /// <param name="moduleTag"></param>
         public NumericInputParameters(string columnSection, string moduleTag)
         {
-            // A failed parse leaves the field at zero, not at its declared default; a missing
-            // Maximum or Increment therefore gives zero rather than 100 or 1.
+            // A failed parse of Maximum or Increment keeps the declared default of 100 or 1.
             decimal.TryParse(TEXT.GetParameter(columnSection, "Minimum", moduleTag), out Minimum);
-            decimal.TryParse(TEXT.GetParameter(columnSection, "Maximum", moduleTag), out Maximum);
-            decimal.TryParse(TEXT.GetParameter(columnSection, "Increment", moduleTag), out Increment);
+            decimal parsedMaximum;
+            if (decimal.TryParse(TEXT.GetParameter(columnSection, "Maximum", moduleTag), out parsedMaximum)) Maximum = parsedMaximum;
+            decimal parsedIncrement;
+            if (decimal.TryParse(TEXT.GetParameter(columnSection, "Increment", moduleTag), out parsedIncrement)) Increment = parsedIncrement;
             int.TryParse(TEXT.GetParameter(columnSection, "DecimalPlaces", moduleTag), out DecimalPlaces);
         }
     }
