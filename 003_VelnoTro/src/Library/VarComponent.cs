@@ -267,7 +267,7 @@ namespace VelnoTro.Library
 
                 /* Allow for wildcards */
                 if (s.EndsWith("*"))
-                    if (s.StartsWith(item))
+                    if (item.StartsWith(s.Substring(0, s.Length - 1)))
                         return true;
             }
 
