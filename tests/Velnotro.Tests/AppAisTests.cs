@@ -91,6 +91,22 @@ public class AppAisTests
         Assert.Equal(5.7, restored.Draught.Value.ToMetres(), 6);
     }
 
+    [Fact]
+    public void A_cached_file_left_empty_by_an_interrupted_write_does_not_stop_the_target()
+    {
+        using var bed = new AppServicesTestBed();
+        var persister = new AisStaticDataPersister(bed.Branding);
+        Directory.CreateDirectory(Path.GetDirectoryName(persister.PathFor(Mmsi)));
+        File.WriteAllText(persister.PathFor(Mmsi), "");
+        var ais = new AisService(new StrongReferenceMessenger(), bed.Setting<AisOptions>(), persister);
+
+        ais.HandleMessage(Decode(Position(Mmsi, 50.1, -1, 10, 180)));
+
+        var target = (AisVessel)Assert.Single(ais.Targets);
+        Assert.Null(target.Name);
+        Assert.NotEqual(DateTimeOffset.MinValue, target.LastSeen);
+    }
+
     private static AisMessage Decode(string[] sentences)
     {
         var parser = new AisParser();

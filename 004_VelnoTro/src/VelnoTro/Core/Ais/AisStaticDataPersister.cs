@@ -46,7 +46,16 @@ public class AisStaticDataPersister : IPersistAisInfo
             if (File.Exists(path))
             {
                 using var strm = File.OpenRead(path);
-                var info = JsonSerializer.Deserialize<PersistedAisInfo>(strm);
+                PersistedAisInfo? info;
+                try
+                {
+                    info = JsonSerializer.Deserialize<PersistedAisInfo>(strm);
+                }
+                catch (JsonException ex)
+                {
+                    Log.Verbose(ex, "Exception while restoring static data for {mmsi}", v.Mmsi);
+                    info = null;
+                }
                 if (info != null)
                 {
                     v.Name = info.Name;
