@@ -129,4 +129,33 @@ public class AppLicensingTests
         server.Dispose();
         Assert.Equal(ConnectionTestResult.ResultType.Failed, (await new ConnectionTest(bed.Settings, bed.HttpClientFactory).Perform()).Result);
     }
+
+    [Fact]
+    public async Task Connection_test_behind_a_captive_portal_reports_the_portal_address()
+    {
+        using var bed = new AppServicesTestBed();
+        var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        port.Start();
+        var baseUrl = $"http://127.0.0.1:{((System.Net.IPEndPoint)port.LocalEndpoint).Port}";
+        port.Stop();
+        using var portal = new System.Net.HttpListener();
+        portal.Prefixes.Add(baseUrl + "/");
+        portal.Start();
+        _ = Task.Run(async () =>
+        {
+            while (portal.IsListening)
+            {
+                var ctx = await portal.GetContextAsync();
+                if (ctx.Request.Url.AbsolutePath == "/login") ctx.Response.StatusCode = 200;
+                else ctx.Response.Redirect(baseUrl + "/login");
+                ctx.Response.Close();
+            }
+        });
+        bed.Settings.VelnotroServiceUrl = baseUrl;
+
+        var result = await new ConnectionTest(bed.Settings, bed.HttpClientFactory).Perform();
+
+        Assert.Equal(ConnectionTestResult.ResultType.Portal, result.Result);
+        Assert.Equal(baseUrl + "/login", result.Redirect);
+    }
 }

@@ -49,7 +49,8 @@ namespace Velnotro.Core
 
                 var url = $"{licensingUrl}/api/v1/hello";
 
-                using var res = await client.GetAsync(url);
+                using var noRedirectClient = new HttpClient(handler) { Timeout = client.Timeout };
+                using var res = await noRedirectClient.GetAsync(url);
 
                 // Only 204 No Content counts as success; any other status except 302 falls through
                 // to Failed.
