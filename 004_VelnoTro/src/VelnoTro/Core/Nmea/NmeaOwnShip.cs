@@ -181,7 +181,7 @@ public class NmeaOwnShip : OwnShip, IRecipient<SettingsChangedEvent<NmeaOptions>
                 Hdop = hdop.HDOP;
 
                 // update signal strength
-                if (Hdop >= 1 && Hdop <= 5)
+                if (Hdop > 0 && Hdop <= 5)
                 {
                     ss = NmeaSignalStrength.Strong;
                 }
