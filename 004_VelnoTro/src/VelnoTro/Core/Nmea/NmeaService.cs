@@ -100,8 +100,9 @@ public class NmeaService : ObservableObject, IConfigurable<NmeaOptions>
                 {
                     Log.Warning(x, "NMEA service exception");
                     // Any other failure, such as a port already taken, marks the link as dead and
-                    // retries at once on the next loop.
+                    // retries on the next loop after the same idle sleep; a port change cuts it short.
                     _connectionStatus.SignalStrength = NmeaSignalStrength.None;
+                    await Task.Delay(TimeSpan.FromSeconds(2), cts.Token).ContinueWith(_ => { });
                 }
              }
         }
