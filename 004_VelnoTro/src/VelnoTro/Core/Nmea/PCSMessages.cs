@@ -45,7 +45,10 @@ public class PcsParser : SentenceParser<PcsMessage>
             return null;
 
         // Fractional seconds are truncated, for example 1700000000.9 gives 1700000000.
-        var fixTimeSeconds = (long)parts[1].ParseDouble().Value;
+        var fixTimeValue = parts[1].ParseDouble();
+        if (fixTimeValue is null)
+            return null;
+        var fixTimeSeconds = (long)fixTimeValue.Value;
         var fixTime = DateTimeOffset.FromUnixTimeSeconds(fixTimeSeconds);
         if (!int.TryParse(parts[2], NumberStyles.Any, CultureInfo.InvariantCulture, out int numberOfMessagesRelayed))
             return null;
