@@ -70,7 +70,7 @@ public partial class ApplicationTimeService : ObservableObject, IApplicationTime
         var dt = CurrentTime;
         Tick?.Invoke(this, dt);
         // Workaround - notify anyone bound to clock UI that time changed
-        OnPropertyChanged("t");
+        OnPropertyChanged(nameof(CurrentTime));
     }
 
     public DateTimeOffset? ConfiguredTime
