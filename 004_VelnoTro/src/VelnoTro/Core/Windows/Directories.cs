@@ -80,7 +80,7 @@ namespace Velnotro.Core.Windows
             }
             else
             {
-              Thread.SpinWait(50);
+              Thread.Sleep(50);
               continue;
             }
           }
@@ -136,7 +136,7 @@ namespace Velnotro.Core.Windows
           }
           else
           {
-            Thread.SpinWait(50);
+            Thread.Sleep(50);
             continue;
           }
         }
