@@ -45,7 +45,7 @@ namespace Velnotro.Core.WpfFramework
       if (!_suppressNotification)
         base.OnCollectionChanged(e);
 
-      // Only the Add and Remove actions change item subscriptions.
+      // Add and Remove change item subscriptions here; ClearItems unhooks items before a clear.
       switch (e.Action)
       {
         case NotifyCollectionChangedAction.Add:
@@ -70,6 +70,18 @@ namespace Velnotro.Core.WpfFramework
     private void convertedItem_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       OnChildElementPropertyChanged(sender, e.PropertyName);
+    }
+
+    protected override void ClearItems()
+    {
+      CheckReentrancy();
+      foreach (var item in Items)
+      {
+        var convertedItem = item as System.ComponentModel.INotifyPropertyChanged;
+        if (convertedItem != null)
+          convertedItem.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(convertedItem_PropertyChanged);
+      }
+      base.ClearItems();
     }
 
     public void AddRange(IEnumerable<T> list)
