@@ -1,6 +1,8 @@
 #region
 
+using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using VelnoTro.Core.Properties;
@@ -14,6 +16,9 @@ namespace VelnoTro.Library
         private Icon _iconBackup;
 
         private int _state = 1;
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr handle);
 
         public SquareProgress()
         {
@@ -72,7 +77,12 @@ namespace VelnoTro.Library
                 
                 if (ParentForm != null)
                 {
-                    ParentForm.Icon = Icon.FromHandle(bmp.GetHicon());
+                    var hIcon = bmp.GetHicon();
+                    using (var tempIcon = Icon.FromHandle(hIcon))
+                    {
+                        ParentForm.Icon = (Icon)tempIcon.Clone();
+                    }
+                    DestroyIcon(hIcon);
                 }
             }
             catch
