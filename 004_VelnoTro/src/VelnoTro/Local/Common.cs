@@ -343,6 +343,7 @@ namespace VelnoTro.Local
             // caching the base default language - English
             PushIniFilesPair("interface");
             PushIniFilesPair("strings");
+            PushIniFilesPair("fields");
 
             PushIniFile(VelnoTro_Session.GetIniFileFullName("velnotro_functions.ini"), NeutralLanguage3);
             System.Diagnostics.Trace.WriteLine(DateTime.Now + " Finished caching the ini files");
