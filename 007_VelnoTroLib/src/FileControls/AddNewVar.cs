@@ -169,7 +169,7 @@ namespace VelnoTro.Lib.FileControls
         GeneratedVar = GenerateExpression.Split('=')[0].Trim();
         
         List<IVelnotroFile> files = new List<IVelnotroFile>();
-        if (applyToAllDatasets.Checked)
+        if (applyToAllDatasets.Checked && applyToAllDatasets.Enabled)
         {
           //Дополнительно посчитать, если во всех датасетах
           for (int i = 0; i < AllDatasets.Length; i++)
@@ -184,7 +184,8 @@ namespace VelnoTro.Lib.FileControls
         using (ProgressStep progressStep = new ProgressStep(container_Progress))
         {
           bool computed = _performGeneration(files.ToArray(), progressStep, GeneratedVar, GenerateExpression, GeneratedVarLabel);
-          DisplaySuccessfullMessage(GeneratedVar);
+          if (computed)
+            DisplaySuccessfullMessage(GeneratedVar);
           // Setting DialogResult closes the modal dialog; a stopped or failed generation reports
           // Cancel.
           DialogResult = computed ? DialogResult.OK : DialogResult.Cancel;
