@@ -414,10 +414,13 @@ namespace VelnoTro.Lib.FileControls
             foreach (FileLineControl l in _l)
             {
                 string section = string.Format("FILES_{0}", l.DC.CollectionID);
-                // Lines without a dataset write nothing, so their section keeps whatever the file
-                // already held.
+                // Lines without a dataset write an empty value, so their section reads back as
+                // empty.
                 if (l.DC.Count == 0)
+                {
+                    ini.WriteValue(section, "value", string.Empty);
                     continue;
+                }
 
                 string res = l.DC.GetStringValue();
                 ini.WriteValue(section, "value", res);
