@@ -155,6 +155,30 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void AProjectWhoseSecondFileIsMissingKeepsTheFirstAndShowsItsVariables()
+        {
+            SetUpModule();
+            string round1 = MakeDataset(_folder, "round1.dta", "hhid", "age", "sex");
+            string project = Path.Combine(_folder, "project.velnotro");
+            var ini = new cIni(project);
+            ini.WriteValue("FILES", "value", FileList("HH", "Round 1", round1, "Round 2", Path.Combine(_folder, "gone.dta")));
+            ini.Commit();
+
+            var pane = new FileListControl(true, true, true);
+            using (var form = new ModuleForm())
+            {
+                form.Controls.Add(pane);
+                form.CreateControl();
+
+                Assert.False(pane.LoadFromIniFile(project));
+                Assert.Equal(new[] { round1 }, pane.GetOriginalDatasetNames());
+                var vars = (FileVariablesGrid) typeof(FileListControl).GetField("fileVariablesGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pane);
+                var grid = (DataGridView) typeof(FileVariablesGrid).GetField("VariablesGridA", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vars);
+                Assert.Equal(new[] { "hhid", "age", "sex" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+            }
+        }
+
+        [Fact]
         public void AFileThatIsNoDatasetLeavesTheFileLineItsDataset()
         {
             SetUpModule();

@@ -853,6 +853,8 @@ namespace VelnoTro.Lib.FileControls
                         }
                         // Stops at the first file that cannot be added. Files already added stay
                         // in the list.
+                        _isLoading = false;
+                        LoadVarsIntoVarGrid();
                         return false;
                     }
                 }
@@ -931,6 +933,8 @@ namespace VelnoTro.Lib.FileControls
                     {
 						IModule module = ModulesDispatcher.GetModuleInstanceByTagP(_pModuleTag);
                         module.AddMessage(string.Format("Failed to add dataset: {0}", fileName));
+                        _isLoading = false;
+                        LoadVarsIntoVarGrid();
                         return false;
                     }
                 }
@@ -1137,6 +1141,7 @@ namespace VelnoTro.Lib.FileControls
                 label = ImputeLabelForRowR(r);
                 Trace.WriteLine(nv + "-->" + label);
                 _dc.SetItemLabel(r, label);
+                nv = label;
             }
             else
                 Trace.WriteLine("");
