@@ -179,6 +179,25 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void AFileListWithAGenerateProgramReadsBackAsItIsWritten()
+        {
+            var fls = new FileListSettings
+            {
+                Level = 2,
+                Labels = new[] { "Round 1", "Round 2" },
+                Files = new[] { "/data/round1.dta", "/data/round2.dta" },
+                GenerateVariablesPrograms = new[] { "gen x = age + 1", "" },
+            };
+
+            FileListSettings back = FileListSettings.GetFromString(fls.ToString());
+
+            Assert.Equal(2, back.Level);
+            Assert.Equal(fls.Labels, back.Labels);
+            Assert.Equal(fls.Files, back.Files);
+            Assert.Equal(fls.GenerateVariablesPrograms, back.GenerateVariablesPrograms);
+        }
+
+        [Fact]
         public void AFileThatIsNoDatasetLeavesTheFileLineItsDataset()
         {
             SetUpModule();

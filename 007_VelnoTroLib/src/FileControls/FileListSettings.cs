@@ -54,9 +54,11 @@ namespace VelnoTro.Lib.FileControls {
             // Split() with no arguments splits on any whitespace, tabs included.
             string[] sarr = s.Split();
             bool extended = false;
-            if (sarr[0] == "v2") {
+            // The v2 identifier is written after the level and CHANGES fields.
+            int v2pos = sarr[0] == "v2" ? 0 : (sarr.Length > 2 && sarr[2] == "v2" ? 2 : -1);
+            if (v2pos >= 0) {
                 List<string> cleanlist = new List<string>(sarr);
-                cleanlist.RemoveAt(0);
+                cleanlist.RemoveAt(v2pos);
                 sarr = cleanlist.ToArray();
                 extended = true; // v2=with extension (more files)
             }
