@@ -249,9 +249,9 @@ namespace VelnoTro.Modules.Gender
 				// from (m,0) to (m,0.35) when the tallest curve peaks at 0.35.
 				for(int j = 1; j < 101; j++)
 				{//cell by cell in empty column
-					shd.Cells[j,i+4].Value = 0.ToString();//min
+					shd.Cells[j,i+4].Value = 0.0;//min
 				}
-				shd.Cells[101,i+4].Value = graphLimiter2.ToString();//max
+				shd.Cells[101,i+4].Value = graphLimiter2;//max
 
 				// This uses the same row-1 test as the emit loop, so a marker span is written only
 				// where a matching median column was written.
@@ -259,18 +259,18 @@ namespace VelnoTro.Modules.Gender
 				{//checks first value: is it number or not
 					for(int j = 1; j < 101; j++)
 					{
-						shd.Cells[j,i+12].Value = 0.ToString();//min
+						shd.Cells[j,i+12].Value = 0.0;//min
 					}
-					shd.Cells[101,i+12].Value = graphLimiter.ToString();//max
+					shd.Cells[101,i+12].Value = graphLimiter;//max
 				}
 				
 				if(IsNotMissing(data.GetValueAsNumeric("y" + postfix + "f",1)))
 				{
 					for(int j = 1; j < 101; j++)
 					{
-						shd.Cells[j,i+20].Value = 0.ToString();//min
+						shd.Cells[j,i+20].Value = 0.0;//min
 					}
-					shd.Cells[101,i+20].Value = graphLimiter0.ToString();//max
+					shd.Cells[101,i+20].Value = graphLimiter0;//max
 				}
 			}
 			// div_x is read from row 0 only and formatted with the invariant culture to form a
@@ -1012,14 +1012,14 @@ namespace VelnoTro.Modules.Gender
 
 
 			ISeries theSeries    = chart.SeriesCollection.Add();
-			theSeries.Values     = shd.Cells[0,2,data.Count,2];
+			theSeries.Values     = shd.Cells[1,2,data.Count,2];
 			// XValues spans two columns, which gives the two-level category axis.
-			theSeries.XValues    = shd.Cells[0,0,data.Count,1];
+			theSeries.XValues    = shd.Cells[1,0,data.Count,1];
 			theSeries.Name       = yLabel1;
 
 			theSeries             = chart.SeriesCollection.Add();
-			theSeries.Values      = shd.Cells[0,3,data.Count,3];
-			theSeries.XValues     = shd.Cells[0,0,data.Count,1];
+			theSeries.Values      = shd.Cells[1,3,data.Count,3];
+			theSeries.XValues     = shd.Cells[1,0,data.Count,1];
 			theSeries.Name        = yLabel2;
 
 			chart.HasLegend = true;

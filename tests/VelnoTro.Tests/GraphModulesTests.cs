@@ -161,6 +161,15 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void Gender_PopulationGraphSeriesLeaveOutTheHeaderRow()
+        {
+            Data("GENDER_gpop", 2, "over_lbl1", "", new[] { "Urban", "Rural" }, "over_lbl2", "", new[] { "Men", "Women" },
+                "y1", "Poor", Share(10), "y2", "Non-poor", Share(20));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Gender.GenderValidator), "GENDER_gpop").Single();
+            Assert.Equal("'G1_DATA'!$C$2:$C$3", chart.Series[0].Series);
+        }
+
+        [Fact]
         public void Health_OutcomeConcentrationNeedsTheHealthOutcome()
         {
             var v = new VelnoTro.Modules.Health.HealthValidator();
