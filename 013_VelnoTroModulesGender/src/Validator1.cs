@@ -91,10 +91,10 @@ namespace VelnoTro.Modules.Gender
             
             //         2.9 Labor market  
             
-            if (tableName == "tlab_rates"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && IsTableFeasible("LFS") && ((Val("MERITALSTAT"))  || (Val("AGEGR"))   ||  (IsTableFeasible("EDUC_C"))   ||  (IsTableFeasible("POOR"))));}
+            if (tableName == "tlab_rates"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && IsTableFeasible("LFS") && ((Val("MARITALSTAT"))  || (Val("AGEGR"))   ||  (IsTableFeasible("EDUC_C"))   ||  (IsTableFeasible("POOR"))));}
             if (tableName == "tlab_rates1"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && IsTableFeasible("LFS") && ((Val("URBAN")) ||  (IsTableFeasible("POOR")) ||  (Val("WA"))));}
-            if (tableName == "tlab_rates_urb"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && Val("URBAN")&&IsTableFeasible("LFS")&& ((Val("MERITALSTAT")) ||  (Val("AGEGR"))  ||  (IsTableFeasible("EDUC_C"))  ||  (IsTableFeasible("POOR"))));}
-            if (tableName == "tlab_rates_hhsex"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && Val("HEAD") && Val("HHID")&& IsTableFeasible("LFS")&& ((Val("MERITALSTAT")) ||  (Val("AGEGR")) ||  (IsTableFeasible("EDUC_C")) ||  (IsTableFeasible("POOR"))));}
+            if (tableName == "tlab_rates_urb"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && Val("URBAN")&&IsTableFeasible("LFS")&& ((Val("MARITALSTAT")) ||  (Val("AGEGR"))  ||  (IsTableFeasible("EDUC_C"))  ||  (IsTableFeasible("POOR"))));}
+            if (tableName == "tlab_rates_hhsex"){return Val("DATAFILE") &&(IsTableFeasible("REQ") && Val("HEAD") && Val("HHID")&& IsTableFeasible("LFS")&& ((Val("MARITALSTAT")) ||  (Val("AGEGR")) ||  (IsTableFeasible("EDUC_C")) ||  (IsTableFeasible("POOR"))));}
             if (tableName == "tlab_rates_child"){return Val("DATAFILE") &&(IsTableFeasible("REQ")  && IsTableFeasible("LFS") &&  Val("AGE") && ((Val("HEAD")) ||  (Val("URBAN"))));}
             if (tableName == "tlab_distr")              {return Val("DATAFILE") &&(IsTableFeasible("REQ")  && IsTableFeasible("LFS") &&  Val("URBAN"));}
             if (tableName == "tlab_olf")                {return Val("DATAFILE") &&(IsTableFeasible("REQ")  && IsTableFeasible("LFS") &&  Val("PRMRY") && ((Val("HEAD")) || (Val("URBAN")) || (IsTableFeasible("POOR")) ||  (Val("WA")) ||  (Val("REGION"))));}
