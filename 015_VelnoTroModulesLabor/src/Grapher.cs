@@ -196,9 +196,9 @@ namespace VelnoTro.Modules.Labor
                     string varname = "s" + series.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // Dividing by 100 turns percentages into fractions for the "0%" axis format,
                     // e.g. 45 becomes 0.45 and is shown as 45%.
-                    double value = source.GetValueAsNumeric(varname, year - 1) / 100;
+                    double value = source.GetValueAsNumeric(varname, year - 1);
                     if (IsNotMissing(value))
-                        shadow.Cells[yearCount + 1 - year, series].Value = value;
+                        shadow.Cells[yearCount + 1 - year, series].Value = value / 100;
                 }
             }
 

@@ -119,6 +119,18 @@ namespace VelnoTro.Tests
             return DrawAll(moduleType, tableCode).OfType<ExcelChart>().ToArray();
         }
 
+        /// <summary>
+        /// The value of a cell (zero-based, as the Graphers count) of the graph's data sheet G1_DATA
+        /// in the workbook Draw saved.
+        /// </summary>
+        private object DataCell(string tableCode, int row, int column)
+        {
+            using (var package = new ExcelPackage(new FileInfo(Path.Combine(_root, tableCode + ".xlsx"))))
+            {
+                return package.Workbook.Worksheets["G1_DATA"].Cells[row + 1, column + 1].Value;
+            }
+        }
+
         private static Func<int, double> Share(double scale)
         {
             return r => scale * r / 100.0;
@@ -223,6 +235,17 @@ namespace VelnoTro.Tests
                 "s1", "Urban", Share(20), "s2", "Rural", Share(30));
             ExcelChart chart = Draw(typeof(VelnoTro.Modules.Labor.LaborValidator), "LABOR_gemp_workcat").Single();
             Assert.Equal(new[] { "Wage worker", "0-4" }, new[] { chart.Series[0].Header, chart.Series[1].Header });
+        }
+
+        [Fact]
+        public void Labor_YearBarsLeaveAMissingShareOut()
+        {
+            double missing = double.MaxValue;
+            Data("LABOR_gpov_status", 2, "over_lbl", "", new[] { "2010", "2015" },
+                "s1", "Poor", (Func<int, double>)(r => r == 0 ? 20 : missing));
+            Draw(typeof(VelnoTro.Modules.Labor.LaborValidator), "LABOR_gpov_status");
+            Assert.Equal(0.2, (double)DataCell("LABOR_gpov_status", 2, 1), 6);
+            Assert.Null(DataCell("LABOR_gpov_status", 1, 1));
         }
 
         [Fact]
