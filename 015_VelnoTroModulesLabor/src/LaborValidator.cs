@@ -117,7 +117,7 @@ namespace VelnoTro.Modules.Labor
                 case "gpov_hhstatus":
                     return Val("DATAFILE") && (IsTableFeasible("REQ") && IsTableFeasible("POOR") && Val("HEAD") && Val("HHID"));
                 case "gpov_hhstatus_ur":
-                    return Val("DATAFILE") && (IsTableFeasible("REQ") && IsTableFeasible("POOR") && Val("HEAD") && Val("URBAN"));
+                    return Val("DATAFILE") && (IsTableFeasible("REQ") && IsTableFeasible("POOR") && Val("HEAD") && Val("HHID") && Val("URBAN"));
                 case "gpov_workcat":
                     return Val("DATAFILE") && (IsTableFeasible("REQ") && IsTableFeasible("POOR") && Val("WORKCAT"));
                 case "gpov_workcat_ur":
