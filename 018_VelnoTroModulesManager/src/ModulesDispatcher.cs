@@ -101,6 +101,9 @@ namespace VelnoTro.Modules.Manager {
             // Must run before the switch, because PerformSwitchToExistingModule reads the array
             // slot without a null check and fails if creation returned null.
             EnsureModuleIsCreated(newModuleTag);
+            if (VelnotroModules[index] == null) {
+                return false;
+            }
             
             PerformSwitchToExistingModule(newModuleTag);
             var mainForm = Configuration.MainFormReference;
@@ -448,9 +451,10 @@ namespace VelnoTro.Modules.Manager {
         }
 
         public static void WorkInBatchMode(VelnotroBatchJob batch) {
-            SwitchToModuleByModuleTag(batch.ModuleName);
-            // A failed switch returns false but is not checked here, so the batch then runs on
-            // whichever module is current.
+            // A failed switch returns false, and the batch is then not run.
+            if (!SwitchToModuleByModuleTag(batch.ModuleName)) {
+                return;
+            }
             CurrentModule.WorkInBatchMode(batch);
         }
         #endregion Methods 
