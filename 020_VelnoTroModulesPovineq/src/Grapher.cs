@@ -1540,7 +1540,7 @@ namespace VelnoTro.Modules.Povineq
 
                 // Total median columns are filled for every year, even when a year's total data is
                 // missing.
-                shd.Cells[101, i + 2 * num_years].Value = max1.ToString();
+                shd.Cells[101, i + 2 * num_years].Value = max1;
                 if (IsNotMissing(c.GetValueAsNumeric("y" + si + "u", 1)))
                 {
                     for (int j = 1; j < 101; ++j)
@@ -1548,7 +1548,7 @@ namespace VelnoTro.Modules.Povineq
                         shd.Cells[j, i + 6 * num_years].Value = 0.ToString();
                     }
 
-                    shd.Cells[101, i + 6 * num_years].Value = max2.ToString();
+                    shd.Cells[101, i + 6 * num_years].Value = max2;
                     has_urban = true;
                 }
 
@@ -1559,7 +1559,7 @@ namespace VelnoTro.Modules.Povineq
                         shd.Cells[j, i + 10 * num_years].Value = 0.ToString();
                     }
 
-                    shd.Cells[101, i + 10 * num_years].Value = max3.ToString();
+                    shd.Cells[101, i + 10 * num_years].Value = max3;
                     has_rural = true;
                 }
             }
