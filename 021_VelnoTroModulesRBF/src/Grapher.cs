@@ -228,8 +228,8 @@ namespace VelnoTro.Modules.RBF
 
 				s1.HasErrorBars = true;
 				// The plus amount comes from the upper column and the minus amount from the lower
-				// column, and both are passed as range addresses of the same rows as the mean.
-				SpreadsheetGear.Charts.IErrorBars errors = s1.ErrorBar(SpreadsheetGear.Charts.ErrorBarDirection.Y, SpreadsheetGear.Charts.ErrorBarInclude.Both, ErrorBarType.FixedValue, shd.Cells[startRow, firstColumn+2, startRow+nPeriods-1, firstColumn+2].ToString(), shd.Cells[startRow, firstColumn, startRow+nPeriods-1, firstColumn].ToString());
+				// column, and both are passed as distances from the mean for the same rows.
+				SpreadsheetGear.Charts.IErrorBars errors = s1.ErrorBar(SpreadsheetGear.Charts.ErrorBarDirection.Y, SpreadsheetGear.Charts.ErrorBarInclude.Both, ErrorBarType.Custom, BoundDeltas(shd, startRow, nPeriods, firstColumn+1, firstColumn+2), BoundDeltas(shd, startRow, nPeriods, firstColumn+1, firstColumn));
 				// The bar colour is copied after FormatLine has run, so the bars match their own
 				// series.
 				errors.Format.Line.ForeColor.RGB = s1.Format.Line.ForeColor.RGB;
@@ -248,6 +248,21 @@ namespace VelnoTro.Modules.RBF
 			
 			return ch;
 		}		
+		
+		static string BoundDeltas(SpreadsheetGear.IWorksheet shd, int startRow, int count, int meanColumn, int boundColumn)
+		{
+			string[] parts = new string[count];
+			for (int k = 0; k < count; k++) {
+				object m = shd.Cells[startRow+k, meanColumn].Value;
+				object b = shd.Cells[startRow+k, boundColumn].Value;
+				double d = 0;
+				if (m is double && b is double) {
+					d = Math.Abs((double)b - (double)m);
+				}
+				parts[k] = d.ToString(GraphCulture);
+			}
+			return "={" + string.Join(",", parts) + "}";
+		}
 		
 		/// <summary>
 		/// Every entry point calls this first. It appends the table code to pivottrace.txt in the
@@ -994,12 +1009,15 @@ namespace VelnoTro.Modules.RBF
 					entries.Sort();
 					
 					// Entries are written in reverse sort order, last entry first, starting at row
-					// startRow+1. Values are written as text, using the current culture.
+					// startRow+1. Values are written as numbers; a missing value leaves its cell
+					// empty, so its bar has no length.
 					for (int i=1; i <= ninds; i++) {
 						int writerow = startRow + i;
 						Entry ei = entries[entries.Count-i];
 						shd.Cells[writerow, 0].Value = ei.Label;
-						shd.Cells[writerow, 1].Value = ei.Value.ToString();
+						if ((double)ei.Value < VariableTypeHelper.DOUBLE_DOT_MISSING) {
+							shd.Cells[writerow, 1].Value = ei.Value;
+						}
 					}
 
 					System.Drawing.Rectangle frame = mgr.GraphFrameN(chcounter, 2);

@@ -287,6 +287,16 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void Rbf_RankingBarsAreNumbers()
+        {
+            Data("RBF_GRQNG", 1, "over_lbl", "", new[] { "2019" },
+                "y_1_1", "Visits_Q1_North", (Func<int, double>)(r => 5), "y_2_1", "Births_Q1_North", (Func<int, double>)(r => 3));
+            Draw(typeof(VelnoTro.Modules.RBF.RBFValidator), "RBF_GRQNG");
+            Assert.Equal(5.0, DataCell("RBF_GRQNG", 1, 1));
+            Assert.Equal(3.0, DataCell("RBF_GRQNG", 2, 1));
+        }
+
+        [Fact]
         public void Sp_ConcentrationGraphIsOffWhenTheWeightsAreAdjusted()
         {
             var v = new VelnoTro.Modules.SP.SPValidator();
