@@ -60,7 +60,7 @@ namespace VelnoTro.Modules.RBF.Graphs
 		
 		protected virtual Color[] GetColors()
 		{
-			Color[] colors = PaletteManager.GetPalette("default");
+			Color[] colors = PaletteManager.GetPalette(ColorPaletteName ?? "default");
 			return colors;
 		}
 		
