@@ -45,7 +45,8 @@ namespace VelnoTro.Modules.RBF
                 // Indicator tables depend on SERIESOK, so a missing facility id, type or grouping
                 // also blocks every GRQN graph.
                 return Val("DATAFILE") && Val("INDIC") && (Val("INTERFACE") || Val("INDICOK")) && IsTableFeasible("SERIESOK")
-                    && Val("NDCTRS.SOME_LIST") && Val("IFACID") && Val("DATAYEAR") && Val("DATAMONTH");
+                    && Val("NDCTRS.SOME_LIST") && Val("IFACID") && Val("DATAYEAR") && Val("DATAMONTH")
+                    && IsTableFeasible("QNCONSISTENT");
             }
 
             if (tableName == "GRQNA")

@@ -271,7 +271,7 @@ namespace VelnoTro.Tests
         public void Rbf_QuantityGraphsNeedAFacilitySeries()
         {
             var v = new VelnoTro.Modules.RBF.RBFValidator();
-            const string indicators = "DATAFILE INDIC INDICOK FACID NDCTRS.SOME_LIST IFACID DATAYEAR DATAMONTH";
+            const string indicators = "DATAFILE INDIC INDICOK FACID NDCTRS.SOME_LIST IFACID DATAYEAR DATAMONTH QNDATAFREQ.NMON";
             Assert.True(Feasible(v, "GRQNA", indicators + " SERIES"));
             Assert.False(Feasible(v, "GRQNA", indicators));
         }
