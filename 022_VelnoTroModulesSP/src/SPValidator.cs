@@ -181,7 +181,7 @@ namespace VelnoTro.Modules.SP
 		   if(tableName == "tab_P5")
            {
                return Val("DATAFILE") &&
-						(Val("STATUS"));
+						(Val("INDLVL") && Val("STATUS"));
            }
 
 		   if(tableName == "tab_P6")
