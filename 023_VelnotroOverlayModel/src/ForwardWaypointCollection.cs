@@ -11,6 +11,8 @@ namespace Velnotro.OverlayModel
 	{
 		public override IReadOnlyList<TLeg> Legs => this;
 
+		int IReadOnlyCollection<TLeg>.Count => Waypoints.Count > 0 ? Waypoints.Count - 1 : 0;
+
 		IEnumerator<TLeg> IEnumerable<TLeg>.GetEnumerator()
 		{
 			// Stops one short of Count, so 0 or 1 waypoints yield no legs; 4 waypoints yield legs
