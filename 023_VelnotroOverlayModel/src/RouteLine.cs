@@ -61,6 +61,7 @@ namespace Velnotro.OverlayModel
                 Comment = Comment,
                 Waypoints = Waypoints.Select(w=>w.Clone()).ToList(),
                 AutoRoute = AutoRoute,
+                Optimised = Optimised,
                 DistanceTablesDate = DistanceTablesDate,
                 Properties = Properties.Clone(),
                 PlannedBowDraft = PlannedBowDraft, 

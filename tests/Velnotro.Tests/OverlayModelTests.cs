@@ -163,6 +163,15 @@ public class OverlayModelTests : IDisposable
     }
 
     [Fact]
+    public void A_clone_of_an_optimised_route_stays_optimised()
+    {
+        var route = Route("R", 0);
+        route.Optimised = true;
+
+        Assert.True(route.Clone().Optimised);
+    }
+
+    [Fact]
     public void Legs_pair_each_waypoint_with_the_next_and_moving_an_overlay_keeps_its_place()
     {
         var route = Route("R", 0);
