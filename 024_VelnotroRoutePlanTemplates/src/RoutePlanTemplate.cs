@@ -19,10 +19,10 @@ public class RoutePlanTemplate
     private const string MetadataFileName = "Metadata.xml";
 
     /// <summary>
-    /// Static, so the last path opened, saved or cleared by CreateDraft is shared by every
-    /// instance; Save() on one template writes to that path.
+    /// Path of this template's package, set by Open by path or a successful Save(path);
+    /// Save() writes to that path.
     /// </summary>
-    private static string _pathToZip;
+    private string _pathToZip;
 
     public byte[] FrontTemplate { get; set; }
     public byte[] BackTemplate { get; set; }
@@ -31,10 +31,10 @@ public class RoutePlanTemplate
 
     public static RoutePlanTemplate Open(string pathToZip)
     {
-        _pathToZip = pathToZip;
-
         using var file = File.OpenRead(pathToZip);
-        return Open(file);
+        var d = Open(file);
+        d._pathToZip = pathToZip;
+        return d;
     }
 
     public static RoutePlanTemplate Open(Stream zipStream)
@@ -122,8 +122,8 @@ public class RoutePlanTemplate
 
     public void Save()
     {
-        // True only after Open by path or a successful Save(path); Open from a stream leaves the
-        // previous path in place.
+        // True only after Open by path or a successful Save(path); Open from a stream sets no
+        // path.
         if (!CanAutoSave)
             throw new InvalidOperationException("zip path not specified");
 
@@ -150,11 +150,12 @@ public class RoutePlanTemplate
     }
 
     /// <summary>
-    /// Clears the shared path so that a later Save() on any instance needs an explicit path.
+    /// Returns a template with no path, so that a later Save() on it needs an explicit path.
     /// </summary>
     public static RoutePlanTemplate CreateDraft()
     {
-        _pathToZip = null;
-        return new RoutePlanTemplate();
+        var d = new RoutePlanTemplate();
+        d._pathToZip = null;
+        return d;
     }
 }

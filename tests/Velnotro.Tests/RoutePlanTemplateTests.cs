@@ -4,8 +4,7 @@ using Velnotro.RoutePlanTemplates;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// Route-plan template packages (024). The tests share RoutePlanTemplate's static auto-save path, so they
-/// stay in this one class and run one after another.
+/// Route-plan template packages (024).
 /// </summary>
 public class RoutePlanTemplateTests : IDisposable
 {
@@ -94,13 +93,13 @@ public class RoutePlanTemplateTests : IDisposable
         Assert.Equal("ETA", RoutePlanTemplate.Open(Path.Combine(_dir, "plan.rt5")).Metadata.FrontMetadata.Single().Label);
 
         var draft = RoutePlanTemplate.CreateDraft();
-        Assert.False(opened.CanAutoSave);
+        Assert.True(opened.CanAutoSave);
         Assert.Throws<InvalidOperationException>(() => draft.Save());
 
         var nested = Path.Combine(_dir, "new", "folder", "plan.rt5");
         opened.Save(nested);
         Assert.True(File.Exists(nested));
-        Assert.True(draft.CanAutoSave);
+        Assert.False(draft.CanAutoSave);
     }
 
     [Fact]
