@@ -87,8 +87,19 @@ namespace Velnotro.RoutePlanTemplatesUI
 
             if (result == true)
             {
+                RoutePlanTemplate template;
+                try
+                {
+                    template = RoutePlanTemplate.Open(dialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(ex, "Opening template");
+                    MessageBox.Show(ex.Message, "Error opening template");
+                    return;
+                }
                 _fileName = System.IO.Path.GetFileName(dialog.FileName);
-                _template = RoutePlanTemplate.Open(dialog.FileName);
+                _template = template;
                 FrontTemplate.SetData(_template.FrontTemplate);
                 WaypointTemplate.SetData(_template.WaypointTemplate);
                 BackTemplate.SetData(_template.BackTemplate);
