@@ -386,6 +386,7 @@ namespace Velnotro.RoutePlanTemplatesUI
             using (MemoryStream imageData = new MemoryStream())
             {
                 imageData.Write(array, 0, array.Length);
+                imageData.Position = 0;
                 TXTextControl.Image image = new TXTextControl.Image(imageData);
                 // The image carries the field name so it can be found by name later.
                 image.Name = fieldName;
@@ -487,7 +488,7 @@ namespace Velnotro.RoutePlanTemplatesUI
             // of the block.
             int start = lastLine.Start + lastLine.Length;
 
-            m_txTextControl.Selection = new Selection(headerStart, start);
+            m_txTextControl.Selection = new Selection(headerStart, start - headerStart);
             // Keeping lines together and with the next paragraph holds the selected block together
             // across page breaks.
             m_txTextControl.Selection.ParagraphFormat.KeepLinesTogether = true;
