@@ -127,6 +127,9 @@ namespace DSContainer.Browser
 		private void PopulateColumn(int columnIndex, VarStatInfo statInfo)
 		{
 			// A dataset without statistics leaves its column's cells empty.
+			foreach (DataGridViewRow row in gridStatistics.Rows) {
+				row.Cells[columnIndex].Value = null;
+			}
 			if (statInfo == null) {
 				return;
 			}
