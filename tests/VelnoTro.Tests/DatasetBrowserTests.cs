@@ -107,6 +107,41 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void ADatasetThatFailedToLoadIsLoadedAgainOnTheNextRequest()
+        {
+            string file = Path.Combine(_folder, "late.dta");
+            Assert.ThrowsAny<Exception>(() => StatisticsManager.GetStatistics("late.dta", file, "age"));
+
+            File.Copy(MakeDataset("made.dta"), file);
+            Assert.Equal(40, StatisticsManager.GetStatistics("late.dta", file, "age").Mean, 10);
+        }
+
+        [Fact]
+        public void VariablesLeftByABackgroundPassStoppedByAnotherFileAreCalculatedOnDemand()
+        {
+            string other = MakeDataset("other.dta");
+            StatisticsManager.BackgroundCalculations = false;
+            StatisticsManager.GetStatistics("other.dta", other, "age");
+            StatisticsManager.BackgroundCalculations = true;
+
+            var c = new Container { LabelCodePage = CodePage };
+            for (int v = 0; v < 50; v++)
+                c.AddVariable(VariableType.Double, "v" + v);
+            for (int i = 0; i < 5000; i++)
+                c.AddRow();
+            string file = Path.Combine(_folder, "wide.dta");
+            ContainerFacade.Save(c, file);
+
+            // The first request starts the pass over the rest; clearing another file stops it.
+            StatisticsManager.GetStatistics("wide.dta", file, "v0");
+            StatisticsManager.ClearStatistics("other.dta");
+            WaitFor(() => StatisticsManager.TryGetContainer("wide.dta") == null);
+
+            Assert.False(StatisticsManager.HaveStatsBeenCalculated("wide.dta", "v49", ""));
+            Assert.Equal(5000, StatisticsManager.GetStatistics("wide.dta", file, "v49").NumberOfMissings);
+        }
+
+        [Fact]
         public void StatisticsRulesForStringsFiltersAndChangedVariables()
         {
             string file = MakeDataset("rules.dta");

@@ -144,17 +144,22 @@ namespace DSContainer.Browser {
             // A missing key means the variable was never visited for this filter. A key holding
             // null means it was skipped, stopped, ran out of memory or was reset by
             // VariableChange, so it must be calculated again.
-            if(!filterStatInfo.VarStats.TryGetValue(varName, out varInfo)) {
+            bool isVarKnown;
+            lock(_stats) {
+                isVarKnown = filterStatInfo.VarStats.TryGetValue(varName, out varInfo);
+            }
+            if(!isVarKnown) {
                 // The container is released once the whole dataset has been worked through. From
                 // then on an absent key means the variable does not exist, and null is returned
                 // without loading anything.
-                if(null == filterStatInfo.Container || !filterStatInfo.Container.DoesVarExist(varName)) {
+                Container currentContainer = filterStatInfo.Container;
+                if(null == currentContainer || !currentContainer.DoesVarExist(varName)) {
                     varInfo = null;
                 } else {
                     Cursor cursorBackup = Cursor.Current;
                     try {
                         Cursor.Current = Cursors.WaitCursor;
-                        varInfo = CalculateStatistics(info, varName, true);
+                        varInfo = CalculateStatistics(info, currentContainer, varName, true);
                         lock(_stats) {
                             filterStatInfo[varName] = varInfo;
                         }
@@ -198,7 +203,11 @@ namespace DSContainer.Browser {
                 return false;
             }
             VarStatInfo info;
-            if(!filterStatInfo.VarStats.TryGetValue(varName, out info)) {
+            bool isVarKnown;
+            lock(_stats) {
+                isVarKnown = filterStatInfo.VarStats.TryGetValue(varName, out info);
+            }
+            if(!isVarKnown) {
                 return null == filterStatInfo.Container;
             }
             return null != info;
@@ -255,7 +264,17 @@ namespace DSContainer.Browser {
                     Stats[originalFileName] = datasetStatInfo;
                 }
                 filterStatInfo = datasetStatInfo.FilterVarStats[filter];
-                filterStatInfo.Container = UseOrLoadContainer(originalFileName, actualFileName, null);
+                try {
+                    filterStatInfo.Container = UseOrLoadContainer(originalFileName, actualFileName, null);
+                } finally {
+                    // A dataset whose container could not be loaded is not kept, so the next
+                    // request loads it again.
+                    if(null == filterStatInfo.Container) {
+                        lock(_stats) {
+                            Stats.Remove(originalFileName);
+                        }
+                    }
+                }
                 
                 isContainerProcessingRequired = true;
             } else {
@@ -319,7 +338,15 @@ namespace DSContainer.Browser {
 
             foreach(string varName in info.FilterStatInfo.Container.VarNames) {
                 if(_quitFlag) {
-                    break;
+                    // After a stop the variables not yet visited are marked with null, as in
+                    // the foreground path, so they are calculated on demand once the container
+                    // is released.
+                    lock(_stats) {
+                        if(!info.FilterStatInfo.VarStats.ContainsKey(varName)) {
+                            info.FilterStatInfo[varName] = null;
+                        }
+                    }
+                    continue;
                 }
                 /*
                  * if varInfo is not null it means the variable is cached,
@@ -327,7 +354,11 @@ namespace DSContainer.Browser {
                  * therefore there is no need to run the calculation find only 
                  * variables that are not in cache and calculate only them.
                  */
-                if(!info.FilterStatInfo.VarStats.TryGetValue(varName, out varInfo) || null == varInfo){
+                bool isCached;
+                lock(_stats) {
+                    isCached = info.FilterStatInfo.VarStats.TryGetValue(varName, out varInfo) && null != varInfo;
+                }
+                if(!isCached){
                     try {
                         varInfo = CalculateStatistics(info, varName, false);
                     } catch(OutOfMemoryException) {
@@ -469,7 +500,9 @@ namespace DSContainer.Browser {
             foreach(var info in datasetStatInfo.FilterVarStats) {
                 // Setting null instead of removing the key makes the next GetStatistics calculate
                 // it again, since a null value forces recalculation.
-                info.Value.VarStats[varName] = null;
+                lock(_stats) {
+                    info.Value.VarStats[varName] = null;
+                }
             }
         }
 
@@ -495,12 +528,14 @@ namespace DSContainer.Browser {
                 //if there are two filters, and each containes a variable with the same name, it counts as one
                 //this is why a dictionary is used to count the actual different variables
                 var differentVars = new Dictionary<string, string>();
-                foreach(FilterStatInfo filterInfo in info.FilterVarStats.Values) {
-                    foreach(string varName in filterInfo.VarStats.Keys) {
-                        // Null entries mark variables not yet calculated and are not counted.
-                        if(null != filterInfo.VarStats[varName]) {
-                            //if a statistic object exists for the key it will replace the existing one, counting once
-                            differentVars[varName] = varName;
+                lock(_stats) {
+                    foreach(FilterStatInfo filterInfo in info.FilterVarStats.Values) {
+                        foreach(string varName in filterInfo.VarStats.Keys) {
+                            // Null entries mark variables not yet calculated and are not counted.
+                            if(null != filterInfo.VarStats[varName]) {
+                                //if a statistic object exists for the key it will replace the existing one, counting once
+                                differentVars[varName] = varName;
+                            }
                         }
                     }
                 }
@@ -588,16 +623,18 @@ namespace DSContainer.Browser {
                 }
             }
 
-            foreach(var filterStatInfo in info.FilterVarStats.Keys) {
-                var variables = info.FilterVarStats[filterStatInfo];
+            lock(_stats) {
+                foreach(var filterStatInfo in info.FilterVarStats.Keys) {
+                    var variables = info.FilterVarStats[filterStatInfo];
 
-                foreach(string varName in variables.VarStats.Keys) {
-                    // Only the label is refreshed. Cached numbers for variables that still exist
-                    // are kept. Names missing from the new container are left untouched.
-                    if(container.DoesVarExist(varName)){
-                        VarStatInfo stat = variables.VarStats[varName];
-                        if(null != stat) {
-                            stat.VarLabel = container.GetVarLabel(varName);
+                    foreach(string varName in variables.VarStats.Keys) {
+                        // Only the label is refreshed. Cached numbers for variables that still exist
+                        // are kept. Names missing from the new container are left untouched.
+                        if(container.DoesVarExist(varName)){
+                            VarStatInfo stat = variables.VarStats[varName];
+                            if(null != stat) {
+                                stat.VarLabel = container.GetVarLabel(varName);
+                            }
                         }
                     }
                 }
