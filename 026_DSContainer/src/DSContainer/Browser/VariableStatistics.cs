@@ -309,6 +309,7 @@ namespace DSContainer.Browser
             StatInfo = info;
             varLabelValue.Text = StatInfo.VarLabel;
             PopulateStats();
+            PopulateValueLabels();
             SetTitle();
         }
 
@@ -367,9 +368,12 @@ namespace DSContainer.Browser
                 this.ClientSize = pSize;
                 layoutPanelVariableStatistics.ColumnCount = 1;
                 lblValueLabelsNameValue.Text = "";
+                gridValueLabels.Rows.Clear();
+                _indexKeys = new int[0];
                 return;
             }
             
+            layoutPanelVariableStatistics.ColumnCount = layoutPanelVariableStatistics.ColumnStyles.Count;
             lblValueLabelsNameValue.Text = StatInfo.ValueLabelsName;
 
             // value label table
@@ -384,6 +388,8 @@ namespace DSContainer.Browser
                 _indexKeys[i] = kvp.Key;
                 i++;
             }
+            // A refreshed set with the same row count is drawn again from the new keys.
+            gridValueLabels.Invalidate();
 
             // the difference between the width of the client width
             // and the parameters column width should be the width of
