@@ -156,7 +156,7 @@ namespace Zalvedor.Core.S63
             {
                 // 65 covers the permit and its first comma. Each later 1 is one of the other three
                 // commas.
-                return 65 + (ServiceLevel != ServiceLevelIndicator.Unknown ? 1 : 0) + 1 + OptionalEditionNumberLength + 1 + DataServerID.Length + 1 + (Comment?.Length ?? 0);
+                return 65 + (ServiceLevel != ServiceLevelIndicator.Unknown ? 1 : 0) + 1 + OptionalEditionNumberLength + 1 + (DataServerID?.Length ?? 0) + 1 + (Comment?.Length ?? 0);
             }
         }
         private int OptionalEditionNumberLength => NumberLength(OptionalEditionNumber);

@@ -52,6 +52,16 @@ public class S63PermitTests
     }
 
     [Fact]
+    public void BarePermitLineHasALengthForItsFourEmptyFields()
+    {
+        var record = PermitRecord.Parse(true, Permit("GB100001"));
+
+        Assert.Null(record.DataServerID);
+        Assert.Equal(68, record.CharLength);
+        Assert.Equal(68, record.ToString().Length);
+    }
+
+    [Fact]
     public void HexKeysReadInEitherCaseAndWriteUpperCase()
     {
         var lower = "GB10000120301231" + "0123456789abcdef" + "fedcba9876543210" + "00112233445566aa";
