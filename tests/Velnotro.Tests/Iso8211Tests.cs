@@ -146,6 +146,24 @@ public class Iso8211Tests
     }
 
     [Fact]
+    public void VariableWidthImplicitPointSubfieldEndsWithAUnitTerminator()
+    {
+        // CATD with RCID as "I" instead of "I(10)", padded with blanks to keep the field length.
+        var ddrBytes = Encoding.ASCII.GetBytes(Encoding.ASCII.GetString(CatdDdr).Replace("I(10)", "I    "));
+        var drb = new DataRecordBuilder(DataDescriptiveRecordBuilder.Parse(ddrBytes));
+        drb.AddField("CATD").AddSubfield("RCNM", "CD").AddSubfield("RCID", 42u).AddSubfield("FILE", "A.TXT");
+        using var ms = new MemoryStream();
+        ms.Write(ddrBytes);
+        using (var bw = new BinaryWriter(ms, Encoding.UTF8, true))
+            drb.Write(bw);
+        ms.Position = 0;
+
+        using var reader = new Iso8211Reader(ms);
+        var group = Assert.Single(Assert.Single(reader.ReadDataRecord().Fields).SubFieldGroups);
+        Assert.Equal(new object[] { "CD", 42u, "A.TXT" }, group.Take(3).Select(sf => sf.GetValue()));
+    }
+
+    [Fact]
     public void RepeatedSubfieldGroupsReadBackAsSeparateGroups()
     {
         var ddr = DataDescriptiveRecordBuilder.Parse(CatdDdr);

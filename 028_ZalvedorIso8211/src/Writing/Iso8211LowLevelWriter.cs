@@ -248,6 +248,11 @@ namespace Zalvedor.Iso8211.Writing
                     // The unboxing cast needs a uint exactly, so a null or any other type throws.
                     var uv = (uint)value;
                     Write(uv, width);
+                    if (width <= 0)
+                    {
+                        // variable length.
+                        WriteUnitTerminator();
+                    }
                     break;
                 }
 
