@@ -146,6 +146,29 @@ public class Iso8211Tests
     }
 
     [Fact]
+    public void RecordWithTwoLinearFieldsEndingInASingleFieldWritesBackByteForByte()
+    {
+        var ds = new Iso8211DatasetBuilder(DataDescriptiveRecordBuilder.Parse(CatdDdr));
+        var drb = ds.AddEmptyRecord();
+        drb.AddField("CATD").AddSubfield("RCNM", "CD").AddSubfield("RCID", 7u).AddSubfield("FILE", "A.TXT");
+        drb.AddField("CATD").AddSubfield("RCNM", "CD").AddSubfield("RCID", 8u).AddSubfield("FILE", "B.TXT");
+        drb.AddField("0001", 9u);
+        using var ms = new MemoryStream();
+        using (var bw = new BinaryWriter(ms, Encoding.UTF8, true))
+            ds.Write(bw);
+        var bytes = ms.ToArray();
+
+        using var again = new MemoryStream();
+        using (var reader = new Iso8211Reader(new MemoryStream(bytes)))
+        using (var w = new Iso8211Writer(again, Encoding.UTF8))
+        {
+            w.Write(reader.DataDescriptiveRecord);
+            w.Write(reader.ReadDataRecord());
+        }
+        Assert.Equal(bytes, again.ToArray());
+    }
+
+    [Fact]
     public void VariableWidthImplicitPointSubfieldEndsWithAUnitTerminator()
     {
         // CATD with RCID as "I" instead of "I(10)", padded with blanks to keep the field length.

@@ -24,7 +24,7 @@ namespace Zalvedor.Iso8211.Writing
                 throw new InvalidOperationException("DDR already written");
             }
 
-            using (var buf = new Buffer(this, Encoding.UTF8))
+            using (var buf = new Buffer(this, Encoding))
             {
                 // get the low level buffer writer
                 var blw = buf.Writer;
@@ -105,7 +105,7 @@ namespace Zalvedor.Iso8211.Writing
                 throw new InvalidOperationException("DDR not written");
             }
 
-            using (var buf = new Buffer(this, Encoding.UTF8))
+            using (var buf = new Buffer(this, Encoding))
             {
                 // get the low level buffer writer
                 var w = buf.Writer;
@@ -133,8 +133,6 @@ namespace Zalvedor.Iso8211.Writing
 
                     WriteField(w, field, dataDescriptiveField);
                 }
-
-                w.WriteFieldTerminator();
 
                 buf.Flush();
             }
@@ -168,6 +166,8 @@ namespace Zalvedor.Iso8211.Writing
                     w.WriteSingleValue(sf.HasValue ? sf.GetValue() : null, sfd);
                 }
             }
+
+            w.WriteFieldTerminator();
         }
 
         private static void WriteSingleField(Iso8211LowLevelWriter w, DataField field, DataDescriptiveField dataDescriptiveField)
