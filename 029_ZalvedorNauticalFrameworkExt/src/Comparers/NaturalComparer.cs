@@ -56,7 +56,7 @@ namespace Zalvedor.Nautical.FrameworkExt.Comparers
 			};
 			// The capturing group keeps the numbers in the split result. Decimals like "1.5" form
 			// one run.
-			return comp.Compare(Regex.Split(x ?? "", @"([0-9]+(\.[0-9]*)?)").Select(parser), Regex.Split(y ?? "", @"([0-9]+(\.[0-9]*)?)").Select(parser));
+			return comp.Compare(Regex.Split(x ?? "", @"([0-9]+(?:\.[0-9]*)?)").Select(parser), Regex.Split(y ?? "", @"([0-9]+(?:\.[0-9]*)?)").Select(parser));
 		}
 	}
 }
