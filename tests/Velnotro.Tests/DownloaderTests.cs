@@ -65,6 +65,16 @@ public sealed class DownloaderTests : IDisposable
         Assert.Equal(new string[] { null, null }, _server.GetRanges);
     }
 
+    [Fact]
+    public async Task TakesTheFileNameFromAQuotedDispositionWithParameters()
+    {
+        _server.ContentDisposition = "attachment; filename=\"GB100001.zip\"; size=300000";
+
+        await new Downloader().DownloadToDirectoryAsync(FileUri, _dir, CancellationToken.None);
+
+        Assert.Equal(new[] { Path.Combine(_dir, "GB100001.zip") }, Directory.GetFiles(_dir));
+    }
+
     /// <summary>
     /// Serves one file on 127.0.0.1: HEAD gives its length and Content-MD5, GET honours
     /// "Range: bytes=N-", and a GET can be cut off part way.
@@ -91,6 +101,8 @@ public sealed class DownloaderTests : IDisposable
 
         public int? CutNextGetAfter { get; set; }
 
+        public string ContentDisposition { get; set; }
+
         public List<string> GetRanges { get; } = new List<string>();
 
         private async Task Serve()
@@ -106,6 +118,8 @@ public sealed class DownloaderTests : IDisposable
                 {
                     response.ContentLength64 = body.Length;
                     response.AddHeader("Content-MD5", Convert.ToBase64String(MD5.HashData(body)));
+                    if (ContentDisposition != null)
+                        response.AddHeader("Content-Disposition", ContentDisposition);
                     response.Close();
                     continue;
                 }

@@ -226,7 +226,7 @@ namespace Zalvedor.Nautical.FrameworkExt.Download
             return response;
           }
           response.EnsureSuccessStatusCode();
-          using (FileStream fs = File.OpenWrite(workingFile.FullName))
+          using (FileStream fs = workingFileLength > 0 && response.StatusCode == HttpStatusCode.PartialContent ? File.OpenWrite(workingFile.FullName) : File.Create(workingFile.FullName))
           {
             await ReadResponseToStreamAsync(response, fs, cancellationToken, reporter).ConfigureAwait(false);
           }
@@ -248,9 +248,9 @@ namespace Zalvedor.Nautical.FrameworkExt.Download
       if(response.Content.Headers.TryGetValues("Content-Disposition", out ctdispvals))
       {
         string filenameentry = ctdispvals.First();
-        // Takes the text after the first '=' and keeps only its file name part, so the header
-        // cannot place the file outside the directory.
-        string filename = Path.GetFileName(filenameentry.Substring(filenameentry.IndexOf('=') + 1));
+        // Takes the text after the first '=' up to any ';', without quotes, and keeps only its
+        // file name part, so the header cannot place the file outside the directory.
+        string filename = Path.GetFileName(filenameentry.Substring(filenameentry.IndexOf('=') + 1).Split(';')[0].Trim().Trim('"'));
         if (filename == "." || filename == "..")
         {
           return string.Empty;
