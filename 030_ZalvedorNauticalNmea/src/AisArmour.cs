@@ -42,7 +42,7 @@ namespace Zalvedor.Nautical.Nmea
 
         public static byte[] Doff(ReadOnlySpan<byte> armouredPayload, int paddingBits = 0)
         {
-            var result = new byte[armouredPayload.Length / 6 * 8];
+            var result = new byte[(armouredPayload.Length * 6 - paddingBits + 7) / 8];
 
             var parser = new BitPlayer(result);
             Doff(armouredPayload, paddingBits, ref parser);
