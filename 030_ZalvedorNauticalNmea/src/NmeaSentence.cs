@@ -75,6 +75,7 @@ namespace Zalvedor.Nautical.Nmea
                 throw new ArgumentException(message);
             }
 
+            destination = destination[..Length];
             destination[0] = Introducer;
             Content.CopyTo(destination[1..^3]);
             destination[^3] = '*';
