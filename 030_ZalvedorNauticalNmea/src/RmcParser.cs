@@ -37,6 +37,8 @@ namespace Zalvedor.Nautical.Nmea
             var courseAngleFromTrueNorth = messageParts[8].ParseAngle();
 
             var magneticVariationEastwards = messageParts[10].ParseAngle();
+            if (messageParts[11].ToString() == "W")
+                magneticVariationEastwards = magneticVariationEastwards * -1;
 
             return new RmcMessage(
                 messageParts[0].ToString(),

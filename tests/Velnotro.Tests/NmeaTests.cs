@@ -37,6 +37,7 @@ public class NmeaTests
         Assert.Equal(PositionQuality.Valid, rmc.Quality);
         Assert.Equal(22.4, rmc.SpeedOverGround.Value(), 6);
         Assert.Equal(84.4, rmc.CourseAngleFromTrueNorth.Value.Degrees, 6);
+        Assert.Equal(-3.1, rmc.MagneticVariation.Value.Degrees, 6);
 
         var gll = Assert.IsType<GllMessage>(Parse("GPGLL,4916.45,N,12311.12,W,225444,V"));
         Assert.Equal(49.274167, gll.Latitude, 5);
