@@ -28,18 +28,20 @@ namespace Zalvedor.Nautical.Ucsx.Client
         /// only one token.
         /// </summary>
         internal async Task<ClientToken> GetToken() {
-            if (_currentToken == null) {
+            var token = _currentToken;
+            if (token == null) {
                 try {
                     await _lock.WaitAsync();
                     if (_currentToken == null) {
                         return (await RefreshToken_Internal()); ;
                     }
+                    token = _currentToken;
                 }
                 finally {
                     _lock.Release();
                 }
             }
-            return _currentToken;
+            return token;
         }
 
         private async Task<ClientToken> RefreshToken_Internal() {
@@ -60,10 +62,19 @@ namespace Zalvedor.Nautical.Ucsx.Client
         }
 
         /// <summary>
-        /// Not guarded by the lock, so it can run alongside GetToken.
+        /// Guarded by the lock; skips the fetch if another caller already replaced the token.
         /// </summary>
         internal async Task RefreshToken() {
-            await RefreshToken_Internal();
+            var rejected = _currentToken;
+            await _lock.WaitAsync();
+            try {
+                if (_currentToken == rejected) {
+                    await RefreshToken_Internal();
+                }
+            }
+            finally {
+                _lock.Release();
+            }
         }
     }
 }
