@@ -23,7 +23,7 @@ namespace Zalvedor.Nautical.Ucsx.Client
         private readonly IHttpClientFactory _hcf;
 
         public UcsHttpsChannel(string endpointAddress, IHttpClientFactory hcf, TokenProvider tokenProvider) : base(tokenProvider) {
-            _baseAddress = new Uri(endpointAddress.Trim('/'));
+            _baseAddress = new Uri(endpointAddress.Trim('/') + "/");
             _hcf = hcf;
 
         }
@@ -148,7 +148,12 @@ namespace Zalvedor.Nautical.Ucsx.Client
                     if ((int)wr.StatusCode >= 400) {
                         // Other error codes throw and so fall into the retry below along with
                         // network errors.
-                        wr.EnsureSuccessStatusCode();
+                        try {
+                            wr.EnsureSuccessStatusCode();
+                        }
+                        finally {
+                            wr.Dispose();
+                        }
                     }
                     Extensions.DebugLog("{0}: HttpsChannel: got response {1} to {2}", DateTime.UtcNow, (int)wr.StatusCode, request.ActionPath, Thread.CurrentThread.ManagedThreadId);
                     return new UcsHttpResponse(wr);

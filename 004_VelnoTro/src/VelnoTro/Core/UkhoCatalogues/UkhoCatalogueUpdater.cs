@@ -1,4 +1,5 @@
 using Zalvedor.Nautical.Ucsx.Security;
+using Zalvedor.Nautical.FrameworkExt.Extensions;
 using Zalvedor.Nautical.Ukho.Catalogue;
 using System;
 using Velnotro.Abstractions.Services;
@@ -31,9 +32,9 @@ namespace Velnotro.Core.UkhoCatalogues
 
       var client = _httpClientFactory.CreateClient();
 
-      // UcsUrl needs a trailing slash. Otherwise Uri resolution replaces its last segment with
+      // A trailing slash is added when UcsUrl lacks one, so a path in it is kept before
       // "catalog/...".
-      client.BaseAddress = new Uri(_settingsService.UcsUrl);
+      client.SetBaseAddress(_settingsService.UcsUrl);
 
       client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue(token.Scheme, token.ToString());
 
