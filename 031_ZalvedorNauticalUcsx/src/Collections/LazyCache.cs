@@ -27,20 +27,16 @@ namespace Zalvedor.Nautical.Ucsx.Collections
         /// <returns></returns>
         public TValue GetValue(TKey key)
         {
-            // Fastpath
             TValue val;
-            // Unlocked read, then a second check under the lock so that only one thread runs the
+            // Read and check under the lock so that only one thread runs the
             // factory for a missing key.
-            if (!_dict.TryGetValue(key, out val))
+            lock (_lock)
             {
-                lock (_lock)
+                if (!_dict.TryGetValue(key, out val))
                 {
-                    if (!_dict.TryGetValue(key, out val))
-                    {
-                        // The factory runs inside the lock, so a slow factory holds up every other
-                        // miss.
-                        val = MakeValue(key);
-                    }
+                    // The factory runs inside the lock, so a slow factory holds up every other
+                    // miss.
+                    val = MakeValue(key);
                 }
             }
             return val;
@@ -76,8 +72,11 @@ namespace Zalvedor.Nautical.Ucsx.Collections
         /// <param name="key"></param>
         public void Remove(TKey key)
         {
-            // Runs without the lock, unlike SetValue.
-            _dict.Remove(key);
+            // Runs under the lock, like SetValue.
+            lock (_lock)
+            {
+                _dict.Remove(key);
+            }
         }
 
         /// <summary>
@@ -85,7 +84,10 @@ namespace Zalvedor.Nautical.Ucsx.Collections
         /// </summary>
         public void Clear()
         {
-            _dict.Clear();
+            lock (_lock)
+            {
+                _dict.Clear();
+            }
         }
         
         TValue MakeValue(TKey key)

@@ -152,11 +152,11 @@ namespace Zalvedor.Nautical.Ucsx.Store
 						System.Threading.Thread.SpinWait(50);
 					}
 				}
-
-
-				//the old one is in the cache, so remove it to be sure
-				_cache.Remove(provider);
 			}
+
+			//the old one is in the cache, so remove it to be sure
+			// (outside the store lock: a cache miss holds the cache lock while it takes this one)
+			_cache.Remove(provider);
 		}
 		/// <summary>
 		/// Archives the cell catalogue currently in use by a provider
