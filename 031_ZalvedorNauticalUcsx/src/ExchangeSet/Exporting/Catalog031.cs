@@ -34,9 +34,9 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
                     throw new ArgumentOutOfRangeException("formatOptions", formatOptions, "Unknown option " + formatOptions.ToString());
             }
 
-            // OpenWrite does not truncate, so writing over a longer existing file leaves its old
-            // tail bytes after the new content.
-            using (var file = System.IO.File.OpenWrite(filePath))
+            // Create truncates any existing file, so no old tail bytes remain after the new
+            // content.
+            using (var file = System.IO.File.Create(filePath))
             {
                 cat31.Write(file);
             }
