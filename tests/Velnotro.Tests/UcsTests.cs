@@ -141,6 +141,33 @@ public class UcsTests
     }
 
     [Fact]
+    public async Task AnExchangeSetCancelledWhileCopyingIsRemoved()
+    {
+        using var bed = new UcsTestBed();
+        var catalogue = Catalogue("2024/02", new TestCell("GB100001", 50, -1, 51, 0, "1.0b", "1.1"));
+        var held = HoldCells(bed.Local("held"), ("GB100001", 1, 0), ("GB100001", 1, 1));
+        var supplements = await SupplementsFromTheService(bed, catalogue);
+        var target = bed.Local("exchange-set");
+        using var cancel = new CancellationTokenSource();
+        var cancelAfterOneCopy = new CancelAfterOneCopy(cancel);
+        var builder = new ExchangeSetBuilder(catalogue, supplements, target, ExchangeSetBuilderMode.Truncate, cancelAfterOneCopy, cancel.Token, ExportRecord.NullExportRecord)
+            { Type = TypeOfExchangeSet.Base, FormatOptions = ExchangeSetFormatOptions.EveryUpdateHasSeparateFolder };
+        builder.AddAllInDirectory(held);
+
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => builder.WriteAsync());
+
+        Assert.False(Directory.Exists(Path.Combine(target, "ENC_ROOT")));
+    }
+
+    private sealed class CancelAfterOneCopy(CancellationTokenSource cancel) : IProgress<ExchangeSetBuilderProgress>
+    {
+        public void Report(ExchangeSetBuilderProgress value)
+        {
+            if (value.State == ExchangeSetBuilderProgress.BuildState.CopyingFiles && value.NumberDone == 1) cancel.Cancel();
+        }
+    }
+
+    [Fact]
     public async Task ARefusedTokenIsReplacedAndTheRequestRetried()
     {
         using var bed = new UcsTestBed(new[] { "expired-token", "token-1" });

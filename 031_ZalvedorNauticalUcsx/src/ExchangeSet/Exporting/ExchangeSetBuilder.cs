@@ -34,6 +34,7 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
         private readonly CancellationToken _cancellationToken;
         readonly string _targetLocation;
         bool _targetPrepared = false;
+        bool _cancelling = false;
 
         ExchangeSetBuilderMode _mode;
 
@@ -311,8 +312,9 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
             catch (OperationCanceledException)
             {
                 ReportProgress(ExchangeSetBuilderProgress.BuildState.Cancelling);
-                CleanUp(_targetLocation);
+                _cancelling = true;
                 DisposePackages();
+                CleanUp(_targetLocation);
                 throw;
             }
 
@@ -391,7 +393,8 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
         {
             var success = true;
 
-            _cancellationToken.ThrowIfCancellationRequested();
+            if (!_cancelling)
+                _cancellationToken.ThrowIfCancellationRequested();
             ReportProgress(ExchangeSetBuilderProgress.BuildState.RemovingOldExchangeSet);
 
             // remove any existing files that we want to replace
@@ -424,7 +427,8 @@ namespace Zalvedor.Nautical.Ucsx.ExchangeSet.Exporting
                     {
                         foreach (var fsi in di.EnumerateFileSystemInfos("*", SearchOption.TopDirectoryOnly))
                         {
-                            _cancellationToken.ThrowIfCancellationRequested();
+                            if (!_cancelling)
+                                _cancellationToken.ThrowIfCancellationRequested();
                             if (fsi is DirectoryInfo subdi)
                                 directoriesToDelete.Push(subdi.FullName);
                             else
