@@ -36,6 +36,18 @@ public class UcsRuleTests
     }
 
     [Fact]
+    public void ACellCoverageWithAHoleIsReadWithTheHole()
+    {
+        var xml = CatalogueXml("20240108T000000", "2024/02", new TestCell("GB100001", 50, -1, 51, 0, "1.0b"))
+            .Replace("</Vertices></Coverage>", "</Vertices><Vertices>50.4,-0.6 50.6,-0.6 50.6,-0.4 50.4,-0.4 50.4,-0.6</Vertices></Coverage>");
+
+        var coverage = Assert.Single(Zalvedor.Nautical.Ucsx.CellCatalogue.Catalogue.ReadXml(xml).GetCell("GB100001").Extent.Polygons);
+
+        Assert.Equal(5, coverage.Exterior.Count);
+        Assert.Equal(5, Assert.Single(coverage.Holes).Count);
+    }
+
+    [Fact]
     public async Task ACellWhoseDigestDoesNotMatchFailsItsDownloadAndIsNotInstalled()
     {
         using var bed = new UcsTestBed();

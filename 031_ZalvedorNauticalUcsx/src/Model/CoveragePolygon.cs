@@ -92,10 +92,9 @@ namespace Zalvedor.Nautical.Ucsx.Model
 
         public static CoveragePolygon FromXElement( XElement xElement )
         {
-            // Only the single Vertices element is read, and Single throws if there are none or
-            // several, so holes are not read back even though ToXElement writes one Vertices
-            // element per ring.
-            return FromRingCoordinateStrings( Enumerable.Repeat( xElement.Elements( "Vertices" ).Single().Value, 1 ) );
+            // Each Vertices element is read as one ring, in the order ToXElement writes them:
+            // the exterior first, then any holes.
+            return FromRingCoordinateStrings( xElement.Elements( "Vertices" ).Select( e => e.Value ) );
         }
     }
 }
