@@ -65,6 +65,22 @@ public class UcsTests
     }
 
     [Fact]
+    public async Task APermitRefusedForItsDigestIsFetchedAgainOnTheNextUpdate()
+    {
+        using var bed = new UcsTestBed();
+        bed.Serve($"permits/{Avcs}/UP1.txt", PermitTxt("GB100001"));
+        var wrong = bed.Serve($"permits/{Avcs}/UP2.txt", PermitTxt("GB300001"));
+        File.WriteAllText(wrong + ".md5", new string('0', 32));
+        var store = new PermitStore(bed.Local("permits"), true);
+        Assert.True(await bed.Client.UpdatePermits(Avcs, store));
+        File.Delete(wrong + ".md5");
+
+        await bed.Client.UpdatePermits(Avcs, store);
+
+        Assert.Equal("GB300001", Assert.Single(store.GetPermitFile(Avcs, "UP2").CellPermits).Permit.CellName);
+    }
+
+    [Fact]
     public async Task CellsDownloadOneByOneResumingACutDownloadAndManyInTheOrderAsked()
     {
         using var bed = new UcsTestBed();

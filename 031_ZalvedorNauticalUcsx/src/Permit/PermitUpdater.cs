@@ -248,6 +248,7 @@ namespace Zalvedor.Nautical.Ucsx.Permit
                 oldDirectory = new PermitDirectory();
             }
             bool updated = false;
+            bool failed = false;
             foreach (PermitMetadata meta in newDirectory.Permits)
             {
                 PermitMetadata currentMeta = oldDirectory.Permits.FirstOrDefault( p => p.UserPermit.Equals( meta.UserPermit ) );
@@ -256,7 +257,9 @@ namespace Zalvedor.Nautical.Ucsx.Permit
                 if (null == currentMeta || currentMeta.UpdateDate < meta.UpdateDate ||
                     currentMeta.PermitHash != meta.PermitHash)
                 {
-                    updated |= await UpdatePermitAsync( store, provider, meta );
+                    bool permitUpdated = await UpdatePermitAsync( store, provider, meta );
+                    updated |= permitUpdated;
+                    failed |= !permitUpdated;
                 }
             }
 
@@ -265,7 +268,7 @@ namespace Zalvedor.Nautical.Ucsx.Permit
             // again.
             updated |= await RemoveUnusedPermits( store, provider, newDirectory, oldDirectory );
 
-            if (updated)
+            if (updated && !failed)
             {
                 store.UpdateDirectory( provider, newDirectory );
             }
