@@ -129,6 +129,20 @@ public class UcsTests
     }
 
     [Fact]
+    public void AnAnyOfWantGivesTheCellsOfEachOfItsWants()
+    {
+        var catalogue = Catalogue("2024/02",
+            new TestCell("GB100001", 50, -1, 51, 0, "1.0b"),   // named
+            new TestCell("GB200001", 40, 10, 41, 11, "1.0b")); // in the area
+        var permits = Licence.FromPermits(Avcs, PermitFile.Parse(PermitTxt("GB100001", "GB200001")));
+        var area = Want.Area(new GeoArea_Rhumb(new[] { SPoint.FromDegs(39, 9), SPoint.FromDegs(42, 9), SPoint.FromDegs(42, 12), SPoint.FromDegs(39, 12) }));
+
+        var result = new Reconciler().AddCatalogue(catalogue).AddWant(Want.AnyOf(area, Want.Specifically("GB100001"))).AddLicences(permits).Reconcile();
+
+        Assert.Equal(new[] { "GB100001 v1.0 (b)", "GB200001 v1.0 (b)" }, result.UpdatedVersions.Select(v => v.ToString()).OrderBy(s => s));
+    }
+
+    [Fact]
     public async Task ExchangeSetIsBuiltFromHeldCellsAndPermitsAndImportsBackTheSameVersions()
     {
         using var bed = new UcsTestBed();

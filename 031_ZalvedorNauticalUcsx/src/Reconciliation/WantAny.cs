@@ -22,13 +22,13 @@ namespace Zalvedor.Nautical.Ucsx.Reconciliation
 
 		public override IEnumerable<ICell> Filter(SpatiallyIndexedCellCollection cells)
 		{
-			if (DoesFiltering == false)
+			if (DoesFiltering == false || Wants.Any(w => w.DoesFiltering == false))
 			{
 				return cells;
 			}
 
-			// Only filtering children are unioned, so cells matched solely by a non-filtering
-			// child are left out of the candidates even though SatisfiedBy would accept them.
+			// Every child filters here, so the union of their results covers all cells
+			// that SatisfiedBy would accept.
 			var sets = Wants.Where(w => w.DoesFiltering)
 							.Select(w => new ProviderCellSet(w.Filter(cells))).ToArray();
 			return ProviderCellSet.UnionAll(sets);
