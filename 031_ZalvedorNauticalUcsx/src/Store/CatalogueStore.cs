@@ -188,7 +188,7 @@ namespace Zalvedor.Nautical.Ucsx.Store
 		/// <returns>A task which completes when the file as successfully deleted</returns>
 		internal async Task DeleteCatalogue(Guid provider)
 		{
-			// Takes no lock and leaves any cached catalogue for this provider in place.
+			// Takes no lock and discards any cached catalogue for this provider.
 			var path = GetCataloguePath(provider);
 			if (_fileSystem.FileExists(path))
 			{
@@ -198,6 +198,7 @@ namespace Zalvedor.Nautical.Ucsx.Store
 					await Task.Delay(100); //wait until the file has been removed
 				}
 			}
+			_cache.Remove(provider);
 		}
 
 
