@@ -67,7 +67,7 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
                     new XElement("CatalogueNumber", CatalogueNumber),
                     Status.GetXml(),
                     new XElement("EditionNumber", EditionNumber),
-                    new XElement("EditionDate", EditionDate.ToString("dd/MM/yyyy")),
+                    new XElement("EditionDate", EditionDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)),
                     new XElement("PublicationFileName", PublicationFileName),
                     new XElement("EditionName", EditionName),
                     new XElement("ProductDownloadSizeKB", ProductDownloadSizeKB),
