@@ -51,7 +51,7 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
                     new XElement("CatalogueNumber", CatalogueNumber),
                     Status.GetXml(),
                     new XElement("EditionNumber", EditionNumber),
-                    new XElement("EditionDate", EditionDate.ToString("dd/MM/yyyy")),
+                    new XElement("EditionDate", EditionDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)),
                     SearchKeywords == null ? null : new XElement("SearchKeywords", SearchKeywords.Select(k => new XElement("Keyword", k)))
                 ));
         }
