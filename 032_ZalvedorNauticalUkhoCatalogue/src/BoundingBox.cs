@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace Zalvedor.Nautical.Ukho.Catalogue
@@ -30,10 +31,10 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
             // instead of the empty string "#.#" would give, and 0.5 writes ".5".
             var format = "#.#######;-#.#######;0";
             return new XElement("BoundingBox",
-                new XElement("NorthLimit", NorthLimit.ToString(format)),
-                new XElement("SouthLimit", SouthLimit.ToString(format)),
-                new XElement("EastLimit", EastLimit.ToString(format)),
-                new XElement("WestLimit", WestLimit.ToString(format)));
+                new XElement("NorthLimit", NorthLimit.ToString(format, CultureInfo.InvariantCulture)),
+                new XElement("SouthLimit", SouthLimit.ToString(format, CultureInfo.InvariantCulture)),
+                new XElement("EastLimit", EastLimit.ToString(format, CultureInfo.InvariantCulture)),
+                new XElement("WestLimit", WestLimit.ToString(format, CultureInfo.InvariantCulture)));
         }
     }
 }

@@ -54,6 +54,25 @@ public class UkhoCatalogueTests
     }
 
     [Fact]
+    public void AWrittenCatalogueReadsBackUnderACultureWithADecimalComma()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var again = UkhoCatalogue.ReadXml(UkhoCatalogue.ReadXml(Xml).GetXml().ToString());
+
+            var limit = again.GetProductByCatalogNumber("GB100001").GeographicLimit;
+            Assert.Equal((51.5, -1.75), (limit.BoundingBox.NorthLimit, limit.BoundingBox.WestLimit));
+            Assert.Equal(-1.75, limit.Polygons.Single().Positions[0].lon);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void OnlyUnitsForSaleAnswerForTheirSubUnits()
     {
         var catalogue = UkhoCatalogue.ReadXml(Xml);
