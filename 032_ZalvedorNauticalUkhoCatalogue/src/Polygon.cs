@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -43,8 +44,8 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
         internal XElement GetXml()
         {
             // Writes up to 7 decimals and drops trailing zeros, so 51.5000000 becomes "51.5". The
-            // current culture's decimal separator is used.
-            return new XElement("Polygon", Positions.Select(p => new XElement("Position", new XAttribute("latitude", p.lat.ToString("0.#######")), new XAttribute("longitude", p.lon.ToString("0.#######")))));
+            // invariant culture's decimal separator is used.
+            return new XElement("Polygon", Positions.Select(p => new XElement("Position", new XAttribute("latitude", p.lat.ToString("0.#######", CultureInfo.InvariantCulture)), new XAttribute("longitude", p.lon.ToString("0.#######", CultureInfo.InvariantCulture)))));
         }
     }
 }
