@@ -80,6 +80,7 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
             DateStamp = DateTimeOffset.ParseExact(dateStamp, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal);
 
             var digitalEl = doc.Root.Element("Products")?.Element("Digital");
+            this.DigitalProducts = new List<DigitalProduct>();
 
             if (digitalEl != null)
             {
@@ -88,7 +89,7 @@ namespace Zalvedor.Nautical.Ukho.Catalogue
                 this.ParseDigitalProducts(digitalEl);
             }
 
-            UnitsOfSale = doc.Root.Element("Products")?.Elements("UnitOfSale").Select(u => new UnitOfSale(u)).ToList();
+            UnitsOfSale = doc.Root.Element("Products")?.Elements("UnitOfSale").Select(u => new UnitOfSale(u)).ToList() ?? new List<UnitOfSale>();
 
             // Lookups ignore case. Two products whose catalogue numbers differ only in case make
             // ToDictionary throw.
