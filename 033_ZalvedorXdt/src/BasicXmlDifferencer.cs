@@ -81,16 +81,15 @@ namespace Zalvedor.Xdt
             var child1 = xmlElement1.ChildNodes.OfType<XmlElement>().ToList();
             var child2 = xmlElement2.ChildNodes.OfType<XmlElement>().ToList();
 
-            // When neither side has element children, the leaf comparison runs and the loop stops
-            // after its first instruction; if the leaf yields nothing, control falls through to
-            // the grouping steps below.
+            // When neither side has element children, the leaf comparison runs, every instruction
+            // it yields is emitted, and the method stops there.
             if (child1.Count == 0 && child2.Count == 0)
             {
                 foreach (var done in CompareLeaf(xpath, xmlElement1, xmlElement2))
                 {
                     yield return done;
-                    yield break;
                 }
+                yield break;
             }
 
             var grouped1 = child1.GroupBy(xe => xe.Name).ToDictionary(g => g.Key, g => g.ToList());
@@ -128,6 +127,12 @@ namespace Zalvedor.Xdt
                         // are paired by position, not by content.
                         var element1 = xmlElement1.SelectSingleNode(path.ToString()) as XmlElement;
                         var element2 = xmlElement2.SelectSingleNode(path.ToString()) as XmlElement;
+                        if (element2 == null)
+                        {
+                            xpath.Pop();
+                            deletions.Add(new DeleteInstruction(xpath.GetXPath().Append(new PathElement(path.NodeName, "position() > " + child2.Count(e => e.Name == path.NodeName)))));
+                            break;
+                        }
                         foreach (var xform in CompareElements(xpath, element1, element2))
                             modifications.Add(xform);
                         // Each matched target element leaves its group, so what remains in
@@ -296,9 +301,9 @@ namespace Zalvedor.Xdt
                     returnValue = string.Format(System.Globalization.CultureInfo.InvariantCulture, "'{0}'", (string)result);
                     break;
                 case System.Xml.XPath.XPathResultType.Number:
-                    // N0 rounds to a whole number and adds invariant-culture group separators, so
-                    // 1234.6 becomes "1,235".
-                    returnValue = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:N0}", (double)result);
+                    // The number is written in invariant culture without group separators, so
+                    // 1234.6 stays "1234.6".
+                    returnValue = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", (double)result);
                     break;
                 case System.Xml.XPath.XPathResultType.NodeSet:
                     // A node set yields its first node quoted, or null if the set is empty.

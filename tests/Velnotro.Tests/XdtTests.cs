@@ -53,6 +53,26 @@ public class XdtTests
     }
 
     [Fact]
+    public void AnAttributeIsChangedAndAnotherRemovedOnTheSameElement()
+    {
+        var to = "<list><item x=\"3\" /><item /><item /></list>";
+
+        var (result, _) = DiffAndApply("<list><item x=\"1\" y=\"2\"/><item/><item/></list>", to);
+
+        Assert.Equal(to, result.OuterXml);
+    }
+
+    [Fact]
+    public void SurplusSameNamedSiblingsBesideOtherNamesAreRemoved()
+    {
+        var to = "<a><x /><b>1</b></a>";
+
+        var (result, _) = DiffAndApply("<a><x/><b>1</b><b>2</b><b>3</b></a>", to);
+
+        Assert.Equal(to, result.OuterXml);
+    }
+
+    [Fact]
     public void NewChildrenOfAnEmptyElementAreInsertedInOrder()
     {
         var (result, _) = DiffAndApply("<a><b/><c x=\"1\"/></a>", "<a><b><p/><q/></b><c x=\"1\"/></a>");
