@@ -314,5 +314,30 @@ namespace VelnoTro.Tests
             Assert.False(VarGenerator.IsExpressionApplicable("inc = 2", c));
             Assert.False(VarGenerator.IsExpressionApplicable("x = age * 2", c));
         }
+
+        [Theory]
+        [InlineData("x = inc + inc + inc + inc + inc + inc + inc + inc + inc + inc + inc", "115.5")]
+        [InlineData("x = 'a' + name + 'b'", "aannb")]
+        [InlineData("x = grp_b * 2", "2")]
+        [InlineData("x = inc + ifcnt", "15.5")]
+        [InlineData("x = inc if grp_b == 2", ".")]
+        public void GenerateDecodesEveryPartOfTheExpression(string expression, string first)
+        {
+            Container c = ContainerFacade.Load(Write(BuildDta(114)), CodePage);
+            c.RenameVariable("grp", "grp_b");
+            c.RenameVariable("cnt", "ifcnt");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            // A decimal comma must not leak into the generated code.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(GenerateResultType.Adding, VarGenerator.Generate(c, null, expression).ResultType);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(first, c.GetValueAsString("x", 0));
+        }
     }
 }

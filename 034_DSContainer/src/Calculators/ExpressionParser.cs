@@ -272,8 +272,8 @@ namespace DSContainer.Calculators {
 					else
 						oldVarMissingValue = VariableTypeHelper.VarTypeMissingValues[newVarType];
 					// The missing value is written as a cast to its runtime type name followed by
-					// its ToString form.
-					expression += string.Format("({0}){1}", oldVarMissingValue.GetType(), oldVarMissingValue);
+					// its invariant-culture text form.
+					expression += string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0}){1}", oldVarMissingValue.GetType(), oldVarMissingValue);
 				}
 			}
 			return expression;
@@ -318,31 +318,34 @@ namespace DSContainer.Calculators {
 		/// <summary>
 		/// Replacement order matters. Variable keys are expanded first because the converter text
 		/// they produce contains quoted names that no later key should touch. Literals go last so
-		/// their contents are never scanned for keys. Plain string Replace also means key "str1"
-		/// matches the front of "str10", so with ten or more keys a shorter key can hit part of a
-		/// longer one.
+		/// their contents are never scanned for keys. A key is only matched when no digit follows
+		/// it, so key "str1" does not hit the front of "str10".
 		/// </summary>
 		static string DecodeTokens(IVarContainer container, string expressionBody, Dictionary<string, Dictionary<string, string>> substitutions) {
 			foreach (KeyValuePair<string, string> temps in substitutions[VAR_NAMES]) {
-				expressionBody = expressionBody.Replace(temps.Key, string.Format(GetVarConverters[container.GetVarType(temps.Value)], temps.Value));
+				expressionBody = ReplaceKey(expressionBody, temps.Key, string.Format(GetVarConverters[container.GetVarType(temps.Value)], temps.Value));
 			}
 			foreach (KeyValuePair<string, string> funcNames in substitutions["funcNames"]) {
-				expressionBody = expressionBody.Replace(funcNames.Key, funcNames.Value);
+				expressionBody = ReplaceKey(expressionBody, funcNames.Key, funcNames.Value);
 			}
 			foreach (KeyValuePair<string, string> missings in substitutions["missings"]) {
 				// Every missing-value "." becomes the same large StataDouble constant. The
 				// invariant culture keeps the decimal point a dot whatever the machine locale.
-				expressionBody = expressionBody.Replace(missings.Key, "(StataDouble)" + Convert.ToString(8.98846567431158e+307, System.Globalization.CultureInfo.InvariantCulture));
+				expressionBody = ReplaceKey(expressionBody, missings.Key, "(StataDouble)" + Convert.ToString(8.98846567431158e+307, System.Globalization.CultureInfo.InvariantCulture));
 			}
 			foreach (KeyValuePair<string, string> stringConstants in substitutions[STRING_CONSTANTS]) {
 				// The '@' prefix makes each literal a verbatim C# string, so backslashes inside
 				// user text are not read as escapes.
-				expressionBody = expressionBody.Replace(stringConstants.Key, "@" + stringConstants.Value);
+				expressionBody = ReplaceKey(expressionBody, stringConstants.Key, "@" + stringConstants.Value);
 			}
 			foreach (KeyValuePair<string, string> charConstants in substitutions[CHAR_CONSTANTS]) {
-				expressionBody = expressionBody.Replace(charConstants.Key, "@" + charConstants.Value);
+				expressionBody = ReplaceKey(expressionBody, charConstants.Key, "@" + charConstants.Value);
 			}
 			return expressionBody;
+		}
+
+		static string ReplaceKey(string expressionBody, string key, string value) {
+			return Regex.Replace(expressionBody, key + @"(?!\d)", delegate(Match m) { return value; });
 		}
 
 		static readonly Regex
@@ -353,11 +356,11 @@ namespace DSContainer.Calculators {
 				reQuotesOnly = new Regex(@"^\s*?\""*\s*?$", RegexOptions.Compiled);
 
 		static readonly Regex
-				reIf = new Regex(@"^(?'expression'[^\s]+.*)\s+if\s*(?'filter'[^\s]+.*)$", RegexOptions.IgnoreCase | RegexOptions.Compiled),
+				reIf = new Regex(@"^(?'expression'[^\s]+.*)\s+if\b\s*(?'filter'[^\s]+.*)$", RegexOptions.IgnoreCase | RegexOptions.Compiled),
 				reFloatingNumber = new Regex(@"(?<!\(\s*StataDouble\s*\)\s*)(?<=^|\s|[\+\-\*/%=\\<>\(\^])(" + REGEX_FLOATING_NUMBER + @")(?=[\+\-\*/%=\\<>\)\^]|\s|$)", RegexOptions.Compiled),
 				reVarName = new Regex(REGEX_TOKEN_PREFIX + REGEX_VAR_NAME + REGEX_TOKEN_SUFFIX, RegexOptions.Compiled),
 				reMissing = new Regex(REGEX_TOKEN_PREFIX + @"(\.)" + REGEX_TOKEN_SUFFIX, RegexOptions.Compiled),
-				reChar = new Regex(@"(\'.*\')", RegexOptions.Compiled),
+				reChar = new Regex(@"(\'.*?\')", RegexOptions.Compiled),
 				reFuncName = new Regex(@"(?<=[\+\-\*/%=\\<>\s*]{0,1})([\p{L}_]\w*)(?=\s*\()", RegexOptions.Compiled),
 				reStringConstant = new Regex(REGEX_TOKEN_PREFIX + @"((\"".*?\"")(?!\""))" + REGEX_TOKEN_SUFFIX, RegexOptions.Compiled | RegexOptions.IgnoreCase),
 				reOr = new Regex(@"(?<![a-z\(])(?<=[\d_a-z\)]\s*)(OR)(?=\s*[\d_a-z\(])(?![a-z]\))", RegexOptions.IgnoreCase | RegexOptions.Compiled),
@@ -499,11 +502,11 @@ namespace DSContainer.Calculators {
 		/// </summary>
 		internal static string JustifyOperators(string expressionBody, bool isFilter) {
 			// We use a trick: we temporarily replace '<=', '>=', and '!=' 
-			// with some random things like '_all', '_b', and '_coef'
+			// with control characters that no identifier can contain
 			// and then replace them back int the result string.
-			expressionBody = expressionBody.Replace("<=", "_all");
-			expressionBody = expressionBody.Replace(">=", "_b");
-			expressionBody = expressionBody.Replace("!=", "_coef");
+			expressionBody = expressionBody.Replace("<=", "\u0001");
+			expressionBody = expressionBody.Replace(">=", "\u0002");
+			expressionBody = expressionBody.Replace("!=", "\u0003");
 
 			Match m = reIf.Match(expressionBody);
 			if (m.Success) {
@@ -518,9 +521,9 @@ namespace DSContainer.Calculators {
 			}
 
 			// Replacing the random things back:
-			expressionBody = expressionBody.Replace("_all", "<=");
-			expressionBody = expressionBody.Replace("_b", ">=");
-			expressionBody = expressionBody.Replace("_coef", "!=");
+			expressionBody = expressionBody.Replace("\u0001", "<=");
+			expressionBody = expressionBody.Replace("\u0002", ">=");
+			expressionBody = expressionBody.Replace("\u0003", "!=");
 
 			// Escape single operators & and |
 			// As both "&&" and "&" are recognized, we can change the expression like this    
