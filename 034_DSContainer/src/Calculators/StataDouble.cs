@@ -131,8 +131,11 @@ namespace DSContainer.Calculators
 
         public override bool Equals(object obj)
         {
-            // This forwards to double.Equals(object), so it matches only a boxed double holding
-            // the same value.
+            // This matches another StataDouble or a boxed double holding the same value.
+            if (obj is StataDouble)
+            {
+                return _value.Equals(((StataDouble)obj)._value);
+            }
             return _value.Equals(obj);
         }
 
