@@ -67,7 +67,9 @@ namespace DSContainer.Core.Calculators
 
         public static Double BigMul(Double value1, Double value2)
         {
-            if (StataDouble.MissingValue == value1 || StataDouble.MissingValue == value2)
+            if (value1 >= StataDouble.MissingValue || value2 >= StataDouble.MissingValue
+                || System.Math.Round(value1) > Int32.MaxValue || System.Math.Round(value1) < Int32.MinValue
+                || System.Math.Round(value2) > Int32.MaxValue || System.Math.Round(value2) < Int32.MinValue)
             {
                 return StataDouble.MissingValue;
             }
@@ -81,6 +83,10 @@ namespace DSContainer.Core.Calculators
 
         public static Double Cos(Double value)
         {
+            if (value >= StataDouble.MissingValue)
+            {
+                return StataDouble.MissingValue;
+            }
             return System.Math.Cos(value);
         }
 
@@ -190,6 +196,10 @@ namespace DSContainer.Core.Calculators
 
         public static Double Pow(Double value1, Double value2)
         {
+            if (value1 >= StataDouble.MissingValue || value2 >= StataDouble.MissingValue)
+            {
+                return StataDouble.MissingValue;
+            }
             return System.Math.Pow(value1, value2);
         }
 
@@ -212,6 +222,10 @@ namespace DSContainer.Core.Calculators
 
         public static Double Sin(Double value)
         {
+            if (value >= StataDouble.MissingValue)
+            {
+                return StataDouble.MissingValue;
+            }
             return System.Math.Sin(value);
         }
 
