@@ -116,6 +116,54 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void BigEndianFileLoadsItsHeaderRowsAndValueLabels()
+        {
+            var stream = new MemoryStream();
+            var w = new BinaryWriter(stream);
+            Action<int, int> number = (value, size) =>
+            {
+                byte[] bytes = BitConverter.GetBytes(value);
+                for (int i = size - 1; i >= 0; i--) w.Write(bytes[i]);
+            };
+            Action<string, int> text = (value, length) =>
+            {
+                var bytes = new byte[length];
+                Encoding.ASCII.GetBytes(value, 0, value.Length, bytes, 0);
+                w.Write(bytes);
+            };
+            // Version 114 written high byte first: byte grp with labels "grplbl", str3 name, int cnt.
+            w.Write((byte)114); w.Write((byte)1); w.Write((byte)1); w.Write((byte)0);
+            number(3, 2); number(2, 4);
+            text("Household survey", 81);
+            text("01 Feb 2011 10:00", 18);
+            w.Write(new byte[] { 251, 3, 252 });
+            foreach (var name in new[] { "grp", "name", "cnt" }) text(name, 33);
+            foreach (var sorted in new[] { 2, 0, 0, 0 }) number(sorted, 2);
+            foreach (var format in new[] { "%8.0g", "%9s", "%8.0g" }) text(format, 49);
+            foreach (var labels in new[] { "grplbl", "", "" }) text(labels, 33);
+            foreach (var label in new[] { "Area", "First name", "Count" }) text(label, 81);
+            w.Write(new byte[5]);
+            w.Write((sbyte)1); text("ann", 3); number(5, 2);
+            w.Write((sbyte)2); text("bob", 3); number(-300, 2);
+            number(8 + 8 * 2 + 12, 4);
+            text("grplbl", 33);
+            w.Write(new byte[3]);
+            number(2, 4); number(12, 4);
+            number(0, 4); number(6, 4);
+            number(1, 4); number(2, 4);
+            text("urban\0rural\0", 12);
+
+            Container c = ContainerFacade.Load(Write(stream.ToArray()), CodePage);
+
+            Assert.Equal(2, c.Count);
+            Assert.Equal(new[] { "grp", "name", "cnt" }, c.VarNames);
+            Assert.Equal(new[] { "name" }, c.SortedVars);
+            Assert.Equal(new[] { "ann", "bob" }, c.GetVariableData<string>("name"));
+            Assert.Equal("rural", c.GetValueAsString("grp", 1));
+            Assert.Equal(-300.0, c.GetValueAsNumeric("cnt", 1));
+        }
+
+        [Fact]
         public void SavingWritesTheFileAsStataDoesAndLoadsBackWholly()
         {
             byte[] original = BuildDta(114);

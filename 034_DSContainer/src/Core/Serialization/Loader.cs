@@ -224,7 +224,7 @@ namespace DSContainer.Core.Serialization
             if (!DataFitsInStream())
                 return false;
 
-            if (!container.Storage.ReadFromStream(_reader, _info.RowCount, _info.RowLength, percentCompleted => container.OnProgress(percentCompleted)))
+            if (!container.Storage.ReadFromStream(RowReader(), _info.RowCount, _info.RowLength, percentCompleted => container.OnProgress(percentCompleted)))
                 return false;
 
             // Reapplies the container's saved sort order, because rows come back in file order.
@@ -335,13 +335,13 @@ namespace DSContainer.Core.Serialization
         int ReadInt32()
         {
             int value = _reader.ReadInt32();
-            return ByteOrder.HILO == _info.ByteOrder ? (int)ByteSwap.swap((float)value) : value;
+            return ByteOrder.HILO == _info.ByteOrder ? SwapInt32(value) : value;
         }
 
         int ReadInt16()
         {
             short value = _reader.ReadInt16();
-            return ByteOrder.HILO == _info.ByteOrder ? (short)ByteSwap.swap((float)value) : value;
+            return ByteOrder.HILO == _info.ByteOrder ? SwapInt16(value) : value;
         }
 
         short[] ReadInt16List(int length)
@@ -353,7 +353,7 @@ namespace DSContainer.Core.Serialization
                 result[i] = _reader.ReadInt16();
             if (ByteOrder.HILO == _info.ByteOrder)
                 for (i = 0; i < length; i++)
-                    result[i] = (short)ByteSwap.swap((float)result[i]);
+                    result[i] = SwapInt16(result[i]);
 
             return result;
         }
@@ -367,9 +367,36 @@ namespace DSContainer.Core.Serialization
                 result[i] = _reader.ReadInt32();
             if (ByteOrder.HILO == _info.ByteOrder)
                 for (i = 0; i < length; i++)
-                    result[i] = (int)ByteSwap.swap((float)result[i]);
+                    result[i] = SwapInt32(result[i]);
 
             return result;
+        }
+
+        private static int SwapInt32(int value)
+        {
+            uint v = unchecked((uint)value);
+            return unchecked((int)((v >> 24) | ((v >> 8) & 0xFF00u) | ((v << 8) & 0xFF0000u) | (v << 24)));
+        }
+
+        private static short SwapInt16(short value)
+        {
+            return unchecked((short)(((value >> 8) & 0xFF) | ((value & 0xFF) << 8)));
+        }
+
+        /// <summary>
+        /// The numbers in the rows of a high-byte-first file are reversed in a copy of the rows,
+        /// so the storage reads them as it reads any other file.
+        /// </summary>
+        BinaryReader RowReader()
+        {
+            if (ByteOrder.HILO != _info.ByteOrder)
+                return _reader;
+            byte[] rows = _reader.ReadBytes(_info.RowCount * _info.RowLength);
+            for (int row = 0; row < rows.Length; row += _info.RowLength)
+                foreach (var varInfo in _info.VarInfos)
+                    if (typeof(string) != varInfo.VarType)
+                        Array.Reverse(rows, row + varInfo.Offset, varInfo.VarLength);
+            return new BinaryReader(new MemoryStream(rows));
         }
 
         long RemainingBytes()
@@ -406,7 +433,7 @@ namespace DSContainer.Core.Serialization
             Type storageType = StorageTemplate.ComposeContainerStorageType_IL(_info.VarInfos);
             IStorage storage = (IStorage)Activator.CreateInstance(storageType, new object[] { _info.RowCount });
 
-            if (!storage.ReadFromStream(_reader, _info.RowCount, _info.RowLength, OnPercentCompleted))
+            if (!storage.ReadFromStream(RowReader(), _info.RowCount, _info.RowLength, OnPercentCompleted))
                 return null;
 
             return new Container(storage, _info) { Label = _info.Label };
