@@ -23,7 +23,7 @@ namespace DSContainer.Core.Variables
 		private static Hashtable CreateList()
 		{
 			// Hashtable uses the default string comparer, so matches are exact and case-sensitive:
-			// "_N" or "STR5" are not treated as reserved here.
+			// "STR5" is not treated as reserved here.
 			Hashtable tmphash = new Hashtable();
 
 			// internal Stata variable names
@@ -46,6 +46,7 @@ namespace DSContainer.Core.Variables
 				"_se",
 				"_skip",
 				"_n",
+				"_N",
 				"_uniform",
 				"using",
 				"with"
