@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace DSContainer.Core.Variables
 {
@@ -151,10 +152,10 @@ namespace DSContainer.Core.Variables
       if (statValues.Length < CONTROL_VALUES_MIN_COUNT)
         throw new ArgumentException("Invalid string", "controlValues");
 
-      Mean = Convert.ToDouble(statValues[MEAN_INDEX]);
-      StandardDeviation = Convert.ToDouble(statValues[SD_INDEX]);
-      Min = Convert.ToDouble(statValues[MIN_INDEX]);
-      Max = Convert.ToDouble(statValues[MAX_INDEX]);
+      Mean = Convert.ToDouble(statValues[MEAN_INDEX], CultureInfo.InvariantCulture);
+      StandardDeviation = Convert.ToDouble(statValues[SD_INDEX], CultureInfo.InvariantCulture);
+      Min = Convert.ToDouble(statValues[MIN_INDEX], CultureInfo.InvariantCulture);
+      Max = Convert.ToDouble(statValues[MAX_INDEX], CultureInfo.InvariantCulture);
 
       // Items after the fifth are ignored.
       NumberOfMissings = statValues.Length > MISSINGS_INDEX ? Convert.ToInt32(statValues[MISSINGS_INDEX]) : -1;
