@@ -233,6 +233,17 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void HexAndBinaryDisplayFormatsAreRead()
+        {
+            Container c = ContainerFacade.Load(Write(BuildDta(114)), CodePage);
+            foreach (var format in new[] { "%21x", "%16H", "%16L", "%8H", "%8L" })
+            {
+                c.SetVarFormat("inc", format);
+                Assert.Equal("10.5", c.GetValueAsString("inc", 0));
+            }
+        }
+
+        [Fact]
         public void FilterSelectsRowsAndTreatsMissingAsLargest()
         {
             Container c = ContainerFacade.Load(Write(BuildDta(114)), CodePage);

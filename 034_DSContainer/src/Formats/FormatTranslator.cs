@@ -19,7 +19,7 @@ namespace DSContainer.Formats
 		/// type letter and free text.
 		/// </summary>
 		static Regex reStataFormat = new Regex(@"%(?'alignment'[-|~])?(?'leading_zeros'0?)(?'total_width'\d*)?(?'comma_instead_of_period'[\.,])?" +
-			@"(?'number_of_digits'\d*)(?<format_type>(?'typet't)|(?'type_other'd|f|g|e|x21|h16|l16|h8|l8|t|s))(?(type_other)(?'is_commas'c?)|(?'date_time_type'[bcdwmqhy]?)(?'HRF'.*?))$", RegexOptions.Compiled);
+			@"(?'number_of_digits'\d*)(?<format_type>(?'typet't)|(?'type_other'd|f|g|e|x|h|l|t|s))(?(type_other)(?'is_commas'c?)|(?'date_time_type'[bcdwmqhy]?)(?'HRF'.*?))$", RegexOptions.Compiled);
 		
 		#region Match groups
 
@@ -94,7 +94,11 @@ namespace DSContainer.Formats
 		/// </summary>
 		private static FormatInfo CreateFormatInfo(Match m)
 		{
-			switch (m.Groups[FORMAT_TYPE].Value)
+			string formatType = m.Groups[FORMAT_TYPE].Value;
+			// Hex and binary formats are named with their fixed width, as in "%21x" or "%8h".
+			if ("x" == formatType || "h" == formatType || "l" == formatType)
+				formatType = m.Groups[TOTAL_WIDTH].Value + formatType;
+			switch (formatType)
 			{
 				case "f":
 					return new CommonFormatInfo(FormatType.f);
@@ -110,6 +114,8 @@ namespace DSContainer.Formats
 					return new CommonFormatInfo(FormatType.L16);
 				case "8h":
 					return new CommonFormatInfo(FormatType.H8);
+				case "8l":
+					return new CommonFormatInfo(FormatType.L8);
 				case "t":
 					return new TFormatInfo();
 				case "d":
