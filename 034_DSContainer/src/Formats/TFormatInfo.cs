@@ -6,7 +6,8 @@ using System.Globalization;
 namespace DSContainer.Formats
 {
 	/// <summary>
-	/// Date and time display format; values count units from 1960-01-01 as set by DateTimeType.
+	/// Date and time display format; values count units from 1960-01-01 as set by DateTimeType,
+	/// except yearly values, which are the year itself.
 	/// </summary>
 	public class TFormatInfo : FormatInfo
 	{
@@ -141,6 +142,7 @@ namespace DSContainer.Formats
 				case DateTimeType.q:
 					return string.Format(YEAR_AND_QUARTAL, result.Year, (result.Month - 1) / 3 + 1);
 				case DateTimeType.Y:
+					return result.Year.ToString();
 				default:
 					return result.ToShortDateString();
 			}
@@ -220,7 +222,8 @@ namespace DSContainer.Formats
 					result = START_DATE.AddDays(value * 7.0);
 					break;
 				case DateTimeType.Y:
-					result = START_DATE.AddYears(Convert.ToInt32(value));
+					// A yearly value is the year itself, e.g. 1999 is 1999.
+					result = START_DATE.AddYears(Convert.ToInt32(value) - START_DATE.Year);
 					break;
 			}
 
