@@ -102,7 +102,7 @@ namespace DSContainer.StataEngine
             sb.AppendFormat("r(N_pos)\t\t=\t{0}\r\n", this.N_pos);
             sb.AppendFormat("r(N_negint)\t=\t{0}\r\n", this.N_negint);
             sb.AppendFormat("r(N_posint)\t=\t{0}\r\n", this.N_posint);
-            sb.AppendFormat("r(N_unique)\t=\t{0}\r\n", (N_unique > 99) ? "." : N_unique.ToString());
+            sb.AppendFormat("r(N_unique)\t=\t{0}\r\n", (N_unique > 99 || N_unique < 0) ? "." : N_unique.ToString());
             sb.AppendFormat("r(N_undoc)\t=\t{0}\r\n", ".");
             return sb.ToString();
         }
