@@ -19,9 +19,12 @@ namespace DSContainer.StataEngine
         {
             // Rows are dropped from the end backwards, so indexes of rows not yet visited stay
             // valid.
-            for (int i = container.Count - 1; i > 4; --i)
+            for (int i = container.Count - 1; i >= 0; --i)
             {
-                container.DropRow(i);
+                if (i < beginNumber - 1 || i >= endNumber)
+                {
+                    container.DropRow(i);
+                }
             }
         }
 
