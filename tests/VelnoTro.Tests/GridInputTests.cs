@@ -333,6 +333,17 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void PastedRowsAreValidatedAsTheyGoIn()
+        {
+            var table = new DataTable();
+            var model = Model(table, "NAME", false, false);
+            model.AddContent(new ClipboardParser(), "a\r\nb\r\na");
+
+            Assert.False(model.IsValid);
+            Assert.Equal("Repeated value", table.Rows[2].GetColumnError("NAME"));
+        }
+
+        [Fact]
         public void TheStoredFormKeepsCommasBackslashesAndNonAsciiText()
         {
             var table = new DataTable();

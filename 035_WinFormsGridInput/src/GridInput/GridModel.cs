@@ -119,6 +119,8 @@ namespace GridInput
 			// while KeepEmptyRows is set, DeleteEmptyRows removes it later.
 			if (!KeepEmptyRows)
 				DeleteRowIfEmpty(e.Row);
+			if (e.Row.RowState == DataRowState.Detached || e.Row.RowState == DataRowState.Deleted)
+				return;
 			IElementValidator rowValidator = Validator.Get(e.Row);
 			if( rowValidator != null )
 			{
@@ -128,9 +130,8 @@ namespace GridInput
                 for (int i = 0; i < e.Row.ItemArray.Length; ++i)
                     RemoveExternalErrors(rowValidator.Get(i));
 			}
-			// Only edits trigger revalidation here; additions are validated by the TableNewRow
-			// handler.
-			if (e.Action == DataRowAction.Change)
+			// Edits and additions trigger revalidation here, once the row holds its values.
+			if (e.Action == DataRowAction.Change || e.Action == DataRowAction.Add)
 			{
 				Validate();
 			}
@@ -410,10 +411,9 @@ namespace GridInput
             IElementValidator cellValidator = rowValidator.Get(columnIndex);
 	        if (cellValidator == null)
 	        {
-                // A missing cell validator is added to the root validator, not to the row
-                // validator.
+                // A missing cell validator is added to the row validator.
                 cellValidator = new CellValidator(_dataTable.Rows[rowIndex-1][columnIndex], columnIndex, Localizer);
-                Validator.Add(cellValidator);
+                rowValidator.Add(cellValidator);
 	        }
 	        cellValidator.AddRule(new ExternalDummyValidator(errorTag));
 	    }
