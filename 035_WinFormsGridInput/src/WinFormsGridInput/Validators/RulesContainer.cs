@@ -40,7 +40,7 @@ namespace WinFormsGridInput.Validators
 					var assembly in
 						AppDomain.CurrentDomain.GetAssemblies())
 				{
-					foreach (Type t in assembly.GetTypes())
+					foreach (Type t in GetLoadableTypes(assembly))
 					{
 						
 						if (loadingType.IsAssignableFrom(t) && t != loadingType) {
@@ -59,6 +59,26 @@ namespace WinFormsGridInput.Validators
 			}
 			catch (Exception)
 			{
+			}
+		}
+		
+		private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException ex)
+			{
+				var types = new List<Type>();
+				foreach (var type in ex.Types)
+					if (type != null)
+						types.Add(type);
+				return types;
+			}
+			catch (Exception)
+			{
+				return new Type[0];
 			}
 		}
 		
