@@ -555,12 +555,13 @@ namespace Out
         }
 
         /// <summary>
-        /// FromArgb never yields a named colour, so Name is the ARGB in hex. For example,
-        /// 0xFF336699 gives "ff336699".
+        /// Gives the colour as a CSS hex value in RGBA order. For example,
+        /// 0xFF336699 gives "#336699ff".
         /// </summary>
         private string GetColorName(Color scolor)
         {
-            return ColorEx.FromArgb(scolor.ToArgb()).Name;
+            var c = ColorEx.FromArgb(scolor.ToArgb());
+            return string.Format("#{0:x2}{1:x2}{2:x2}{3:x2}", c.R, c.G, c.B, c.A);
         }
 
         /// <summary>
@@ -696,13 +697,22 @@ namespace Out
 
         /// <summary>
         /// Same parse, but it returns the cell's Color type. The ParseStyles calls pick this
-        /// overload because their Colors.* defaults are of that type.
+        /// overload because their Colors.* defaults are of that type. Text the converter cannot
+        /// read also gives the default.
         /// </summary>
         public static Color GetColor(string value, Color defaultColor)
         {
             var converter = new ColorConverter();
 
-            var result = converter.ConvertFromString(value);
+            object result;
+            try
+            {
+                result = converter.ConvertFromString(value);
+            }
+            catch (Exception)
+            {
+                return defaultColor;
+            }
             if (!(result is ColorEx))
             {
                 return defaultColor;

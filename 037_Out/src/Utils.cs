@@ -65,7 +65,16 @@ namespace Out
         public static SpreadsheetGear.Color ParseColor(string value, SpreadsheetGear.Color defaultColor)
         {
             var convertor = new ColorConverter();
-            object converted = convertor.ConvertFromString(value);
+            object converted;
+            try
+            {
+                converted = convertor.ConvertFromString(value);
+            }
+            catch (Exception)
+            {
+                // An unknown colour name gives the default.
+                return defaultColor;
+            }
             if (!(converted is Color))
                 return SpreadsheetGear.Colors.Transparent;
             

@@ -93,6 +93,20 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void AnUnknownColourNameGivesTheDefaultAndTheOtherKeysAreRead()
+        {
+            var style = new CellStyles();
+            style.ParseStyles(Section(@"
+                COLOR=Reddish
+                BGCOLOR=Bluish
+                BOLD=1"));
+
+            Assert.Equal(SpreadsheetGear.Colors.Black, style.Color);
+            Assert.Equal(SpreadsheetGear.Colors.Transparent, style.BgColor);
+            Assert.True(style.IsBold);
+        }
+
+        [Fact]
         public void PageSettingsTextKeepsDefaultsForMissingKeys()
         {
             FormatOptions options = FormatOptions.GetFormatting("Size=A4;Orientation=Landscape;Left=36");
