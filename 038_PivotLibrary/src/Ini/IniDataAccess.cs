@@ -296,14 +296,17 @@ namespace PivotLibrary.Ini
                 {
                     continue;
                 }
-                // A filter variable missing from the header gives -1, and the index below throws.
+                // A filter variable missing from the header gives -1 and is not used in the lookup.
                 int i = _variableNames.IndexOf(pair.Var);
                 if (pair.Val == Library.Constants.TotalString)
                 {
                     // Modifies the caller's Pair in place.
                     pair.Val = Library.Constants.TotalMarker;
                 }
-                l[i] = pair.Val;
+                if (i >= 0)
+                {
+                    l[i] = pair.Val;
+                }
             }
 
             return l;
