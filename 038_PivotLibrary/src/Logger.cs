@@ -55,7 +55,7 @@ namespace PivotLibrary
         {
             // Right-aligns "EXCEPTION" with dots after a table name of the given length, filling
             // up to column 50. If the name is 41 characters or longer, the text is not padded.
-            LogLine("EXCEPTION".PadLeft(50 - tableLength, '.'));
+            LogLine("EXCEPTION".PadLeft(Math.Max(0, 50 - tableLength), '.'));
             LogLine("                          " + exception.Message);
             LogLine(string.Empty);
         }

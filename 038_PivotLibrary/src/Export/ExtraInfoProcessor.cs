@@ -64,9 +64,8 @@ namespace PivotLibrary.Export
                 };
                 exporter.ExportSheet(matrix, opt);
                 // Pads to width 50 minus code length minus 1, e.g. code "T1" gives 45 dots then
-                // "OK"; a code longer than 49 characters makes the width negative and PadLeft
-                // throws.
-                _communicationProvider.WriteInfo("OK".PadLeft(50 - tableSettings.TableCode.Length - 1, '.'));
+                // "OK"; a code longer than 46 characters gets no dots.
+                _communicationProvider.WriteInfo("OK".PadLeft(Math.Max(0, 50 - tableSettings.TableCode.Length - 1), '.'));
 
             }
             catch (Exception exc)

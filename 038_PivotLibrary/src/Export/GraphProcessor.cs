@@ -96,7 +96,7 @@ namespace PivotLibrary.Export
                 exporter.ExportSheet(matrix, opt);
                 // The contents entry is added only after the sheet exported without error.
                 content.Add(new ContentRow(tableSettings.TableTitle, tableSettings.TableName,tableSettings.TableTime));
-                _communicationProvider.WriteInfo("OK".PadLeft(50 - tableSettings.TableCode.Length - 1, '.'));
+                _communicationProvider.WriteInfo("OK".PadLeft(Math.Max(0, 50 - tableSettings.TableCode.Length - 1), '.'));
                 return 3;
             }
             catch (Exception exc)

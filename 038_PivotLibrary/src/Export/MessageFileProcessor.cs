@@ -111,7 +111,7 @@ namespace PivotLibrary.Export
                 };
                 exporter.ExportSheet(matrix, opt);
                 content.Add(new ContentRow(tableSettings.TableTitle, tableSettings.TableName,tableSettings.TableTime));
-                _communicationProvider.WriteInfo("OK".PadLeft(50 - tableSettings.TableCode.Length - 1, '.'));
+                _communicationProvider.WriteInfo("OK".PadLeft(Math.Max(0, 50 - tableSettings.TableCode.Length - 1), '.'));
             }
             catch (Exception exc)
             {

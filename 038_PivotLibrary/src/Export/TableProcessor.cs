@@ -88,7 +88,7 @@ namespace PivotLibrary.Export
                     
                     exporter.ExportSheet(matrixToExport, opt);
                     count++;
-                    _communicationProvider.WriteInfo("OK".PadLeft(50 - code_sheet_name.Length - 1, '.'));
+                    _communicationProvider.WriteInfo("OK".PadLeft(Math.Max(0, 50 - code_sheet_name.Length - 1), '.'));
                 }
                 catch (Exception exc)
                 {
