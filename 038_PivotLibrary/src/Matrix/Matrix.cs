@@ -1066,6 +1066,7 @@ namespace PivotLibrary.Matrix
                                 }
 
                                 currentNode.Delete();
+                                continue;
                             }
                         }
 
