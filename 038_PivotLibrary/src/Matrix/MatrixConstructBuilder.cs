@@ -151,8 +151,7 @@ namespace PivotLibrary.Matrix
         /// </summary>
         public static InternalMatrix GetInternalMatrix(TablePlan tablePlan, TableSettings ini, IDataAccess dataAccess)
         {
-            // Both builders receive fresh empty pair rows, because GetMegaTable appends to the
-            // rows it is given.
+            // Both builders receive fresh empty pair rows.
             InternalMatrix matrix = tablePlan.HasHeaders ? GetPivotTable(tablePlan, new PairRow(), new PairRow()) : GetMegaTable(tablePlan.CellPlan, new PairRow(), new PairRow());
             if (tablePlan.IsPlane)
             {
@@ -332,10 +331,10 @@ namespace PivotLibrary.Matrix
         /// </summary>
         private static InternalMatrix GetMegaTable(TablePlan[,] cellsPlan, PairRow pr, PairRow pc)
         {
-            // These are not copies: the panel pairs are appended to the caller's own pair rows, so
-            // every nested call sees the extra pairs as well.
-            PairRow Prp = pr;
-            PairRow Pcp = pc;
+            // The parent rows are copied, so the panel pairs appended here do not change the
+            // caller's lists.
+            PairRow Prp = new PairRow(pr);
+            PairRow Pcp = new PairRow(pc);
             Prp.Add(new Pair { Var = "RPANEL", Val = String.Empty });
             Pcp.Add(new Pair { Var = "CPANEL", Val = String.Empty });
             int rowcount = cellsPlan.GetLength(0);
