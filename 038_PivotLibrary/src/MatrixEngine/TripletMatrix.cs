@@ -86,7 +86,7 @@ namespace PivotLibrary.MatrixEngine
                     else
                     {
                         var p = n[n.Count - 1];
-                        var value = string.Format(tripletHeaderNames[i], p);
+                        var value = string.Format(tripletHeaderNames[i], p, p.Val);
                         // A template that leaves the pair text unchanged keeps the header as it
                         // is.
                         if (p.ToString() == value)
@@ -96,10 +96,10 @@ namespace PivotLibrary.MatrixEngine
                             var pr = new PairRow(n);
                             rowNames.Add(pr);
                             var pa = pr[pr.Count - 1];
-                            // Here the template takes {0}=Var and {1}=Val of the last pair; the
+                            // Here the template takes {0}=the pair and {1}=Val of the last pair; the
                             // copied PairRow keeps the original untouched only if PairRow copies
                             // its pairs.
-                            pa.Val = string.Format(tripletHeaderNames[i], p.Var, p.Val);
+                            pa.Val = value;
                         }
                     }
                 }
