@@ -28,8 +28,7 @@ namespace PivotLibrary.Options
 
         /// <summary>
         /// Reads per-sheet options keyed by the sheet name and suffixed keys such as _SWITCH and
-        /// _NAME. A missing sheet key leaves Template null, which then throws at the Contains
-        /// check.
+        /// _NAME. A missing sheet key leaves Template null, and the layout is then not complex.
         /// </summary>
         public TripletOptions(string sheet, Dictionary<string, string> ini)
             {
@@ -40,7 +39,7 @@ namespace PivotLibrary.Options
                 Switch = ini[switchName];
             IsRegular = Utils.ParseBool(Switch, false);
             // A ',' or '\\' in the template means a grid layout in the TablePlan syntax.
-            if (Template.Contains(",") || Template.Contains("\\"))
+            if (Template != null && (Template.Contains(",") || Template.Contains("\\")))
                 IsComplex = true;
             switchName = string.Format("{0}_ROWHEADERS", sheet);
             if (ini.ContainsKey(switchName))
