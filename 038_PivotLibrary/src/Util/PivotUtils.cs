@@ -86,6 +86,17 @@ namespace PivotLibrary.Util
                         {
                             throw ex.InnerException;
                         }
+                        var loadException = ex as ReflectionTypeLoadException;
+                        if (loadException != null && loadException.LoaderExceptions != null)
+                        {
+                            foreach (var loaderException in loadException.LoaderExceptions)
+                            {
+                                if (loaderException is FileNotFoundException)
+                                {
+                                    throw loaderException;
+                                }
+                            }
+                        }
                     }
                 }
             }
