@@ -119,6 +119,18 @@ namespace VelnoTro.Tests
             return DrawAll(moduleType, tableCode).OfType<ExcelChart>().ToArray();
         }
 
+        /// <summary>
+        /// The value of a cell (zero-based, as the Graphers count) of the graph's data sheet G1_DATA
+        /// in the workbook Draw saved.
+        /// </summary>
+        private object DataCell(string tableCode, int row, int column)
+        {
+            using (var package = new ExcelPackage(new FileInfo(Path.Combine(_root, tableCode + ".xlsx"))))
+            {
+                return package.Workbook.Worksheets["G1_DATA"].Cells[row + 1, column + 1].Value;
+            }
+        }
+
         private static Func<int, double> Share(double scale)
         {
             return r => scale * r / 100.0;
@@ -158,6 +170,15 @@ namespace VelnoTro.Tests
             ExcelChart chart = Draw(typeof(VelnoTro.Modules.Gender.GenderValidator), "GENDER_gpop").Single();
             Assert.Equal(eChartType.ColumnStacked, chart.ChartType);
             Assert.Equal(new[] { "Poor", "Non-poor" }, new[] { chart.Series[0].Header, chart.Series[1].Header });
+        }
+
+        [Fact]
+        public void Gender_PopulationGraphSeriesLeaveOutTheHeaderRow()
+        {
+            Data("GENDER_gpop", 2, "over_lbl1", "", new[] { "Urban", "Rural" }, "over_lbl2", "", new[] { "Men", "Women" },
+                "y1", "Poor", Share(10), "y2", "Non-poor", Share(20));
+            ExcelChart chart = Draw(typeof(VelnoTro.Modules.Gender.GenderValidator), "GENDER_gpop").Single();
+            Assert.Equal("'G1_DATA'!$C$2:$C$3", chart.Series[0].Series);
         }
 
         [Fact]
@@ -217,6 +238,17 @@ namespace VelnoTro.Tests
         }
 
         [Fact]
+        public void Labor_YearBarsLeaveAMissingShareOut()
+        {
+            double missing = double.MaxValue;
+            Data("LABOR_gpov_status", 2, "over_lbl", "", new[] { "2010", "2015" },
+                "s1", "Poor", (Func<int, double>)(r => r == 0 ? 20 : missing));
+            Draw(typeof(VelnoTro.Modules.Labor.LaborValidator), "LABOR_gpov_status");
+            Assert.Equal(0.2, (double)DataCell("LABOR_gpov_status", 2, 1), 6);
+            Assert.Null(DataCell("LABOR_gpov_status", 1, 1));
+        }
+
+        [Fact]
         public void Povineq_LorenzCurveNeedsIndividualLevelOrHouseholdSize()
         {
             var v = new VelnoTro.Modules.PovIneq.PovIneqValidator();
@@ -239,7 +271,7 @@ namespace VelnoTro.Tests
         public void Rbf_QuantityGraphsNeedAFacilitySeries()
         {
             var v = new VelnoTro.Modules.RBF.RBFValidator();
-            const string indicators = "DATAFILE INDIC INDICOK FACID NDCTRS.SOME_LIST IFACID DATAYEAR DATAMONTH";
+            const string indicators = "DATAFILE INDIC INDICOK FACID NDCTRS.SOME_LIST IFACID DATAYEAR DATAMONTH QNDATAFREQ.NMON";
             Assert.True(Feasible(v, "GRQNA", indicators + " SERIES"));
             Assert.False(Feasible(v, "GRQNA", indicators));
         }
@@ -252,6 +284,16 @@ namespace VelnoTro.Tests
             ExcelChart[] charts = Draw(typeof(VelnoTro.Modules.RBF.RBFValidator), "RBF_GRQNA");
             Assert.NotEmpty(charts);
             Assert.True(charts[0].Series.Count >= 1);
+        }
+
+        [Fact]
+        public void Rbf_RankingBarsAreNumbers()
+        {
+            Data("RBF_GRQNG", 1, "over_lbl", "", new[] { "2019" },
+                "y_1_1", "Visits_Q1_North", (Func<int, double>)(r => 5), "y_2_1", "Births_Q1_North", (Func<int, double>)(r => 3));
+            Draw(typeof(VelnoTro.Modules.RBF.RBFValidator), "RBF_GRQNG");
+            Assert.Equal(5.0, DataCell("RBF_GRQNG", 1, 1));
+            Assert.Equal(3.0, DataCell("RBF_GRQNG", 2, 1));
         }
 
         [Fact]

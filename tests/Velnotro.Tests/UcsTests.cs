@@ -65,6 +65,22 @@ public class UcsTests
     }
 
     [Fact]
+    public async Task APermitRefusedForItsDigestIsFetchedAgainOnTheNextUpdate()
+    {
+        using var bed = new UcsTestBed();
+        bed.Serve($"permits/{Avcs}/UP1.txt", PermitTxt("GB100001"));
+        var wrong = bed.Serve($"permits/{Avcs}/UP2.txt", PermitTxt("GB300001"));
+        File.WriteAllText(wrong + ".md5", new string('0', 32));
+        var store = new PermitStore(bed.Local("permits"), true);
+        Assert.True(await bed.Client.UpdatePermits(Avcs, store));
+        File.Delete(wrong + ".md5");
+
+        await bed.Client.UpdatePermits(Avcs, store);
+
+        Assert.Equal("GB300001", Assert.Single(store.GetPermitFile(Avcs, "UP2").CellPermits).Permit.CellName);
+    }
+
+    [Fact]
     public async Task CellsDownloadOneByOneResumingACutDownloadAndManyInTheOrderAsked()
     {
         using var bed = new UcsTestBed();
@@ -113,6 +129,20 @@ public class UcsTests
     }
 
     [Fact]
+    public void AnAnyOfWantGivesTheCellsOfEachOfItsWants()
+    {
+        var catalogue = Catalogue("2024/02",
+            new TestCell("GB100001", 50, -1, 51, 0, "1.0b"),   // named
+            new TestCell("GB200001", 40, 10, 41, 11, "1.0b")); // in the area
+        var permits = Licence.FromPermits(Avcs, PermitFile.Parse(PermitTxt("GB100001", "GB200001")));
+        var area = Want.Area(new GeoArea_Rhumb(new[] { SPoint.FromDegs(39, 9), SPoint.FromDegs(42, 9), SPoint.FromDegs(42, 12), SPoint.FromDegs(39, 12) }));
+
+        var result = new Reconciler().AddCatalogue(catalogue).AddWant(Want.AnyOf(area, Want.Specifically("GB100001"))).AddLicences(permits).Reconcile();
+
+        Assert.Equal(new[] { "GB100001 v1.0 (b)", "GB200001 v1.0 (b)" }, result.UpdatedVersions.Select(v => v.ToString()).OrderBy(s => s));
+    }
+
+    [Fact]
     public async Task ExchangeSetIsBuiltFromHeldCellsAndPermitsAndImportsBackTheSameVersions()
     {
         using var bed = new UcsTestBed();
@@ -138,6 +168,33 @@ public class UcsTests
 
         var imported = ImportBack(bed, target, catalogue);
         Assert.Equal(new[] { "GB100001 1.0", "GB100001 1.1" }, imported);
+    }
+
+    [Fact]
+    public async Task AnExchangeSetCancelledWhileCopyingIsRemoved()
+    {
+        using var bed = new UcsTestBed();
+        var catalogue = Catalogue("2024/02", new TestCell("GB100001", 50, -1, 51, 0, "1.0b", "1.1"));
+        var held = HoldCells(bed.Local("held"), ("GB100001", 1, 0), ("GB100001", 1, 1));
+        var supplements = await SupplementsFromTheService(bed, catalogue);
+        var target = bed.Local("exchange-set");
+        using var cancel = new CancellationTokenSource();
+        var cancelAfterOneCopy = new CancelAfterOneCopy(cancel);
+        var builder = new ExchangeSetBuilder(catalogue, supplements, target, ExchangeSetBuilderMode.Truncate, cancelAfterOneCopy, cancel.Token, ExportRecord.NullExportRecord)
+            { Type = TypeOfExchangeSet.Base, FormatOptions = ExchangeSetFormatOptions.EveryUpdateHasSeparateFolder };
+        builder.AddAllInDirectory(held);
+
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => builder.WriteAsync());
+
+        Assert.False(Directory.Exists(Path.Combine(target, "ENC_ROOT")));
+    }
+
+    private sealed class CancelAfterOneCopy(CancellationTokenSource cancel) : IProgress<ExchangeSetBuilderProgress>
+    {
+        public void Report(ExchangeSetBuilderProgress value)
+        {
+            if (value.State == ExchangeSetBuilderProgress.BuildState.CopyingFiles && value.NumberDone == 1) cancel.Cancel();
+        }
     }
 
     [Fact]
