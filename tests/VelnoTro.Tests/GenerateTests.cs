@@ -265,7 +265,7 @@ namespace VelnoTro.Tests
             File.WriteAllText(batch, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nOutput=" + output + "\r\nTablesList=" + tables + "\r\n");
             File.WriteAllText(Path.Combine(_root, "config", "VELNOTRO", "velnotro.ini"), "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
                 + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
-            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
+            var start = new ProcessStartInfo("mono", "\"" + Built("ProductA", "VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"") { UseShellExecute = false };
             start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_root, "config");
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process program = Process.Start(start))
@@ -321,7 +321,7 @@ namespace VelnoTro.Tests
                 "[APPLICATIONS]\r\nStata=" + Built("stubs", "stata", "bin", "Debug", "stata.exe")
                 + "\r\n[REGISTRATION]\r\nEmail=batch@example.org\r\n[OPTIONS]\r\nOptions_flag=1\r\nLanguage3=ENG\r\n");
 
-            var start = new ProcessStartInfo("mono", "\"" + Built("001_VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"")
+            var start = new ProcessStartInfo("mono", "\"" + Built("ProductA", "VelnoTro", "bin", "Debug", "VelnoTro.exe") + "\" \"" + batch + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

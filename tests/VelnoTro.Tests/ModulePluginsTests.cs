@@ -114,28 +114,28 @@ namespace VelnoTro.Tests
         /// channels.
         /// </summary>
         [Theory]
-        [InlineData("agro", typeof(VelnoTro.Modules.Agro.VelnotroModuleDefinitionSupplier), "009_VelnoTroModulesAgro")]
-        [InlineData("edu", typeof(VelnoTro.Modules.Edu.VelnotroModuleDefinitionSupplier), "010_VelnoTroModulesEdu")]
-        [InlineData("finhealth", typeof(VelnoTro.Modules.Finhealth.VelnotroModuleDefinitionSupplier), "011_VelnoTroModulesFinhealth")]
-        [InlineData("fssm", typeof(VelnoTro.Modules.FSSM.VelnotroModuleDefinitionSupplier), "012_VelnoTroModulesFSSM")]
-        [InlineData("gender", typeof(VelnoTro.Modules.Gender.VelnotroModuleDefinitionSupplier), "013_VelnoTroModulesGender")]
-        [InlineData("health", typeof(VelnoTro.Modules.Health.VelnotroModuleDefinitionSupplier), "014_VelnoTroModulesHealth")]
-        [InlineData("labor", typeof(VelnoTro.Modules.Labor.VelnotroModuleDefinitionSupplier), "015_VelnoTroModulesLabor")]
-        [InlineData("laborilo", typeof(VelnoTro.Modules.Laborilo.VelnotroModuleDefinitionSupplier), "016_VelnoTroModulesLaborilo")]
-        [InlineData("livestock", typeof(VelnoTro.Modules.Livestock.VelnotroModuleDefinitionSupplier), "017_VelnoTroModulesLivestock")]
-        [InlineData("poverty", typeof(VelnoTro.Modules.Poverty.VelnotroModuleDefinitionSupplier), "019_VelnoTroModulesPoverty")]
-        [InlineData("povineq", typeof(VelnoTro.Modules.Povineq.VelnotroModuleDefinitionSupplier), "020_VelnoTroModulesPovineq")]
-        [InlineData("rbf", typeof(VelnoTro.Modules.RBF.VelnotroModuleDefinitionSupplier), "021_VelnoTroModulesRBF")]
-        [InlineData("sp", typeof(VelnoTro.Modules.SP.VelnotroModuleDefinitionSupplier), "022_VelnoTroModulesSP")]
+        [InlineData("agro", typeof(VelnoTro.Modules.Agro.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.agro")]
+        [InlineData("edu", typeof(VelnoTro.Modules.Edu.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.edu")]
+        [InlineData("finhealth", typeof(VelnoTro.Modules.Finhealth.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.finhealth")]
+        [InlineData("fssm", typeof(VelnoTro.Modules.FSSM.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.fssm")]
+        [InlineData("gender", typeof(VelnoTro.Modules.Gender.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.gender")]
+        [InlineData("health", typeof(VelnoTro.Modules.Health.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.health")]
+        [InlineData("labor", typeof(VelnoTro.Modules.Labor.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.labor")]
+        [InlineData("laborilo", typeof(VelnoTro.Modules.Laborilo.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.laborilo")]
+        [InlineData("livestock", typeof(VelnoTro.Modules.Livestock.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.livestock")]
+        [InlineData("poverty", typeof(VelnoTro.Modules.Poverty.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.poverty")]
+        [InlineData("povineq", typeof(VelnoTro.Modules.Povineq.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.povineq")]
+        [InlineData("rbf", typeof(VelnoTro.Modules.RBF.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.rbf")]
+        [InlineData("sp", typeof(VelnoTro.Modules.SP.VelnotroModuleDefinitionSupplier), "VelnoTro.Modules.sp")]
         public void EveryLabelAndHintOfAModulePageHasItsText(string tag, Type supplier, string folder)
         {
             WithModuleSession(tag, () =>
             {
                 var definition = ((IVelnotroModuleDefinitionSupplier) Activator.CreateInstance(supplier)).GetVelnotroModuleDefinition();
                 string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..");
-                foreach (string file in Directory.GetFiles(Path.Combine(source, "001_VelnoTro", "session", "INI")))
+                foreach (string file in Directory.GetFiles(Path.Combine(source, "ProductA", "VelnoTro", "session", "INI")))
                     File.Copy(file, VelnoTro_Session.FileInSessionFolder(Path.Combine("INI", Path.GetFileName(file))), true);
-                foreach (string file in Directory.GetFiles(Path.Combine(source, folder, "INI")))
+                foreach (string file in Directory.GetFiles(Path.Combine(source, "ProductA", folder, "INI")))
                     File.Copy(file, VelnoTro_Session.FileInAdamFolder(Path.Combine("INI", Path.GetFileName(file)), tag), true);
                 var modules = new Dictionary<string, IVelnotroModuleDefinition> { { tag, definition } };
                 var merger = new VelnotroModuleIniFilesMerger(VelnoTro_Session.FileInSessionFolder("ADAM" + Path.DirectorySeparatorChar), null, null, null);

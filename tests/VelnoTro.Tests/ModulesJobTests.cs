@@ -240,7 +240,7 @@ namespace VelnoTro.Modules.Jobmod {
         private CommonM SwitchToBuiltRbf()
         {
             UseShippedSessionFiles();
-            File.Copy(GenerateTests.Built("001_VelnoTro", "bin", "Debug", "ADAM", "rbf.adam"),
+            File.Copy(GenerateTests.Built("ProductA", "VelnoTro", "bin", "Debug", "ADAM", "rbf.adam"),
                 Configuration.FileInProgramDirectory("ADAM" + Path.DirectorySeparatorChar + "rbf.adam"));
             ForgetTexts();
             ForgetLoadedModules();
@@ -267,7 +267,7 @@ namespace VelnoTro.Modules.Jobmod {
         /// </summary>
         private void UseShippedSessionFiles()
         {
-            foreach (string file in Directory.GetFiles(GenerateTests.Built("001_VelnoTro", "session", "INI")))
+            foreach (string file in Directory.GetFiles(GenerateTests.Built("ProductA", "VelnoTro", "session", "INI")))
                 File.Copy(file, Path.Combine(_root, "session", "INI", Path.GetFileName(file)), true);
         }
 
