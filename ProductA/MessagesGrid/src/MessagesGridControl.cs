@@ -33,7 +33,7 @@ namespace MessagesGrid {
                 b.Checked = true;
                 b.CheckedChanged += FilterChanged;
             }
-            _toolStrip.Renderer = new MyRenderer();
+            _toolStrip.Renderer = new CheckedButtonRenderer();
             _toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             _toolStrip.Items.AddRange(new ToolStripItem[] { _btnErrors, _btnWarnings, _btnNotes });
 

@@ -13,7 +13,7 @@ using MessagesGrid;
 
 namespace MessagesGrid
 {
-  class MyRenderer : ToolStripProfessionalRenderer
+  class CheckedButtonRenderer : ToolStripProfessionalRenderer
   {
     private readonly Brush _bgBrush = new SolidBrush (Color.FromArgb (255, 239, 187));
 

@@ -135,7 +135,7 @@ namespace VelnoTro.Modules.RBF
 
 				// Each indicator owns a block of nGroups rows. The block starts at startRow, which
 				// grows by nGroups after each chart, so indicator 2 begins at row nGroups+1.
-				SpreadsheetGear.Charts.IChart ch = PutOneChartBand2(task, shd, mgr.GraphFrameN(indicator, 2), startRow, nPeriods, nGroups);
+				SpreadsheetGear.Charts.IChart ch = PutOneChartWithErrorBars(task, shd, mgr.GraphFrameN(indicator, 2), startRow, nPeriods, nGroups);
 				ch.HasTitle = true;
 				ch.ChartTitle.Text = indLabel;
 				ch.ChartTitle.Font.Size = TitleFont;
@@ -202,7 +202,7 @@ namespace VelnoTro.Modules.RBF
 		/// then moves on by 3, so the first pass uses columns 1, 2 and 3 and the second uses 4, 5
 		/// and 6.
 		/// </summary>
-		static SpreadsheetGear.Charts.IChart PutOneChartBand2(Out.Editable.IGraphTask task, SpreadsheetGear.IWorksheet shd, System.Drawing.Rectangle r, int startRow, int nGroups, int nPeriods)
+		static SpreadsheetGear.Charts.IChart PutOneChartWithErrorBars(Out.Editable.IGraphTask task, SpreadsheetGear.IWorksheet shd, System.Drawing.Rectangle r, int startRow, int nGroups, int nPeriods)
 		{
 			SpreadsheetGear.IWorksheet sheet = task.sheet;
 			
@@ -423,7 +423,7 @@ namespace VelnoTro.Modules.RBF
 		static SpreadsheetGear.IWorksheet RBF_GRPAYF(Out.Editable.IGraphTask task)
 		{
 			DebugShout(task);
-		    return MeansChartQ2(task,"GRPAYF");
+		    return MeansChartQPerPeriod(task,"GRPAYF");
 		}
 			
 		static SpreadsheetGear.IWorksheet RBF_GRPAYS(Out.Editable.IGraphTask task)
@@ -495,7 +495,7 @@ namespace VelnoTro.Modules.RBF
 		static SpreadsheetGear.IWorksheet RBF_GRPAYDF(Out.Editable.IGraphTask task)
 		{
 			DebugShout(task);
-		    return MeansChartQ2(task,"GRPAYDF");
+		    return MeansChartQPerPeriod(task,"GRPAYDF");
 		}
 			
 		static SpreadsheetGear.IWorksheet RBF_GRCOSTA(Out.Editable.IGraphTask task)
@@ -528,7 +528,7 @@ namespace VelnoTro.Modules.RBF
 		/// is a group, column 0 holds the time label, column 1 the category, and columns 2 and up
 		/// hold the indicators.
 		/// </summary>
-		static SpreadsheetGear.IWorksheet MeansChartQ2(Out.Editable.IGraphTask task, string vlabel)
+		static SpreadsheetGear.IWorksheet MeansChartQPerPeriod(Out.Editable.IGraphTask task, string vlabel)
 		{
 			task.formatting.PortraitOrientation = false;
 

@@ -73,7 +73,7 @@ namespace VelnoTro.Modules
 				View.SwitchToMessages();
 			}
 
-			RefreshStatus2();
+			RefreshStatus();
 		}
 
 
@@ -288,7 +288,7 @@ namespace VelnoTro.Modules
 				SetTableFeasible(table, feasibility);
 			}
 
-			RefreshStatus2();
+			RefreshStatus();
 		}
 
 
@@ -334,7 +334,7 @@ namespace VelnoTro.Modules
 			View.AStatsDisplay.DisplayStats(Model.LastStats);
 		}
 
-		public void RefreshStatus2()
+		public void RefreshStatus()
 		{
 			if (Model.TablesHierarchy != null)
 			{
@@ -630,7 +630,7 @@ namespace VelnoTro.Modules
 		{
 			tree.BeginUpdate();
 			tree.ClearNodes();
-			ReflectToTreeDisplayingComponent2(treeRoot, tree);
+			ReflectChildNodesToTree(treeRoot, tree);
 			// Localize also sets group titles with their counts, so it must run after the nodes
 			// are added.
 			Localize();
@@ -638,7 +638,7 @@ namespace VelnoTro.Modules
 			tree.EndUpdate();
 		}
 
-		private void ReflectToTreeDisplayingComponent2(ILogicalNode logicalRoot, ITreeDisplayingComponent tree)
+		private void ReflectChildNodesToTree(ILogicalNode logicalRoot, ITreeDisplayingComponent tree)
 		{
 			var f = new Font(tree.GetDefaultFont(), FontStyle.Bold);
 			//logicalRoot.IsAGroup - meaningless, but still
@@ -658,7 +658,7 @@ namespace VelnoTro.Modules
 
 				if (c.IsAGroup)
 				{
-					ReflectToTreeDisplayingComponent2(c, tree);
+					ReflectChildNodesToTree(c, tree);
 				}
 			}
 		}

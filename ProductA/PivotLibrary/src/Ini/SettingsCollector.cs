@@ -427,14 +427,14 @@ namespace PivotLibrary.Ini
                     string k = pair.Value[Library.Constants.FieldLabel];
                     // Field labels are stored with the "FFF" prefix; a later section with the same
                     // name replaces the label.
-                    string foo = "FFF" + pair.Key;
-                    if (labels.ContainsKey(foo))
+                    string labelKey = "FFF" + pair.Key;
+                    if (labels.ContainsKey(labelKey))
                     {
-                        labels[foo] = k;
+                        labels[labelKey] = k;
                     }
                     else
                     {
-                        labels.Add(foo, k);
+                        labels.Add(labelKey, k);
                     }
                 }
             }

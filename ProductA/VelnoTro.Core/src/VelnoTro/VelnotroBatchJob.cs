@@ -48,14 +48,14 @@ namespace VelnoTro
         /// </summary>
         public static VelnotroBatchJob GetJobFromFile(string[] args)
         {
-            var res = GetJobFromFile2(args);
+            var res = ReadJobFile(args);
             if (res == null) return null;
             var currtIni = new cIni(res.ProjectFile);
             res.ModuleName = currtIni.ReadValue("HEADER", "module", "error").ToLower();
             if (res.ModuleName == "error") return null;
             return res;
         }
-        private static VelnotroBatchJob GetJobFromFile2(string[] args)
+        private static VelnotroBatchJob ReadJobFile(string[] args)
         {
             // args must hold at least one element; an empty array throws here.
             string file = args[0];

@@ -29,12 +29,12 @@ namespace VelnoTro.Lib.Data
                 throw new SPSSFileLockedException();
             }
 
-            ConvertFromSPSS1(spssFileName, stataFileName);
+            ConvertFromSPSS(spssFileName, stataFileName);
         }
 
 
 
-        private static void ConvertFromSPSS1(string spssFileName, string stataFileName)
+        private static void ConvertFromSPSS(string spssFileName, string stataFileName)
         {
 
 

@@ -73,7 +73,7 @@ namespace VelnoTro.Lib.FileControls
             // non-empty.
             IVelnotroFile file = CurrentFileLine.DC[0];
 
-            VariableStatistics.ShowStatistics(FindForm(), file.UserVisibleFN, FileVariablesGridMenu.CalculateStatistics1(varname, file), string.Empty);
+            VariableStatistics.ShowStatistics(FindForm(), file.UserVisibleFN, FileVariablesGridMenu.CalculateStatistics(varname, file), string.Empty);
         }
 
         void FileVariablesGrid1VariableToBeDeleted(string varname)

@@ -217,7 +217,7 @@ namespace VelnoTro.Lib.FileControls
         /// <param name="varName">Name of the variable of interest.</param>
         /// <param name="file">File containing the data.</param>
         /// <returns>Statistics of the variable.</returns>
-        public static VarStatInfo CalculateStatistics1(string varName, IVelnotroFile file)
+        public static VarStatInfo CalculateStatistics(string varName, IVelnotroFile file)
         {
             if (file == null)
             {

@@ -416,7 +416,7 @@ namespace VelnoTro.Modules.Common {
                 cIni list = new cIni(Path.Combine(ModuleInfo.WorkFolder, "TablesList.velnotro"));
                 string code = list.ReadValue(ModuleInfo.ModuleName.ToUpper() + "_" + tag.ToUpper(), "ResultCode", "");
                 TC.SetTableStatusByTag(tag, code == "0" ? TableStatus.TabStatusSuccess : TableStatus.TabStatusFailed);
-                TC.RefreshStatus2();
+                TC.RefreshStatus();
                 return false;
             }
             int sp = line.IndexOf(' ');

@@ -52,7 +52,7 @@ namespace VelnoTro.Modules.Common {
             // FileSelectors.
             InitializeFileSelectors(lst, lstSingle);
 
-            PositionFileSelectors2();
+            PositionFileSelectorsAsTabs();
 
             DoSubscriptions();
 
@@ -102,7 +102,7 @@ namespace VelnoTro.Modules.Common {
         }
 
         /// <summary>
-        /// Not called by the constructor, which uses PositionFileSelectors2 instead.
+        /// Not called by the constructor, which uses PositionFileSelectorsAsTabs instead.
         /// </summary>
         private void PositionFileSelectors() {
             _filesPanel = new TableLayoutPanel {
@@ -132,7 +132,7 @@ namespace VelnoTro.Modules.Common {
         /// One selector is placed directly; otherwise every selector becomes a document tab in a
         /// DockPanel, titled by its collection id.
         /// </summary>
-        private void PositionFileSelectors2() {
+        private void PositionFileSelectorsAsTabs() {
             // With zero selectors this falls through and shows an empty DockPanel.
             if (FileSelectors.Count == 1) {
                 CommonLayoutPanel.Controls.Add((Control) FileSelectors[0], 0, 0);

@@ -155,8 +155,8 @@ namespace VelnoTro.ComputingEngines
 
   }
   
-  internal class JobfileTester2
+  internal class JobfileTester
   {
-    public JobfileTester2() { }
+    public JobfileTester() { }
   }
 }

@@ -868,7 +868,7 @@ namespace VelnoTro.Local
         /// then in English, then "&lt;attribute&gt;" in each; e.g. "label_gsf" before "label". The
         /// last English value is returned even when marker-wrapped.
         /// </summary>
-        public static string GetProperFieldAttribute2(object fieldTagObject, string attribute, string moduleName)
+        public static string GetModuleSuffixedFieldAttribute(object fieldTagObject, string attribute, string moduleName)
         {
             if (fieldTagObject == null)
                 return InvalidateTranslation("NULL");
