@@ -86,7 +86,7 @@ namespace VelnoTro.Tests
                 for (int i = 0; i < vars.Length; i += 3)
                 {
                     var text = vars[i + 2] as string[];
-                    object value = text != null ? (object)text[r] : ((Func<int, double>)vars[i + 2])(r);
+                    object value = text != null ? text[r] : ((Func<int, double>)vars[i + 2])(r);
                     c.SetValue((string)vars[i], r, value);
                 }
             }

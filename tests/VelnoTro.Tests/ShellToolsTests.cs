@@ -161,7 +161,7 @@ namespace VelnoTro.Tests
                         {
                             label = form.Controls.Find("label1", true)[0].Text;
                             clicked = version == "9.0.0.0";
-                            if (clicked) form.BeginInvoke((Action)(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick()));
+                            if (clicked) form.BeginInvoke(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick());
                         }
                         else if (form != null && (!clicked || boxSeen))
                         {
@@ -199,7 +199,7 @@ namespace VelnoTro.Tests
                 timer.Tick += (s, e) =>
                 {
                     var form = Application.OpenForms.OfType<UpdateForm>().FirstOrDefault();
-                    if (form != null && !clicked) form.BeginInvoke((Action)(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick()));
+                    if (form != null && !clicked) form.BeginInvoke(() => ((Button)form.Controls.Find("updateAllBtn", true)[0]).PerformClick());
                     clicked |= form != null;
                     // Still running after 30 s: a window of the test's own lets the loop end.
                     if (++ticks >= 150) { ended = false; program.MainForm = new Form(); program.MainForm.Show(); Application.Exit(); }

@@ -60,7 +60,7 @@ namespace DSContainer.Core.Calculators
 			}
 
 			bool isReplace = container.DoesVarExist(varName);
-			VariableType? oldVarType = isReplace ? container.GetVarType(varName) : (VariableType?)null;
+			VariableType? oldVarType = isReplace ? container.GetVarType(varName) : null;
 			if (isReplace)
 			{
 				if (null == confirmReplacement)

@@ -544,7 +544,7 @@ namespace DSContainer.Core
                 for (int i = 0; i < count; i++)
                 {
                     column[i] = isString
-                        ? (IComparable)((string)GetValue(varName, i) ?? string.Empty)
+                        ? ((string)GetValue(varName, i) ?? string.Empty)
                         : GetValueAsNumeric(varName, i);
                 }
                 keys.Add(column);
@@ -619,7 +619,7 @@ namespace DSContainer.Core
                 if (null != value)
                     max = Math.Max(max, encoding.GetByteCount(value));
             }
-            return Math.Min(max, (int)Constants.MAX_STRING_VALUE_LENGTH);
+            return Math.Min(max, Constants.MAX_STRING_VALUE_LENGTH);
         }
 
         private void SetMaxStringLength(string varName, int length)

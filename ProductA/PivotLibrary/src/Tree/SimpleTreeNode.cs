@@ -44,7 +44,7 @@ namespace PivotLibrary.Tree
 				if (value == _parent)
 					return;
 				if (_parent != null)
-					((List<SimpleTreeNode<T>>)_parent.Children).Remove(this);
+					_parent.Children.Remove(this);
 				_parent = value;
 				if (value != null && !value.Children.Contains(this))
 					value.Children.Add(this);
@@ -191,12 +191,12 @@ namespace PivotLibrary.Tree
 		{
 			if (_parent == null)
 				return;
-			var siblings = (List<SimpleTreeNode<T>>)_parent.Children;
+			var siblings = _parent.Children;
 			int index = siblings.IndexOf(this);
 			var children = new List<SimpleTreeNode<T>>(Children);
 			foreach (var child in children)
 			{
-				((List<SimpleTreeNode<T>>)Children).Remove(child);
+				Children.Remove(child);
 				child._parent = _parent;
 			}
 			siblings.InsertRange(index + 1, children);

@@ -71,7 +71,7 @@ namespace VelnoTro.Modules.Common {
             _rhs = new RHS_Alternative();
             TC = new TablesController();
             TC.SetTablesController(_rhs.GetView(), ThisModuleProto);
-            Irhs = (IRHSControl) _rhs.GetView();
+            Irhs = _rhs.GetView();
             // The tables window is a form (its dock panel needs one); it is shown inside the
             // layout as a child control, so it cannot be an MDI container.
             _rhs.IsMdiContainer = false;

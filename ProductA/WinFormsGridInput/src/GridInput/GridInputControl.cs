@@ -100,7 +100,7 @@ namespace GridInput
 			{
 				DataGridViewColumn gridColumn = column.Value.EditorType != null
 					? new TemplateColumn(column.Value.EditorType, column.Value.ColumnDetails, column.Value.ValueConverter)
-					: (DataGridViewColumn) new TextBoxColumnEx { CellTemplate = new TextBoxCellEx() };
+					: new TextBoxColumnEx { CellTemplate = new TextBoxCellEx() };
 				gridColumn.Name = column.Key;
 				gridColumn.DataPropertyName = column.Key;
 				gridColumn.Tag = column.Key;
