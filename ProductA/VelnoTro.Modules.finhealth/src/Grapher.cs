@@ -88,7 +88,7 @@ namespace VelnoTro.Modules.Finhealth
 			Container container;
 			string gdatafile = task.workfolder + task.tableCode + ".dta";
 			// The file is read with code page 1252.
-			container = ContainerFacade.Load (gdatafile, 1252);
+			container = ContainerFacade.Load (gdatafile, GraphConsts.CodePage);
 
 			// Copy percentiles and required indicators
 			int col =1;
@@ -210,7 +210,7 @@ namespace VelnoTro.Modules.Finhealth
 		private static IWorksheet FINHEALTH_g182 (IGraphTask task)
 		{
 			string gdatafile = task.workfolder + task.tableCode + ".dta";
-			Container container = ContainerFacade.Load (gdatafile, 1252);
+			Container container = ContainerFacade.Load (gdatafile, GraphConsts.CodePage);
 			int count = container.Count;
 
 			task.formatting.PortraitOrientation = false;
@@ -285,7 +285,7 @@ namespace VelnoTro.Modules.Finhealth
 		private static IWorksheet FINHEALTH_g16 (IGraphTask task)
 		{
 			string gdatafile = task.workfolder + task.tableCode + ".dta";
-			Container container = ContainerFacade.Load (gdatafile, 1252);
+			Container container = ContainerFacade.Load (gdatafile, GraphConsts.CodePage);
 			int count = container.Count;
 
 			task.formatting.PortraitOrientation = false;

@@ -31,7 +31,7 @@ namespace VelnoTro.Modules.Gender
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
 		
-			Container oData    = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container oData    = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			int i, column = 1;
 			// The data starts at row 1 because row 0 carries the series labels that the charts use
@@ -164,7 +164,7 @@ namespace VelnoTro.Modules.Gender
 		private static IWorksheet DensityGraph(IGraphTask task)
 		{	
 			// tableCode can be either "GENDER_earinigs_pdf1" or "GENDER_earinigs_pdf2"
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			string M_WAGE_VAR = string.Empty, F_WAGE_VAR = string.Empty, M_TITL_VAR = string.Empty, F_TITL_VAR = string.Empty;
 			if (task.tableCode == "GENDER_earinigs_pdf1")
@@ -381,7 +381,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = true;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data       = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data       = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int nDotCount = data.Count;
 			IWorksheet shd;
 
@@ -464,7 +464,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = false;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data       = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data       = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int nDotCount = data.Count;
 			IWorksheet shd;
 
@@ -523,7 +523,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = true;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int i, nDotCount = data.Count;
 
 			IWorkbook wb= task.sheet.Workbook;
@@ -572,7 +572,7 @@ namespace VelnoTro.Modules.Gender
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
 			Container data;
-			data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int i, nDotCount = data.Count;
 
 			IWorkbook wb = task.sheet.Workbook;
@@ -618,7 +618,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = true;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			IWorkbook wb = task.sheet.Workbook;
 			IWorksheet shd;
@@ -748,7 +748,7 @@ namespace VelnoTro.Modules.Gender
 			frameset.Formatting = formatting;
 			Rectangle r  = frameset.FullFrame;
 
-			Container data = ContainerFacade.Load(filename,1252);
+			Container data = ContainerFacade.Load(filename,GraphConsts.CodePage);
 			int nrows = data.Count;
 
 			double agegrMin, agegrMax;
@@ -922,7 +922,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = true;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int nDotCount = data.Count;
 			IWorksheet shd;
 
@@ -970,7 +970,7 @@ namespace VelnoTro.Modules.Gender
 
 			shd = ((ISheet)task.sheet).Workbook.Worksheets.Add();
 			((ISheet)shd).Name = ((ISheet)task.sheet).Name + "_DATA";
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			task.formatting.PortraitOrientation = true;
 			FrameManager frameset1 = new FrameManager();
@@ -1041,7 +1041,7 @@ namespace VelnoTro.Modules.Gender
 			frameset1.Formatting = task.formatting;
 
 			
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			IWorksheet   shd = ((ISheet)task.sheet).Workbook.Worksheets.Add();
 			((ISheet)shd).Name = ((ISheet)task.sheet).Name + "_DATA";
@@ -1097,7 +1097,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = false;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 			int nDotCount = data.Count;
 			IWorksheet shd = ((ISheet)task.sheet).Workbook.Worksheets.Add();
 			((ISheet)shd).Name = ((ISheet)task.sheet).Name + "_DATA";
@@ -1156,7 +1156,7 @@ namespace VelnoTro.Modules.Gender
 			task.formatting.PortraitOrientation = false;
 			FrameManager frameset1 = new FrameManager();
 			frameset1.Formatting = task.formatting;
-			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",1252);
+			Container data = ContainerFacade.Load(task.workfolder+task.tableCode+".dta",GraphConsts.CodePage);
 
 			IWorkbook wb= task.sheet.Workbook;
 			IWorksheet shd;

@@ -70,7 +70,7 @@ namespace VelnoTro.Modules.Health {
 		    FrameManager fd = new FrameManager{ Formatting = task.formatting};
 
 			// The table is read with code page 1252.
-			Container table = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta",1252);
+			Container table = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta",GraphConsts.CodePage);
 			int column = 1;
 			EmitDataVector(shd,1,column,table,"p");
 			shd.Cells[0,column].Value = GetString("ZZZEQUALITY");
@@ -163,7 +163,7 @@ namespace VelnoTro.Modules.Health {
 			shd.Name = task.sheet.Name + "_DATA";
 		    FrameManager fd = new FrameManager{ Formatting = task.formatting};
 			string fname = task.workfolder + task.tableCode + ".dta";
-			Container table = ContainerFacade.Load(fname,1252);
+			Container table = ContainerFacade.Load(fname,GraphConsts.CodePage);
 			int column = 1;
 
 			int N = VelnoTro.Lib.GraphUtils.VarCountByMask(table,"s{0}");

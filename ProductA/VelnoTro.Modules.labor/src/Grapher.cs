@@ -163,7 +163,7 @@ namespace VelnoTro.Modules.Labor
             frameMgr.Formatting = task.formatting;
 
             // load data
-            var source = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            var source = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
             // number of years
             int yearCount = source.Count;
@@ -263,7 +263,7 @@ namespace VelnoTro.Modules.Labor
             Rectangle frame = frameMgr.GraphFrameN(index, 2);
 
             // load data
-            var source = ContainerFacade.Load(filename, 1252);
+            var source = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
             // number of categories
             int count = source.Count;
@@ -358,7 +358,7 @@ namespace VelnoTro.Modules.Labor
             Rectangle frame = frameMgr.GraphFrameN(index, 2);
 
             // load data
-            var source = ContainerFacade.Load(filename, 1252);
+            var source = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
             // number of categories
             int count = source.Count;
@@ -469,7 +469,7 @@ namespace VelnoTro.Modules.Labor
                 filename = task.workfolder + filename;
 
                 // retrieve the data container
-                var data = ContainerFacade.Load(filename, 1252);
+                var data = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
                 // retrieve the sector label (we will call it year label in this case)
                 string title = task.Localizer.Decode(data.GetVarLabel("over"));
@@ -516,7 +516,7 @@ namespace VelnoTro.Modules.Labor
                 filename = task.workfolder + filename;
 
                 // retrieve the data container
-                var data = ContainerFacade.Load(filename, 1252);
+                var data = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
                 // column advances by the width returned, keeping each year's data in its own
                 // columns.
@@ -708,7 +708,7 @@ namespace VelnoTro.Modules.Labor
             Rectangle frame = frameMgr.GraphFrameN(index, 2);
 
             // load data
-            var source = ContainerFacade.Load(filename, 1252);
+            var source = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
             // number of categories
             int count = source.Count;
@@ -849,7 +849,7 @@ namespace VelnoTro.Modules.Labor
             Rectangle frame = frameMgr.GraphFrameN(index, 2);
 
             // load data
-            var source = ContainerFacade.Load(filename, 1252);
+            var source = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
             // retrieve the divisor
             double div = source.GetValueAsNumeric("div", 0);
@@ -1021,7 +1021,7 @@ namespace VelnoTro.Modules.Labor
             frameMgr.Formatting = task.formatting;
 
             // create a data source
-            var source = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            var source = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
             // number of pies
             int categoryCount = source.Count;

@@ -97,7 +97,7 @@ namespace VelnoTro.Modules.Povineq
 
             // Code page 1252 is passed when loading the .dta file, so variable labels are decoded
             // with that encoding.
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
 
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
@@ -223,7 +223,7 @@ namespace VelnoTro.Modules.Povineq
             // Related to the original PUT_3_GRAPHS(...)
             FrameManager fm = new FrameManager { Formatting = task.formatting };
 
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             shd.Name = task.sheet.Name + "_DATA";
@@ -313,7 +313,7 @@ namespace VelnoTro.Modules.Povineq
             // Related to the original PUT_3_GRAPHS(...)
             FrameManager fm = new FrameManager { Formatting = task.formatting };
 
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
 
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
@@ -411,7 +411,7 @@ namespace VelnoTro.Modules.Povineq
             // Related to the original PUT_3_GRAPHS(...)
             FrameManager fm = new FrameManager { Formatting = task.formatting };
 
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             // Row 0 is removed before any data is written. Every vector below therefore starts
             // from the source's second row.
             c.DropRow(0);
@@ -578,7 +578,7 @@ namespace VelnoTro.Modules.Povineq
             // Related to the original PUT_3_GRAPHS(...)
             FrameManager fm = new FrameManager { Formatting = task.formatting };
 
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
 
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
@@ -693,7 +693,7 @@ namespace VelnoTro.Modules.Povineq
         /// </summary>
         static IWorksheet SeverityDeficitCore(IGraphTask task, string axisLabelTag)
         {
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             shd.Name = task.sheet.Name + "_DATA";
@@ -851,7 +851,7 @@ namespace VelnoTro.Modules.Povineq
             // The index selects the frame for this file in a grid with 2 per row.
             Rectangle r = fm.GraphFrameN(index, 2);
 
-            Container c = ContainerFacade.Load(filename, 1252);
+            Container c = ContainerFacade.Load(filename, GraphConsts.CodePage);
 
             int num_rows = c.Count;
             double[] percentageUrbanBottom = new double[num_rows];
@@ -1002,7 +1002,7 @@ namespace VelnoTro.Modules.Povineq
         /// </summary>
         private static IWorksheet GraphIncidence(IGraphTask task)
         {
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "x{0}t");
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             
@@ -1140,7 +1140,7 @@ namespace VelnoTro.Modules.Povineq
         /// </summary>
         private static IWorksheet LorenzCurve(IGraphTask task)
         {
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             shd.Name = task.sheet.Name + "_DATA";
@@ -1330,7 +1330,7 @@ namespace VelnoTro.Modules.Povineq
         /// </summary>
         private static IWorksheet GrowthIncidence(IGraphTask task)
         {
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             shd.Name = task.sheet.Name + "_DATA";
 
@@ -1451,7 +1451,7 @@ namespace VelnoTro.Modules.Povineq
         /// </summary>
         private static IWorksheet DensityGraph(IGraphTask task)
         {
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();
             shd.Name = task.sheet.Name + "_DATA";
@@ -1699,7 +1699,7 @@ namespace VelnoTro.Modules.Povineq
             // Related to the original PUT_3_GRAPHS(...)
             FrameManager fm = new FrameManager { Formatting = task.formatting };
 
-            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+            Container c = ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
             int num_years = GraphUtils.VarCountByMask(c, "y{0}t");
 
             IWorksheet shd = task.sheet.Workbook.Worksheets.Add();

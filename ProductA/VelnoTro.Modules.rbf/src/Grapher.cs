@@ -73,7 +73,7 @@ namespace VelnoTro.Modules.RBF
 
 			// The table file is named after the table code in the work folder and is read with
 			// code page 1252.
-			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
 			int startRow = 1;
 			// Indicators are counted from y_{i}_1 and groups from y_1_{g}, so every indicator is
@@ -539,7 +539,7 @@ namespace VelnoTro.Modules.RBF
 			FrameManager mgr = new FrameManager();
 			mgr.Formatting = task.formatting;
 
-			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
 			int startRow = 1;
 			int indicators = GraphUtils.VarCountByMask(dataset, "y_{0}_1");
@@ -632,7 +632,7 @@ namespace VelnoTro.Modules.RBF
 			FrameManager mgr = new FrameManager();
 			mgr.Formatting = task.formatting;
 
-			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
 			int startRow = 1;
 			int indicators = GraphUtils.VarCountByMask(dataset, "y_{0}_1");
@@ -841,7 +841,7 @@ namespace VelnoTro.Modules.RBF
 			FrameManager mgr = new FrameManager();
 			mgr.Formatting = task.formatting;
 
-			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
 			int startRow = 1;
 			int indicators = GraphUtils.VarCountByMask(dataset, "y_{0}_1");
@@ -973,7 +973,7 @@ namespace VelnoTro.Modules.RBF
 			FrameManager mgr = new FrameManager();
 			mgr.Formatting = task.formatting;
 
-			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", 1252);
+			DSContainer.Core.Container dataset = DSContainer.Core.ContainerFacade.Load(task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage);
 
 			int nGroups = GraphUtils.VarCountByMask(dataset, "y_1_{0}");
 			int nPeriods= dataset.Count;

@@ -63,7 +63,7 @@ namespace VelnoTro.Modules.SP
             IWorksheet data = task.sheet.Workbook.Worksheets.Add();
             data.Name = task.sheet.Name + "_DATA";
             FrameManager fm = new FrameManager() { Formatting = task.formatting };
-            Container con = ContainerFacade.Load( task.workfolder + task.tableCode + ".dta", 1252 );
+            Container con = ContainerFacade.Load( task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage );
 
             int column = 1;
             EmitDataVector( data, 1, column, con, "p" );
@@ -313,7 +313,7 @@ namespace VelnoTro.Modules.SP
             // Set only after all shapes are placed.
             task.formatting.PortraitOrientation = true;
 
-            Container con = ContainerFacade.Load( task.workfolder + task.tableCode + ".dta", 1252 );
+            Container con = ContainerFacade.Load( task.workfolder + task.tableCode + ".dta", GraphConsts.CodePage );
             string[] str = new string[8];
             // Maps each label in drawing order to a row of "shares"; label k shows row order[k],
             // e.g. the first label shows row 4. The file must hold at least 8 rows.
@@ -348,7 +348,7 @@ namespace VelnoTro.Modules.SP
         private static IWorksheet SP_graph3( IGraphTask task )
         {
             string path = task.workfolder + task.tableCode + ".dta";
-            Container con = ContainerFacade.Load( path, 1252 );
+            Container con = ContainerFacade.Load( path, GraphConsts.CodePage );
 
             int nPoints = con.Count;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DSContainer.Core.Serialization;
 
 namespace DSContainer.Core.Variables
 {
@@ -129,7 +130,7 @@ namespace DSContainer.Core.Variables
             // Ids above 244 are cast straight to the enum; ids of 244 or less, including zero and
             // negatives, mean String. Example: 80 and 244 give String, 245 is cast. A cast id that
             // matches no enum member is not rejected.
-            if (typeId > 244)
+            if (typeId > Constants.MAX_STRING_VALUE_LENGTH)
             {
                 return (VariableType)typeId;
             }
