@@ -1,5 +1,5 @@
 // Stand-in for SpreadsheetGear (a commercial library that is not served here): the colour type and
-// the named colours that Out (037) uses. Cells and styles hand it to EPPlus as a System.Drawing.Color.
+// the named colours that Out uses. Cells and styles hand it to EPPlus as a System.Drawing.Color.
 namespace SpreadsheetGear
 {
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for SpreadsheetGear (a commercial library that is not served here): the enumerations
-// that Out (037) uses, with the member names SpreadsheetGear gives them.
+// that Out uses, with the member names SpreadsheetGear gives them.
 namespace SpreadsheetGear
 {
     public enum HAlign { Left, Center, Right }

@@ -1,5 +1,5 @@
 // Stand-in for SpreadsheetGear (a commercial library that is not served here): the interfaces of
-// the workbook, sheet and range members that Out (037) calls. Rows and columns count from 0, as in
+// the workbook, sheet and range members that Out calls. Rows and columns count from 0, as in
 // SpreadsheetGear; sizes are in points and column widths in characters.
 namespace SpreadsheetGear
 {

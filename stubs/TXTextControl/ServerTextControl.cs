@@ -1,4 +1,4 @@
-// Stand-in for TX Text Control .NET for WPF (commercial, not served): the non-visual ServerTextControl that 025
+// Stand-in for TX Text Control .NET for WPF (commercial, not served): the non-visual ServerTextControl that Velnotro.RoutePlanTemplatesUI
 // uses to put the three templates together for a preview. It holds a FlowDocument; PDF output is handed to
 // PDFsharp and holds the document's text (tables row by row), with page breaks where a part starts a new section.
 using System.Windows;

@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF (Telerik.Windows.Controls), a commercial library that is not served
-// here. It holds only the controls and members that 004 calls, each built on the stock WPF control
+// here. It holds only the controls and members that Velnotro calls, each built on the stock WPF control
 // that does the same work.
 using System;
 using System.Collections;
@@ -165,7 +165,7 @@ namespace Telerik.Windows.Controls
     }
 }
 
-// Namespaces that 004 names in usings without calling their types: a namespace exists in an
+// Namespaces that Velnotro names in usings without calling their types: a namespace exists in an
 // assembly only through a type in it.
 namespace Telerik.Windows.Controls.GridView
 {

@@ -1,4 +1,4 @@
-// Stand-in for the licensing web service that 004's LicensingService, UcsTokenProvider and
+// Stand-in for the licensing web service that Velnotro's LicensingService, UcsTokenProvider and
 // ConnectionTest call. It listens on 127.0.0.1 and refuses every activation, licence-update and
 // token request, in the forms the client reads as a refusal:
 //

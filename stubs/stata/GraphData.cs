@@ -1,6 +1,6 @@
 // Stand-in for Stata (see Program.cs): the data files the modules' Graphers draw a graph table
 // from, <MODULE>_<table>.dta (or <MODULE>_<table>_y1.dta where the Grapher counts years), written
-// through 034 with the variables the Grapher method reads.
+// through DSContainer with the variables the Grapher method reads.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

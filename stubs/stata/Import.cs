@@ -1,5 +1,5 @@
 // Stand-in for Stata (see Program.cs): the imports of the program's converters, whose do-files
-// read a file and write it as a .dta (`saveold "<dst>"`, written here through 034):
+// read a file and write it as a .dta (`saveold "<dst>"`, written here through DSContainer):
 //  - `mata usesys_import("<src>")` (SPSSSYSConverter): an SPSS system file of this machine's byte
 //    order, uncompressed or bytecode-compressed; numeric and string variables (up to 255 bytes)
 //    with their variable labels. Value labels, documents and extension records are skipped.

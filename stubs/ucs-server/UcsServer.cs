@@ -1,4 +1,4 @@
-// Stand-in for the chart service (UCS) that Zalvedor.Nautical.Ucsx (031) calls. It listens on
+// Stand-in for the chart service (UCS) that Zalvedor.Nautical.Ucsx calls. It listens on
 // 127.0.0.1 at the host root and answers the client's endpoints from the files of a data folder and
 // from the request (If-Modified-Since, Range, week numbers, DownloadMany order, the token):
 //

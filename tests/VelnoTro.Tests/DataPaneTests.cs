@@ -25,7 +25,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// The module data pane (007 FileListControl) on two small .dta files made by the test: the
+    /// The module data pane (VelnoTro.Lib's FileListControl) on two small .dta files made by the test: the
     /// project INI's file list puts them in the pane, their common variables reach the module's
     /// variable inputs, and the pane writes the list back as it read it.
     /// </summary>

@@ -17,8 +17,8 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// 026 on top of the .dta container: statistics cache, frequency tables, label editing, the
-    /// container cache and the browser, on small files the tests make with 034's Container.
+    /// DSContainer.Browser on top of the .dta container: statistics cache, frequency tables, label editing, the
+    /// container cache and the browser, on small files the tests make with DSContainer's Container.
     /// </summary>
     public class DatasetBrowserTests : IDisposable
     {
@@ -31,7 +31,7 @@ namespace VelnoTro.Tests
             Directory.CreateDirectory(_folder);
             ContainerTypeBuilder.SetSessionFolder(_folder);
             ContainerManager.CurrentContainerIsChanged();
-            // 026 reads the label code page from the settings; the settings folder is fixed by the
+            // DSContainer.Browser reads the label code page from the settings; the settings folder is fixed by the
             // first test that reads them, so it is pointed at a folder of the tests' own, which
             // stays for the tests that write settings later in the run.
             if (Environment.GetEnvironmentVariable("XDG_CONFIG_HOME") == null)
@@ -48,7 +48,7 @@ namespace VelnoTro.Tests
 
         /// <summary>
         /// Double age (one missing), byte sex with value labels "sexlbl", str6 town; the file is
-        /// written by 034's Saver.
+        /// written by DSContainer's Saver.
         /// </summary>
         private string MakeDataset(string name, int rows = 4)
         {

@@ -16,7 +16,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// The .dta container (034): loading, saving, filters, statistics and compress, on small
+    /// The .dta container (DSContainer): loading, saving, filters, statistics and compress, on small
     /// little-endian files the tests write byte by byte.
     /// </summary>
     public class DatasetContainerTests : IDisposable

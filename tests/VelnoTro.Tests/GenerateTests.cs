@@ -22,7 +22,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// Generate: the files the Stata engine (001 ComputingEngines) writes for a module's job, and
+    /// Generate: the files the Stata engine (VelnoTro's ComputingEngines) writes for a module's job, and
     /// the batch job file the program is started with.
     /// </summary>
     public class GenerateTests : IDisposable

@@ -16,8 +16,8 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// Grid input (035): a GridInputControl on a form, its columns from ColumnOptions, rules by
-    /// name as the INI column builder (003) pushes them; error texts come from a session folder
+    /// Grid input (WinFormsGridInput): a GridInputControl on a form, its columns from ColumnOptions, rules by
+    /// name as the INI column builder (VelnoTro.Controls) pushes them; error texts come from a session folder
     /// of the test's own.
     /// </summary>
     public class GridInputTests : IDisposable

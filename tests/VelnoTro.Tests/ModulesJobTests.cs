@@ -512,7 +512,7 @@ namespace VelnoTro.Modules.Jobmod {
             module.SaveToProjectIniFile(project);
             InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("");
             string batchFile = Path.Combine(_root, "batch.ini");
-            // An empty [TESTING]: VelnotroBatchJob (004) fails on a file without that section.
+            // An empty [TESTING]: VelnotroBatchJob (VelnoTro.Core) fails on a file without that section.
             File.WriteAllText(batchFile, "[VELNOTRO_BATCH]\r\nProject=" + project + "\r\nTablesList=t1 t2\r\nSuppressSE=1\r\n[TESTING]\r\n");
             var worker = new Mock<IVelnotroWorker>();
             worker.Setup(w => w.DoEverything()).Callback(() =>

@@ -16,7 +16,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// Workbook export (037): matrices written through SpreadsheetGearExporter, read back with EPPlus.
+    /// Workbook export (Out): matrices written through SpreadsheetGearExporter, read back with EPPlus.
     /// </summary>
     public class OutExportTests : IDisposable
     {

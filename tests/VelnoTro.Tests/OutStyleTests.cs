@@ -9,7 +9,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// Cell styles read from the style INI, and the page settings text (037).
+    /// Cell styles read from the style INI, and the page settings text (Out).
     /// </summary>
     public class OutStyleTests
     {

@@ -16,7 +16,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// The pivot report (038): the files a run leaves in Modules\pov\Work, read by
+    /// The pivot report (PivotLibrary): the files a run leaves in Modules\pov\Work, read by
     /// SettingsCollector.GetSettings and written by MatrixExportProvider.ProcessBatch as
     /// VelnoTro_Worker.RunPivot calls them; the workbook is read back with EPPlus.
     /// </summary>

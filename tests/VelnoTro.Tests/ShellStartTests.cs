@@ -11,7 +11,7 @@ using Xunit;
 namespace VelnoTro.Tests
 {
     /// <summary>
-    /// The start of the program (001 Program) and the main window's settings: where the settings
+    /// The start of the program (VelnoTro's Program) and the main window's settings: where the settings
     /// folder is, the window geometry kept at exit, the recent projects of a module.
     /// </summary>
     public class ShellStartTests : IDisposable

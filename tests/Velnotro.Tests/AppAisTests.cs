@@ -8,7 +8,7 @@ using CommunityToolkit.Mvvm.Messaging;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// 004's AIS service: decoded reports become targets, the navigation tick finds the closest point
+/// Velnotro's AIS service: decoded reports become targets, the navigation tick finds the closest point
 /// of approach to own ship and its warning state, and static data is kept between runs.
 /// </summary>
 public class AppAisTests

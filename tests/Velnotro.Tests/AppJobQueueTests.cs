@@ -5,7 +5,7 @@ using Velnotro.Core.ApplicationFramework;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// 004's job queue: one job at a time, user requests before background work, a superseded job
+/// Velnotro's job queue: one job at a time, user requests before background work, a superseded job
 /// dropped, and stopping waits for the job that is running.
 /// </summary>
 public class AppJobQueueTests

@@ -9,7 +9,7 @@ using Velnotro.Hardware;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// 004's licensing: activation and tokens against the licensing service stand-in, which refuses
+/// Velnotro's licensing: activation and tokens against the licensing service stand-in, which refuses
 /// them, and activation from a file, which refuses a key for another machine or an expired one.
 /// </summary>
 public class AppLicensingTests

@@ -7,7 +7,7 @@ using Velnotro.Settings;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// 004's NMEA service: sentences arrive as UDP datagrams from the relay, own ship takes its
+/// Velnotro's NMEA service: sentences arrive as UDP datagrams from the relay, own ship takes its
 /// readings from them and the connection status follows the relay.
 /// </summary>
 public class AppNmeaTests

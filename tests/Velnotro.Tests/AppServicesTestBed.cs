@@ -12,7 +12,7 @@ using Velnotro.Settings;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// What the application would hand 004's services: settings kept in memory (the program keeps them
+/// What the application would hand Velnotro's services: settings kept in memory (the program keeps them
 /// in the Windows registry), an application data folder, a messenger and an HTTP client factory
 /// with the named client "Retry".
 /// </summary>

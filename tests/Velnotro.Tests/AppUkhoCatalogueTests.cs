@@ -11,7 +11,7 @@ using CommunityToolkit.Mvvm.Messaging;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// 004's UKHO catalogue store and updater: the updater fetches the catalogue zip from the chart
+/// Velnotro's UKHO catalogue store and updater: the updater fetches the catalogue zip from the chart
 /// service, the store keeps and reads it, and a 304 leaves it as it is.
 /// </summary>
 public class AppUkhoCatalogueTests

@@ -6,7 +6,7 @@ namespace Velnotro.Tests;
 
 public class Iso8211Tests
 {
-    // The CATD data descriptive records of 031 ExchangeSet/Exporting/Catalog031Builder.cs (DDR, DDRNew).
+    // The CATD data descriptive records of Zalvedor.Nautical.Ucsx's ExchangeSet/Exporting/Catalog031Builder.cs (DDR, DDRNew).
     private static readonly byte[] CatdDdr =
     {
         48, 48, 50, 54, 50, 51, 76, 69, 49, 32, 48, 57, 48, 48, 48, 55, 51, 32, 32, 32, 54, 54, 48, 52,

@@ -4,7 +4,7 @@ using Velnotro.RoutePlanTemplates;
 namespace Velnotro.Tests;
 
 /// <summary>
-/// Route-plan template packages (024).
+/// Route-plan template packages (Velnotro.RoutePlanTemplates).
 /// </summary>
 public class RoutePlanTemplateTests : IDisposable
 {

@@ -4,7 +4,7 @@ using VelnoTro.Library;
 namespace VelnoTro.Modules
 {
     /// <summary>
-    /// The square progress of 004 (form icon animation) as the tables view's progress indicator.
+    /// The square progress of VelnoTro.Core (form icon animation) as the tables view's progress indicator.
     /// </summary>
     public class VelnotroSquareProgress : SquareProgress, IProgressIndicator
     {

@@ -1,5 +1,5 @@
 // Stand-in for TX Text Control .NET for WPF (commercial, not served): the ruler bars and status bar beside the
-// TextControl, with the colour and text members 025 sets. The ruler is a plain band without a scale; the status
+// TextControl, with the colour and text members Velnotro.RoutePlanTemplatesUI sets. The ruler is a plain band without a scale; the status
 // bar shows the line and column of the input position.
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,7 @@ using System;
 namespace Out.Exporter {
     /// <summary>
     /// What kind of content a matrix holds, so the exporter picks how to write it.
-    /// The later names used by the pivot library (038) stand for the same kinds: Pivot for a data
+    /// The later names used by the pivot library (PivotLibrary) stand for the same kinds: Pivot for a data
     /// table, Notify for messages, ExportSheet for the table of contents.
     /// </summary>
     public enum MatrixType { DataTable, Image, Message, TableOfContents, Hidden, EditableChart, ExtraInfo,
