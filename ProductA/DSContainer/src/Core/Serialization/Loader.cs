@@ -335,13 +335,13 @@ namespace DSContainer.Core.Serialization
         int ReadInt32()
         {
             int value = _reader.ReadInt32();
-            return ByteOrder.HILO == _info.ByteOrder ? SwapInt32(value) : value;
+            return ByteOrder.HILO == _info.ByteOrder ? (int)ByteSwap.swap((uint)value) : value;
         }
 
         int ReadInt16()
         {
             short value = _reader.ReadInt16();
-            return ByteOrder.HILO == _info.ByteOrder ? SwapInt16(value) : value;
+            return ByteOrder.HILO == _info.ByteOrder ? (short)ByteSwap.swap((ushort)value) : value;
         }
 
         short[] ReadInt16List(int length)
@@ -353,7 +353,7 @@ namespace DSContainer.Core.Serialization
                 result[i] = _reader.ReadInt16();
             if (ByteOrder.HILO == _info.ByteOrder)
                 for (i = 0; i < length; i++)
-                    result[i] = SwapInt16(result[i]);
+                    result[i] = (short)ByteSwap.swap((ushort)result[i]);
 
             return result;
         }
@@ -367,20 +367,9 @@ namespace DSContainer.Core.Serialization
                 result[i] = _reader.ReadInt32();
             if (ByteOrder.HILO == _info.ByteOrder)
                 for (i = 0; i < length; i++)
-                    result[i] = SwapInt32(result[i]);
+                    result[i] = (int)ByteSwap.swap((uint)result[i]);
 
             return result;
-        }
-
-        private static int SwapInt32(int value)
-        {
-            uint v = unchecked((uint)value);
-            return unchecked((int)((v >> 24) | ((v >> 8) & 0xFF00u) | ((v << 8) & 0xFF0000u) | (v << 24)));
-        }
-
-        private static short SwapInt16(short value)
-        {
-            return unchecked((short)(((value >> 8) & 0xFF) | ((value & 0xFF) << 8)));
         }
 
         /// <summary>
