@@ -296,14 +296,12 @@ namespace VelnoTro
 			_thisModule.SetStatusText(TEXT.GetInterface(IniSection, "const_computing"));		
 			DebugMessage("VELNOTRO: Computational engine is running. Listening for clients.");
 			// Blocks until the listener returns; the engine thread may still be alive afterwards,
-			// which is reported below and waited for before the module slot is cleared.
+			// which is reported below.
 			_thisModule.ListenForClients(StataMain);
 
 			if (StataMain.IsAlive)
 			{
 				AddMessage(" > > > > > Terminated while Stata is still running", VelnotroColorItem.velnotroRed);
-				// The engine thread posts to the window, so the wait keeps pumping messages (and Stop).
-				while (StataMain.IsAlive) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(50); }
 			}
 
 			KillCurrentTable();
