@@ -537,6 +537,8 @@ namespace VelnoTro.Modules.Jobmod {
         {
             CommonM module = SwitchToTestModule();
             var tc = (TablesController) module.TablesProcessor;
+            InputsDispatcher.GetControlByTag("jobmod", "AREA").SetStringValue("north");
+            tc.TrySelectNode(tc.GetNodeForTable("t1"), true);
 
             module.DisableControls();
             Assert.True(module.IsBusy);
@@ -547,6 +549,8 @@ namespace VelnoTro.Modules.Jobmod {
             module.EnableControls();
             Assert.False(File.Exists(module.ModuleInfo.FN_StopSignal));
             Assert.False(module.IsBusy);
+            // The selection is unchanged, so the button can start the next run.
+            Assert.True(tc.View.GenerateTablesBtn.Enabled);
         }
 
         [Fact]

@@ -528,6 +528,9 @@ namespace VelnoTro.Modules
 
 			b.ForeColor = SystemColors.ControlText;
 
+			// A stop request disabled the button; it is enabled again while tables are selected.
+			b.Enabled = GiveStats(Model.Tables).Selected > 0;
+
 			UpdateButtonName();
 		}
 
