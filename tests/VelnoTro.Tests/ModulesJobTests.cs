@@ -347,6 +347,7 @@ namespace VelnoTro.Modules.Jobmod {
             Assert.Equal("jobmod", job.ReadValue("HEADER", "module"));
             Assert.StartsWith(@"\\.\pipe\VELNOTRO", job.ReadValue("HEADER", "pipe_name"));
             Assert.Equal(Configuration.ConfigFileName(), job.ReadValue("HEADER", "OptionsFileLong"));
+            Assert.Equal(module.ModuleInfo.FN_Output, job.ReadValue("CONFIG_FILES", "OutputFile"));
             Assert.Equal("north", job.ReadValue("INPUTS", "AREA"));
             Assert.NotNull(job.ReadKeys("FILES_HH"));
             Assert.NotNull(job.ReadKeys("FILES_IND"));

@@ -329,6 +329,9 @@ namespace VelnoTro.Modules
                 setup.WriteValue("HEADER", "pipe_name", pipeName);
                 setup.WriteValue("HEADER", "testing", FN_Testing);
                 setup.WriteValue("HEADER", "Session", VelnoTro_Session.SessionFolder);
+                // The engine learns where to write its results from the output name set by
+                // PrepareJobFile.
+                setup.WriteValue("CONFIG_FILES", "OutputFile", FN_Output);
 
 
 
