@@ -211,6 +211,14 @@ namespace VelnoTro.Tests
 
             Assert.Equal(good, line.EFileName);
             Assert.Equal(new[] { "hhid", "age" }, ContainerFacade.LoadHeader(line.DC[0].ShadowCopyFN, 1252).VarNames);
+
+            // A module data folder that cannot be made fails the same way, and the worker tells why.
+            string dataFolder = Path.Combine(_folder, "Work", "Data");
+            Directory.Delete(dataFolder, true);
+            File.WriteAllText(dataFolder, "");
+            var worker = new FileWorker("pane", null, line.DC.CollectionID);
+            Assert.Null(worker.Addddd(good, "hh", 0));
+            Assert.IsAssignableFrom<IOException>(worker.X);
         }
 
         [Fact]

@@ -93,13 +93,13 @@ namespace VelnoTro.Lib.FileControls
             string fileName = _postFileName;
             string label = _postLabel;
 
-            string folderData = GetCreateModuleDataFolder(_pModuleTag);
-            string shadowName = DatasetsContainer.GetShadowNameI(_filesCount, _collectionID);
-            // folderData already ends with a separator, so plain concatenation gives a valid path.
-            string shadow_copy = string.Format("{0}{1}", folderData, shadowName);
-
             try
             {
+                string folderData = GetCreateModuleDataFolder(_pModuleTag);
+                string shadowName = DatasetsContainer.GetShadowNameI(_filesCount, _collectionID);
+                // folderData already ends with a separator, so plain concatenation gives a valid path.
+                string shadow_copy = string.Format("{0}{1}", folderData, shadowName);
+
                 _newVelnotroFile = new TVelnotroFile(fileName, shadow_copy, label, _progressDisplay);
                 _newFileCreatedFlag = true;
             }
