@@ -170,6 +170,11 @@ namespace VelnoTro.Tests
             string stranger = Path.Combine(_root, "stranger.ini");
             File.WriteAllText(stranger, "[OTHER]\r\nkey=1\r\n");
             Assert.Null(VelnotroBatchJob.GetJobFromFile(new[] { stranger }));
+
+            // A testing file suppresses standard errors, with or without its own SuppressSE key.
+            string testing = Path.Combine(_root, "test.ini");
+            File.WriteAllText(testing, "[TESTING]\r\nTestIni=" + project + "\r\nOutputCopy=" + output + "\r\n");
+            Assert.True(VelnotroBatchJob.GetJobFromFile(new[] { testing }).SuppressSE);
         }
 
         /// <summary>

@@ -92,8 +92,9 @@ namespace VelnoTro
                 var output = GetOutputFileFromTesting(file);
                 job = new VelnotroBatchJob(project, output)
                 {
-                    TestingFile = file,
                     SuppressSE = currtIni.ReadValue("TESTING", "SuppressSE", "0") == "1",
+                    // Set after SuppressSE, so the suppression it forces is not overwritten.
+                    TestingFile = file,
                     TestJobFilesOnly = currtIni.ReadValue("TESTING", "JobFileOnly", "0") == "1",
                     JobCopy = currtIni.ReadValue("TESTING", "JobFileCopy", ""),
                     MakeScreenshotOnly = currtIni.ReadValue("TESTING", "MakeScreenshotsOnly", "0") == "1",
