@@ -92,8 +92,8 @@ namespace VelnoTro.Controls
 		public override void AssignProperTexts()
 		{
 			_setButton.Text = GetLocalizedString(TagVelnotro + ".s");
-			_heightEdit.Tag = TagVelnotro + ".h";
-			_widthEdit.Tag = TagVelnotro + ".w";
+			_heightEdit.TagVelnotro = TagVelnotro + ".h";
+			_widthEdit.TagVelnotro = TagVelnotro + ".w";
 		}
 	}
 }
