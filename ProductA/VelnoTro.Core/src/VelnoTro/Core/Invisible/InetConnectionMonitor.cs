@@ -96,7 +96,8 @@ namespace VelnoTro.Core.Invisible
         void SetupT()
         {
             Trace.WriteLine("SetupT()");
-            T = new System.Windows.Forms.Timer();
+            // Held in components, so disposing the monitor also stops and disposes the timer.
+            T = new System.Windows.Forms.Timer(components);
             T.Interval = UpdateInterval;
             T.Tick += TimerTick;
             // The timer starts only when internet use is permitted at construction; no other shown
