@@ -28,8 +28,7 @@ namespace PivotLibrary.Matrix
             }
 
         /// <summary>
-        /// Equality uses Variable, Value and Label only, while the hash also mixes in IsLabel and
-        /// Comment. Equal headers can therefore hash differently in dictionaries.
+        /// Equality and the hash use Variable, Value and Label only, so equal headers hash alike.
         /// </summary>
         public override bool Equals(object obj)
             {
@@ -48,12 +47,10 @@ namespace PivotLibrary.Matrix
         public override int GetHashCode()
             {
             int result = 23; // Just some prime number as a starting point
-            // A null Variable, Value, Label or Comment set after construction makes this throw.
+            // A null Variable, Value or Label set after construction makes this throw.
             result = result * 37 + Variable.GetHashCode();
             result = result * 37 + Value.GetHashCode();
             result = result * 37 + Label.GetHashCode();
-            result = result* 37 + IsLabel.GetHashCode();
-            result = result * 37 + Comment.GetHashCode();
             return result;
             }
 

@@ -36,10 +36,8 @@ namespace PivotLibrary.Style
         public override int GetHashCode()
         {
             var hash = 19;
+            // Name is left out, as Equals ignores it for an empty (wildcard) name.
             hash = hash * 39 + Priority.GetHashCode();
-            // Includes Name even though Equals can ignore it, so wildcard-equal objects can hash
-            // differently and miss in hashed collections. A null Name throws.
-            hash = hash * 39 + Name.GetHashCode();
 
             return hash;
         }
