@@ -120,6 +120,9 @@ namespace Zalvedor.Nautical.Ucsx.Client
                 return new StreamContent(Stream.Null);
             }
             if (postData is Stream postStream) {
+                // A retry builds the request again, so a seekable body is sent from its start
+                // each time, not from where the last send left it.
+                if (postStream.CanSeek) postStream.Position = 0;
                 return new StreamContent(postStream);
             } else if (postData is string postString) {
                 return new StringContent(postString);
