@@ -75,6 +75,18 @@ public sealed class DownloaderTests : IDisposable
         Assert.Equal(new[] { Path.Combine(_dir, "GB100001.zip") }, Directory.GetFiles(_dir));
     }
 
+    [Fact]
+    public async Task ADirectoryDownloadRetriedAfterACutWritesItsWorkingFileAfresh()
+    {
+        _server.ContentDisposition = "attachment; filename=GB100001.zip";
+        _server.CutNextGetAfter = 100_000;
+        await Assert.ThrowsAnyAsync<Exception>(() => new Downloader { Retries = 1 }.DownloadToDirectoryAsync(FileUri, _dir, CancellationToken.None));
+
+        await new Downloader { Retries = 1 }.DownloadToDirectoryAsync(FileUri, _dir, CancellationToken.None);
+
+        Assert.Equal(_content, File.ReadAllBytes(Path.Combine(_dir, "GB100001.zip")));
+    }
+
     /// <summary>
     /// Serves one file on 127.0.0.1: HEAD gives its length and Content-MD5, GET honours
     /// "Range: bytes=N-", and a GET can be cut off part way.
