@@ -528,8 +528,8 @@ namespace VelnoTro.Modules
 
 			b.ForeColor = SystemColors.ControlText;
 
-			// A stop request disabled the button; it is enabled again while tables are selected.
-			b.Enabled = GiveStats(Model.Tables).Selected > 0;
+			// A stop request disabled the button; the selection rule enables it again.
+			TablesSystem1NumberOfSelectedTablesChanged(GiveStats(Model.Tables));
 
 			UpdateButtonName();
 		}
